@@ -1,0 +1,12 @@
+namespace PlatformPCL.Sound
+{
+	/// <summary>
+	/// Playback states reported by SoundInstance.State.
+	/// </summary>
+	public enum SoundState
+	{
+		Playing,
+		Paused,
+		Stopped
+	}
+}

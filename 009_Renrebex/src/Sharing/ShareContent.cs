@@ -1,0 +1,14 @@
+namespace Renrebex.Sharing
+{
+    /// <summary>
+    /// Kind of content a sharing provider supplies.
+    /// </summary>
+    public enum ShareContent
+    {
+        Video,
+
+        Image,
+
+        None
+    }
+}

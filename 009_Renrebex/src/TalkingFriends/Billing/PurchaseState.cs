@@ -1,0 +1,13 @@
+namespace Renrebex.TalkingFriends.Billing
+{
+    /// <summary>
+    /// Result state of a purchase.
+    /// </summary>
+    public enum PurchaseState
+    {
+        PURCHASED,
+        CANCELED,
+        ERROR,
+        NONE
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using Renrebex.Core;
+
+namespace Renrebex.TalkingFriends.Events
+{
+    /// <summary>
+    /// Push notification lifecycle; SubscriptionChanged reports the new subscribed state.
+    /// </summary>
+    public interface IPushNotificationManager
+    {
+        event Action<bool> SubscriptionChanged;
+
+        void Init(AppContext appContext);
+
+        void OnAppStart();
+
+        void OnAppResume();
+
+        void OnAppSuspend();
+    }
+}

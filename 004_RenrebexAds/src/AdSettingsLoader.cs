@@ -90,8 +90,10 @@ namespace Renrebex.Ads
                         {
                             // Parsing checks that the serialized text is well-formed XML before it
                             // is written. If parsing throws, nothing is written and the existing
-                            // file contents stay as they are.
+                            // file contents stay as they are. The old contents are cut off
+                            // first, or a shorter text would leave the tail of the old one.
                             XDocument.Parse(serialized);
+                            writer.BaseStream.SetLength(0);
                             writer.Write(serialized);
                         }
                         catch { }

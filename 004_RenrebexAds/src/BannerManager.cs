@@ -12,6 +12,7 @@ using Renrebex.WinUtils;
 using Renrebex.WinUtils.Log;
 using Renrebex.WinUtils.Utils;
 using Logger = Renrebex.WinUtils.Log.Logger;
+using Utils = Renrebex.WinUtils.Utils;
 
 #endregion
 
@@ -278,7 +279,7 @@ namespace Renrebex.Ads
 			if(!DeviceManager.Current.IsNetworkAvaliable ||
 				CurrentProvidersData.Count == 0)
 			{
-				if(ActiveInstance.BannerType != Banner.BannerTypes.Offline)
+				if(ActiveInstance.BannerType != BannerType.OfflineBanner)
 				{
 					CreateOfflineInstance();
 				}
@@ -313,7 +314,7 @@ namespace Renrebex.Ads
 
 			// An offline entry in the priority list is handled like the offline fallback, not as a
 			// network request.
-			if(((Banner) CurrentProvidersData[CurrIndex]).BannerType == Banner.BannerTypes.Offline)
+			if(((Banner) CurrentProvidersData[CurrIndex]).BannerType == BannerType.OfflineBanner)
 			{
 				CreateOfflineInstance();
 				return;
@@ -431,7 +432,7 @@ namespace Renrebex.Ads
 
 		private void Banner_AdEngaged(object sender, AdEventArgs e)
 		{
-			if(OfflineAdClicked != null && ActiveInstance.BannerType == Banner.BannerTypes.Offline)
+			if(OfflineAdClicked != null && ActiveInstance.BannerType == BannerType.OfflineBanner)
 			{
 				OfflineAdClicked(sender, e);
 			}
@@ -443,7 +444,7 @@ namespace Renrebex.Ads
 		/// </summary>
 		private void Banner_AdReceived(object sender, AdEventArgs e)
 		{
-			if(TempInstance != null && TempInstance.BannerType != Banner.BannerTypes.Offline && OnBanner != null)
+			if(TempInstance != null && TempInstance.BannerType != BannerType.OfflineBanner && OnBanner != null)
 			{
 				Logger.DebugT(TAG, "Triggering event: banner, status: ok");
 				OnBanner(this, new AdBannerBqArgs()
@@ -466,7 +467,7 @@ namespace Renrebex.Ads
 				// After the offline banner shows, rotation continues at once so network providers
 				// keep being tried. A network fill sets providerWasActive, which lets the next
 				// round start over at index 0.
-				if(ActiveInstance.BannerType == Banner.BannerTypes.Offline)
+				if(ActiveInstance.BannerType == BannerType.OfflineBanner)
 				{
 					BannerControl.OfflineBannerDisplayed = true;
 					ResetToNextProvider();
@@ -502,7 +503,7 @@ namespace Renrebex.Ads
 
 		private void Instance_NoAd(object sender, AdEventArgs e)
 		{
-			if(TempInstance != null && TempInstance.BannerType != Banner.BannerTypes.Offline && OnBanner != null)
+			if(TempInstance != null && TempInstance.BannerType != BannerType.OfflineBanner && OnBanner != null)
 			{
 				Logger.DebugT(TAG, "Triggering event: banner, status: fail-nofill");
 				OnBanner(this, new AdBannerBqArgs()
@@ -520,7 +521,7 @@ namespace Renrebex.Ads
 
 		private void Instance_AdError(object sender, AdErrorEventArgs e)
 		{
-			if(TempInstance != null && TempInstance.BannerType != Banner.BannerTypes.Offline && OnBanner != null)
+			if(TempInstance != null && TempInstance.BannerType != BannerType.OfflineBanner && OnBanner != null)
 			{
 				Logger.DebugT(TAG, "Triggering event: banner, status: fail-other");
 				OnBanner(this, new AdBannerBqArgs()
@@ -542,7 +543,7 @@ namespace Renrebex.Ads
 		/// </summary>
 		protected override void FallbackTimerFired()
 		{
-			if(TempInstance != null && TempInstance.BannerType != Banner.BannerTypes.Offline && OnBanner != null)
+			if(TempInstance != null && TempInstance.BannerType != BannerType.OfflineBanner && OnBanner != null)
 			{
 				Logger.DebugT(TAG, "Triggering event: banner, status: ok");
 				OnBanner(this, new AdBannerBqArgs()

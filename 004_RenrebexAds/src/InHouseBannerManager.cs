@@ -6,9 +6,9 @@ using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 using Renrebex.Ads.Banners;
 using Renrebex.Ads.Model;
-using Renrebex.Funnetwork.Commons;
 using Renrebex.WinUtils;
 using Renrebex.WinUtils.Log;
+using Utils = Renrebex.WinUtils.Utils;
 
 namespace Renrebex.Ads
 {
@@ -221,7 +221,7 @@ namespace Renrebex.Ads
 
             // ActiveInstance is non-null here because CopyToActiveInstance either kept an instance
             // or took TempInstance.
-            if (ActiveInstance.BannerType == BannerControl.BannerType.OfflineBanner)
+            if (ActiveInstance.BannerType == BannerType.OfflineBanner)
                 BannerControl.OfflineBannerDisplayed = true;
             else
             {

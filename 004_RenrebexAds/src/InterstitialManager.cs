@@ -96,7 +96,7 @@ namespace Renrebex.Ads
         {
             if (enabled)
             {
-                StartRotation(useFallbackProvider:false);
+                StartRotation(resumeTimers:false);
             }
             else
             {

@@ -9,13 +9,11 @@ using Renrebex.Core.Gamelogic;
 using Renrebex.GameClient.Ads;
 using Renrebex.GameClient.GameLogic;
 using Renrebex.GameClient.Scenes;
-using Renrebex.GameCenter;
 using Renrebex.GameClient.Sensor;
 using Renrebex.FunNetworks.Grid;
 using Renrebex.Utils;
 using Renrebex.WinUtils;
 using Renrebex.XAML;
-using TalkingFriends.Windows8.IAP;
 
 #endregion
 
@@ -37,7 +35,7 @@ namespace Renrebex.GameClient
 
 		public static Main Instance	{ get; private set; }
 		public bool MainStateEntered { get; set; }
-		public GameCenter.GameCenter GameCenter { get; private set; }
+		public GameCenter GameCenter { get; private set; }
 		public SceneManager SceneManager { get { return sceneManager; } }
 		public StateManager StateManager { get { return stateManager; } }
 		public MainState MainState { get; private set; }
@@ -59,7 +57,7 @@ namespace Renrebex.GameClient
 			stateManager.Reset();
 			sceneManager = new SceneManager(this, sceneElement);
 
-			GameCenter = new GameCenter.GameCenter();
+			GameCenter = new GameCenter();
 			MainState = new MainState(this);
 
 			shakeSensorHandler = new ShakeSensorHandler(this);

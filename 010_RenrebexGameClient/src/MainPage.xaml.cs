@@ -13,7 +13,6 @@ using Renrebex.Ads;
 using Renrebex.Core;
 using Renrebex.Core.SoundProcessing;
 using Renrebex.GameClient.Ads;
-using Renrebex.GameClient.Rendering;
 using Renrebex.Navigation;
 using Renrebex.TalkingFriends;
 using Renrebex.TalkingFriends.Billing;
@@ -172,6 +171,12 @@ namespace Renrebex.GameClient
             // Perform static init
             Init();
 
+            // Load XAML markup; Content is the root grid from here on
+            this.InitializeComponent();
+
+            // Register with the navigation manager, modal views go into the root layout
+            NavigationManager.RegisterPage(this, RootLayout);
+
             // Display splash
             if (!splashShown)
             {
@@ -187,11 +192,69 @@ namespace Renrebex.GameClient
             // Force external resizing
             ResizingDisabled = true;
 
-            // Load XAML markup
-            this.InitializeComponent();
-
             // Create GUI
             CreateGUI();
+
+            // Start the game once the page is in the visual tree
+            Loaded += MainPage_Loaded;
+        }
+
+        // Page loaded: start engine, game, ads and listeners
+        private async void MainPage_Loaded(object sender, RoutedEventArgs e)
+        {
+            await loadedSemaphore.WaitAsync();
+            try
+            {
+                Logger.InfoT("MainPage.Loaded", "loaded");
+
+                // The engine exists once per process; later pages reuse it
+                if (!init)
+                {
+                    init = true;
+                    engine = EngineImpl.Initialize(new Uri("ms-appx:///Assets/Videos/animations.txt"), new Uri("ms-appx:///Assets/Videos/animations.ivf"));
+                }
+                else
+                    engine = Engine.Instance;
+
+                // Render into the engine canvas
+                ((EngineImpl) engine).ContentElement = engineCanvas;
+
+                // Create game
+                app = Main.CreateInstance(RootLayout, scaledScene);
+
+                // Register billing events and page event handler
+                EventBus.Instance.AddListener(-202, this);
+                NavigationManager.PageExit += PageExited;
+
+                AppManager.BeforeMainLoaded(app);
+                AppManager.BeforeMainLoadedContinue();
+                AppManager.AfterEngineInitialized();
+
+                // Start ads, the banner goes to the top of the page
+                GameAdManager.Instance.Init(AppContext.Instance.UserData.IsIAPUser, new Uri("ms-appx:///Assets/Ads/OfflineBanner.png"));
+                GameAdManager.Instance.CreateBanner(bannerGrid, VerticalAlignment.Top);
+                UpdateIapStatus();
+
+                AppManager.AfterMainLoaded();
+
+                // Remove splash
+                if (splash != null)
+                {
+                    ((Grid)Content).Children.Remove(splash);
+                    SplashScreen.SplashScreenComplete();
+                }
+
+                // Enter game screen and start the game
+                AppManager.EnterGameScreen("MainPage");
+                app.Start();
+            }
+            finally
+            {
+                loadedSemaphore.Release();
+            }
+
+            // Offer the report of a previous crash
+            await CrashReports.ShowCrashReportIfAvailable();
         }
 
         // Root scene

@@ -4,7 +4,6 @@ using Windows.UI.Xaml.Media.Imaging;
 using Renrebex.TalkingFriends;
 
 using Renrebex.Core.Gamelogic;
-using Renrebex.TalkingFriends.Assets;
 
 namespace Renrebex.GameClient
 {

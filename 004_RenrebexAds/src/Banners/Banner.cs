@@ -19,7 +19,7 @@ namespace Renrebex.Ads.Banners
 
         protected readonly object BannerLock = new object();
 
-        private readonly AdManager adManager;
+        private AdManager adManager;
 
         /// <summary>
         /// These start empty rather than null, so a provider read from XML without these attributes
@@ -279,9 +279,15 @@ namespace Renrebex.Ads.Banners
         /// </summary>
         public bool Initialized { get; set; }
 
+        /// <summary>
+        /// Set by the constructor, or by AdManager for providers read from AdSettings.xml. Not
+        /// part of the XML: XmlSerializer cannot map the manager type.
+        /// </summary>
+        [XmlIgnore]
         public AdManager AdManager
         {
             get { return (adManager); }
+            internal set { adManager = value; }
         }
 
         /// <summary>

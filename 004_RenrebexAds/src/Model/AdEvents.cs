@@ -1,5 +1,4 @@
 using System;
-using Renrebex.WinUtils.Bq;
 using Windows.UI.Xaml;
 
 namespace Renrebex.Ads.Model

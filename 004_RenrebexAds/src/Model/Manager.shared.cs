@@ -6,8 +6,6 @@ namespace Renrebex.Ads.Model {
 
 	using WinUtils.Utils;
 	using WinUtils.Log;
-	using WinUtils.Settings;
-	using WinUtils.Events;
 
 	public abstract class Manager : IManager {
 		//--------

@@ -92,7 +92,7 @@ namespace Renrebex.FunNetwork.Data
         public long? Birthday
         {
             get { return birthday; }
-            set { birthday = value; OnPropertyChanged("BirthDay"); }
+            set { birthday = value; OnPropertyChanged("Birthday"); }
         }
 
 		string firstName;
@@ -177,6 +177,17 @@ namespace Renrebex.FunNetwork.Data
         {
             get { return isIAPUser; }
             set { isIAPUser = value; OnPropertyChanged("IsIAPUser"); }
+        }
+
+        bool isPassedAgeGate = false;
+
+        #if WINDOWS_PHONE
+		[JsonProperty]
+        #endif
+        public bool IsPassedAgeGate
+        {
+            get { return isPassedAgeGate; }
+            set { isPassedAgeGate = value; OnPropertyChanged("IsPassedAgeGate"); }
         }
 
         bool exists = false;

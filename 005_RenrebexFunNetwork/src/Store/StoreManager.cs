@@ -10,6 +10,7 @@ using Renrebex.FunNetwork.Store;
 using Renrebex.WinUtils;
 using Renrebex.WinUtils.Log;
 using Renrebex.WinUtils.Storage;
+using Log = Renrebex.WinUtils.Log;
 
 namespace Renrebex.FunNetwork.Store
 {

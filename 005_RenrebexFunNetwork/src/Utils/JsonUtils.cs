@@ -10,7 +10,7 @@ namespace Renrebex.FunNetwork.Utils
 		/// A missing key gives null, and a single non-array value comes back wrapped in a
 		/// one-element array.
 		/// </summary>
-		public static JArray GetArray (JToken json, string key)
+		public static JArray GetArray (this JToken json, string key)
 		{
 			JToken jt = json [key];
 			if (jt == null) {

@@ -42,7 +42,7 @@ namespace Renrebex.FunNetwork.Web
             if (buttonStream != null && buttonStream.CanRead)
             {
                 var file = await StorageManager.Current.LocalFolder.CreateFileAsync(GridButtonFileName, CreationCollisionOption.ReplaceExisting).ConfigureAwait(false);
-                using (var fileStream = await file.OpenAsync(FileAccess.ReadWrite).ConfigureAwait(false))
+                using (var fileStream = await file.OpenAsync(Renrebex.WinUtils.Storage.FileAccess.ReadWrite).ConfigureAwait(false))
                 using (buttonStream)
                 {
                     await buttonStream.CopyToAsync(fileStream).ConfigureAwait(false);

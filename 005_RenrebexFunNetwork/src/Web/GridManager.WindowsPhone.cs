@@ -10,6 +10,7 @@ using Renrebex.WinUtils.Utils;
 using Renrebex.WinUtils.Web;
 using Renrebex.FunNetwork.Data;
 using Renrebex.FunNetwork.Utils;
+using Log = Renrebex.WinUtils.Log;
 
 namespace Renrebex.FunNetwork.Web {
     /// <summary>

@@ -189,7 +189,7 @@ namespace Renrebex.FunNetwork.Web
 			//	CHECK 3
 			//	check connectivity requirements
 			//
-			DeviceManager dm = DeviceManager.Current;
+			IDeviceManager dm = DeviceManager.Current;
 			if (dm.IsNetworkAvaliable == false) {
 				Logger.DebugT (Tag, "Cannot display this news because it does not meet the connectivity requirements");
 				return false;

@@ -9,6 +9,8 @@ namespace PlatformPCL.Sound
 		Initializing,
 		Ready,
 		Started,
-		Error
+		Error,
+		Initialized = Ready,
+		Stopped = Ready
 	}
 }

@@ -5,7 +5,6 @@ using Windows.UI.Xaml.Controls;
 using Windows.UI.Xaml.Media;
 using Newtonsoft.Json.Linq;
 using Renrebex.Ads.Model;
-using Renrebex.Ads.View;
 using Renrebex.TalkingFriends.Events;
 using Renrebex.WinUtils.Log;
 

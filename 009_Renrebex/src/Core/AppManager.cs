@@ -9,6 +9,7 @@ using Newtonsoft.Json.Linq;
 using Renrebex.Core;
 using Renrebex.FunNetwork.Web;
 using Renrebex.FunNetworks.Grid;
+using GridManager = Renrebex.FunNetworks.Grid.GridManager;
 using Renrebex.TalkingFriends;
 using Renrebex.TalkingFriends.Billing;
 using Renrebex.TalkingFriends.Events;

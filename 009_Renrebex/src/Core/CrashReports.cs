@@ -253,7 +253,7 @@ namespace Renrebex.Core
             // Save log file from current session
             var file = StorageManager.Current.LocalFolder.CreateFileAsync(CRASH_LOG_FILENAME, CreationCollisionOption.OpenIfExists);
 
-            var fileStream = file.Result.OpenAsync(Renrebex.WinUtils.Storage.FileAccess.ReadWrite);
+            var fileStream = file.Result.OpenAsync(Renrebex.WinUtils.Storage.FileAccess.ReadAndWrite);
 
             var streamWriter = new System.IO.StreamWriter(fileStream.Result);
 

@@ -660,7 +660,7 @@ namespace Renrebex.Core
 			for (int i = 0, count = bitmaps.Length; i < count; i++)
 			{
 				var proxy = bitmaps[i];
-				if (proxy.Type == BitmapProxyType.Video)
+				if (proxy.Type == BitmapProxyType.VideoFrame)
 				{
 					// The decoder is shared with the UI render path, so every decode happens under
 					// decoderLock. A video bitmap overwrites the whole buffer, including any
@@ -732,7 +732,7 @@ namespace Renrebex.Core
 			for (int i = 0, count = bitmaps.Length; i < count; i++)
 			{
 				var proxy = bitmaps[i];
-				if (proxy.Type == BitmapProxyType.Video)
+				if (proxy.Type == BitmapProxyType.VideoFrame)
 				{
 					await RenderVideoFrameAsync(proxy.AnimationName, (uint)proxy.FrameIndex);
 				}
@@ -768,7 +768,7 @@ namespace Renrebex.Core
 			for (int i = 0, count = bitmaps.Length; i < count; i++)
 			{
 				var proxy = bitmaps[i];
-				if (proxy.Type == BitmapProxyType.Video)
+				if (proxy.Type == BitmapProxyType.VideoFrame)
 				{
 					RenderVideoFrame(proxy.AnimationName, (uint)proxy.FrameIndex);
 				}

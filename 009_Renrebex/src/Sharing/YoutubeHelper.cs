@@ -11,7 +11,6 @@ using Google.Apis.Auth.OAuth2;
 using Renrebex.Utils;
 using Renrebex.Core;
 using Windows.UI.Xaml.Media.Imaging;
-using Renrebex.Debug;
 using Renrebex.XAML;
 using System.IO;
 using Renrebex.TalkingFriends.Localization;
@@ -21,13 +20,6 @@ using Renrebex.FunNetworks.Grid;
 
 namespace Renrebex.Sharing
 {
-    public enum VideoUploadResult { Successful = 2, Failed = 1, Unknown = 0 }
-
-    public class YoutubeUploadEventArgs : EventArgs
-    {
-        public VideoUploadResult Result { get; set; }
-    }
-
     public class YoutubeHelper
     {
         static bool uploadingVideo = false;
@@ -333,7 +325,7 @@ namespace Renrebex.Sharing
             // Cleared on every path after the share window has been shown, so a later call cannot
             // reuse this file.
             lastVideoFile = null;
-            return videoUrl != null ? VideoUploadResult.Successful : VideoUploadResult.Failed;
+            return videoUrl != null ? VideoUploadResult.Success : VideoUploadResult.Failed;
         }
 
         public async static void ContinueAuthenticationAsync(IWebAuthenticationBrokerContinuationEventArgs args)

@@ -24,6 +24,8 @@ namespace Renrebex.TalkingFriends
         StackTraceMode,
         ShowDebugPopups,
         MemoryLabel,
-        CustomDebug /* Project specific debug settings */
+        CustomDebug, /* Project specific debug settings */
+        Language,
+        Notifications = PushNotifications
     }
 }

@@ -3,7 +3,6 @@ using System.Globalization;
 using Windows.Globalization;
 using Windows.Graphics.Display;
 using Windows.System.UserProfile;
-using Renrebex.Util;
 using Renrebex.WinUtils.Storage;
 using Renrebex.WinUtils.Utils;
 

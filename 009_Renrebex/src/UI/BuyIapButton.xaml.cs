@@ -11,14 +11,37 @@ using Windows.UI.Xaml.Input;
 using Windows.UI.Xaml.Media.Imaging;
 namespace Renrebex.UI
 {
-    public sealed partial class BuyIapButton
+    public sealed partial class BuyIapButton : UserControl
     {
 
         /// <summary>
-        /// Stays null unless assigned elsewhere; taps then do nothing.
+        /// Set by the constructor; with null, taps do nothing.
         /// </summary>
         private IBuyIapButtonLogic logic = null;
         private HorizontalAlignment alignment;
+
+        /// <summary>
+        /// Starts from the class defaults and the theme's alignment; the logic then fills in its
+        /// pack and handles taps.
+        /// </summary>
+        public BuyIapButton(IBuyIapButtonLogic logic)
+        {
+            InitializeComponent();
+            this.logic = logic;
+            alignment = UITheme.IapHorizontalAlignment;
+            _mainTextElement.HorizontalAlignment = alignment;
+            AdditionalText = DefaultAdditonalText;
+            BannerText = DefaultBannerText;
+            IconSource = DefaultIconSource;
+            CurrencyIconSource = DefaultCurrencyIconSource;
+            ShowCurrencyIcon = true;
+            LocalizeComponent();
+            Tapped += OnButtonTapped;
+            if (logic != null)
+            {
+                logic.Init(this);
+            }
+        }
         public string Text
         {
             get

@@ -184,6 +184,14 @@ namespace Renrebex.UI
             UnTintImage(null, null);
         }
 
+        private void RegisterOnReleaseHandlers()
+        {
+            this.PointerReleased += UnTintAndPress;
+            this.PointerExited += UnTintImage;
+            this.PointerCanceled += UnTintImage;
+            this.PointerCaptureLost += UnTintImage;
+        }
+
         private void UnregisterOnReleaseHandlers()
         {
             this.PointerReleased -= UnTintAndPress;

@@ -304,6 +304,14 @@ namespace Renrebex.UI
 
         public event EventHandler<PressedEventArgs> PressedDown;
 
+        private void RegisterOnReleaseHandlers()
+        {
+            PointerReleased += OnButtonReleased;
+            PointerExited += OnButtonCancel;
+            PointerCanceled += OnButtonCancel;
+            PointerCaptureLost += OnButtonCancel;
+        }
+
         /// <summary>
         /// These handlers are attached only while a press is in progress, so a release or cancel is
         /// never acted on without a press before it.

@@ -6,7 +6,6 @@ using Windows.UI.Xaml.Controls.Primitives;
 using Windows.UI.Xaml.Input;
 using Windows.UI.Xaml.Markup;
 using Windows.UI.Xaml.Media;
-using Renrebex.Util;
 using Renrebex.TalkingFriends.Events;
 using Renrebex.TalkingFriends.VirtualCurrency;
 using Renrebex.Utils;

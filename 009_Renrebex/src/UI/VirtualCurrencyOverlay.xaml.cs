@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 
-using Renrebex.Util;
-using Renrebex.Scene.Implementation;
 using Renrebex.TalkingFriends.Events;
 using Renrebex.TalkingFriends.VirtualCurrency;
 using Renrebex.Utils;

@@ -103,7 +103,7 @@ namespace Renrebex.Utils
             eventHandler = null;
 
             // Fired before the hide runs, so listeners may see the control still on screen.
-            EventBus.Instance.FireEvent(GameEvent.POPUP_HIDE_FINISHED, null);
+            EventBus.Instance.FireEvent(CommonEvents.PopupClosing, null);
 
 
             Action hide = async () =>

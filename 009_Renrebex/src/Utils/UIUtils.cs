@@ -111,8 +111,8 @@ namespace Renrebex.Utils
                 {
                     var childLockControl = new ChildLockControl();
                     await childLockControl.ShowAsPopupAsync(0, true);
-                    // Child mode is enabled only when the lock control ends in Clear.
-                    if (childLockControl.Result == ChildLockControl.LockState.Clear)
+                    // Child mode is enabled only when the lock control ends in Success.
+                    if (childLockControl.Result == ChildLockResult.Success)
                     {
                         TalkingFriendsApplicationSettings.IsChildMode = true;
                         await PopupNotification.Show(LocalizationManager.ChildmodeBubble, 10000);

@@ -1,13 +1,7 @@
 using System;
 using PlatformPCL.Display;
 using Renrebex.Core;
-using Renrebex.Core.Environment;
-using Renrebex.Core.Renderer.Engine1_5;
-using Renrebex.Core.Content;
 using Renrebex.Core.Gamelogic;
-using Renrebex.Core.Emotions;
-using Renrebex.Core.Adapters;
-using Renrebex.Core.Infoplates;
 using Renrebex.TalkingFriends;
 using Windows.UI.Xaml;
 using Renrebex.Core.TouchZones;

@@ -9,6 +9,16 @@ namespace Renrebex.XAML
 
         Failed = 0,
 
-        Unknown = -1
+        Unknown = -1,
+
+        /// <summary>
+        /// Names callers use: Minor is a failed gate (under age), DENIED and UNAVAILABLE mean no
+        /// age was given.
+        /// </summary>
+        Minor = Failed,
+
+        DENIED = Unknown,
+
+        UNAVAILABLE = Unknown
     }
 }

@@ -277,6 +277,22 @@ namespace Renrebex.XAML
         }
 
         /// <summary>
+        /// Adds the PRIVO notice as the last item, with a button that opens PrivoURL.
+        /// </summary>
+        private void AddPrivo()
+        {
+            ElementsPanel.Children.Add(CreateAGridItem(PrivoText));
+
+            var privoButton = new Renrebex.UI.NinePatchButton();
+            privoButton.Text = LocalizationManager.InfoPrivacyPolicyEULA;
+            privoButton.HorizontalAlignment = HorizontalAlignment.Center;
+            UITheme.AssignSource(privoButton, UITheme.DefaultButtonBackgroundUri);
+            UITheme.AssignForegroundColor(privoButton, UITheme.DefaultButtonTextColor);
+            privoButton.Pressed += PrivoButtonPressed;
+            ElementsPanel.Children.Add(privoButton);
+        }
+
+        /// <summary>
         /// Privos button pressed, launch URL
         /// </summary>
         private async void PrivoButtonPressed(object sender, object e)

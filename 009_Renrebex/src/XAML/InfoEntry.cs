@@ -9,7 +9,10 @@ namespace Renrebex.XAML {
         Button,
         MoreInfo,
         Image,
-        Text
+        Text,
+        // Buttons with a fixed role, found by type (MainPage sets the RemoveAds handler).
+        RemoveAds,
+        Rate
     }
 
     public class InfoEntry {

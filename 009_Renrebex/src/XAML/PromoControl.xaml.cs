@@ -220,9 +220,9 @@ namespace Renrebex.XAML {
             if (TalkingFriendsApplicationSettings.IsChildMode) {
                 Core.AppManager.PreventGamePlayback("FullVersionBuyChildLockPopup");
                 var childLockControl = new ChildLockControl();
-                await childLockControl.ShowAsPopupAsync(SpecialPopupMode.None, true);
+                await childLockControl.ShowAsPopupAsync(0, true);
                 Core.AppManager.AllowGamePlayback("FullVersionBuyChildLockPopup");
-                if (childLockControl.Result != ResultState.OK) {
+                if (childLockControl.Result != ChildLockResult.Success) {
                     pressedBefore = false;
                     lock (this.buttonLock) {
                         this.pressed = pressedBefore;
@@ -233,12 +233,12 @@ namespace Renrebex.XAML {
 
             // The listener is registered before Buy so that a state change raised immediately is
             // not missed.
-            EventBus.Instance.AddListener((int)GeneralEventType.EVENT_PURCHASE_STATE_CHANGE, this);
+            EventBus.Instance.AddListener(CommonEvents.BILLING_PURCHASE_STATE_CHANGE, this);
             PurchaseManager.Instance.Buy(this.iapId, null);
         }
 
         public void OnEvent(int eventId, object eventData) {
-            if (eventId == (int) GeneralEventType.EVENT_PURCHASE_STATE_CHANGE) {
+            if (eventId == CommonEvents.BILLING_PURCHASE_STATE_CHANGE) {
                 var data = eventData as PurchaseStateChangeData;
                 // Events for other items are ignored so that the listener stays registered for
                 // this one.
@@ -247,7 +247,7 @@ namespace Renrebex.XAML {
                 }
                 // One matching event ends the flow whatever its state; only PURCHASED closes the
                 // popup.
-                EventBus.Instance.RemoveListener((int)GeneralEventType.EVENT_PURCHASE_STATE_CHANGE, this);
+                EventBus.Instance.RemoveListener(CommonEvents.BILLING_PURCHASE_STATE_CHANGE, this);
                 if (data.PurchaseState == PurchaseState.PURCHASED) {
                     PurchaseManager.Instance.ConfirmPurchaseProcessed(data.TransactionId);
                     this.DidUpgrade = true;

@@ -20,10 +20,8 @@ using Renrebex.UI;
 using Renrebex.UI.Animations;
 using Renrebex.UI.Themes;
 using Renrebex.Utils;
-using Renrebex.WinUtils.Controls;
 using Renrebex.WinUtils.Storage;
 
-using WinRTXamlToolkit.Controls.Extensions;
 
 namespace Renrebex.XAML
 {

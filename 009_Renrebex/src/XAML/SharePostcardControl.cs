@@ -18,11 +18,8 @@ using Renrebex.UI;
 using Renrebex.UI.Animations;
 using Renrebex.Utils;
 using Renrebex.Core;
-using Renrebex.Core.Gallery;
-using Renrebex.Core.Logging;
 using Renrebex.Core.Sound;
 using Renrebex.FunNetworks.Grid;
-using Renrebex.JavaCommon;
 using Windows.UI.ViewManagement;
 using Renrebex.TalkingFriends.Localization;
 

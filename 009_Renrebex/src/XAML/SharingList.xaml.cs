@@ -2,7 +2,6 @@ using Renrebex.Core;
 using Renrebex.Core.Recording;
 using Renrebex.FunNetworks.Grid;
 using Renrebex.Sharing;
-using Renrebex.TalkingFriends.Gallery;
 using Renrebex.TalkingFriends.Localization;
 using Renrebex.UI;
 using Renrebex.UI.Animations;

@@ -22,6 +22,11 @@ namespace Renrebex.XAML
         /// </summary>
         private bool isVisible;
 
+        /// <summary>
+        /// The splash last shown with Show; SplashScreenComplete hides it.
+        /// </summary>
+        private static SplashScreen shownSplash;
+
         public SplashScreen()
         {
             InitializeComponent();
@@ -77,10 +82,24 @@ namespace Renrebex.XAML
                 throw new ArgumentException("Cannot show splash when there is no image!");
             }
 
+            shownSplash = this;
             NavigationManager.ShowAsModal(this);
             NavigationManager.BackPressed += PreventBackButtonClicks;
             // Raised above sibling elements so the splash covers the page under it.
             this.SetValue(Canvas.ZIndexProperty, 10000);
+        }
+
+        /// <summary>
+        /// Called once the game is up: a splash still shown through Show fades out.
+        /// </summary>
+        public static async void SplashScreenComplete()
+        {
+            SplashScreen splash = shownSplash;
+            shownSplash = null;
+            if (splash != null)
+            {
+                await splash.Hide();
+            }
         }
 
         public async Task<bool> Hide()

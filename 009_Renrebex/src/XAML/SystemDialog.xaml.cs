@@ -85,7 +85,7 @@ namespace Renrebex.XAML
             }
         }
 
-        public static async Task<int> ShowAsync(string title, string message, string[] buttons)
+        public static async Task<int> ShowAsync(string title, string message, params string[] buttons)
         {
             SystemDialog sd = new SystemDialog();
             sd.Title = title;

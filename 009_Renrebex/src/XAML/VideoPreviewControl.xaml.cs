@@ -62,7 +62,7 @@ namespace Renrebex.XAML {
         public VideoPreviewControl() {
             InitializeComponent();
 
-            CloseButton.Source = UITheme.BaseImagesUri + UITheme.DefaultCloseButtonUri;
+            UITheme.AssignSource(CloseButton, UITheme.DefaultCloseButtonUri);
             CenterByHeight = false;
             VideoElement.Stretch = Stretch.Uniform;
             // The one-pixel negative side margins let the uniformly stretched video bleed past

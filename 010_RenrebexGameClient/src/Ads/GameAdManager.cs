@@ -2,7 +2,6 @@ using System;
 using Newtonsoft.Json.Linq;
 using Renrebex.Core;
 using Renrebex.Ads;
-using Renrebex.Ads.Providers;
 using Renrebex.Core.Utils;
 
 namespace Renrebex.GameClient.Ads

@@ -4,7 +4,6 @@ using Renrebex.Core.Animations;
 using Renrebex.TalkingFriends.Events;
 using Renrebex.Core.Superstars;
 using Renrebex.GameClient.GameLogic;
-using Renrebex.GameClient.UI.Controls;
 using Windows.UI.Xaml.Controls;
 using Windows.UI.Xaml;
 
@@ -33,8 +32,8 @@ namespace Renrebex.GameClient.Animations
 		{
 			base.OnEntry();
       
-			EventBus.Instance.AddListener(EventID.INFO_STARTING, this);
-			EventBus.Instance.AddListener(EventID.INFO_ENDING, this);
+			EventBus.Instance.AddListener(EventId.INFO_STARTING, this);
+			EventBus.Instance.AddListener(EventId.INFO_ENDING, this);
 
 			// Settings stay disabled for the whole shoot.
 			Main.Instance.DisableSettings();
@@ -54,8 +53,8 @@ namespace Renrebex.GameClient.Animations
 		public override void OnExit()
 		{
 			base.OnExit();
-			EventBus.Instance.RemoveListener(EventID.INFO_STARTING, this);
-			EventBus.Instance.RemoveListener(EventID.INFO_ENDING, this);
+			EventBus.Instance.RemoveListener(EventId.INFO_STARTING, this);
+			EventBus.Instance.RemoveListener(EventId.INFO_ENDING, this);
 			// If the animation was interrupted, the buttons and the overlay that were hidden
 			// around the flash are restored here.
 			if (!Ended)
@@ -127,7 +126,7 @@ namespace Renrebex.GameClient.Animations
 		{
 			switch (eventId)
 			{
-			  case EventID.INFO_ENDING:
+			  case EventId.INFO_ENDING:
 				  // When info closes, the caption boxes and canvas are hidden again.
 				  MainPage.Instance.PhotoshootingTextBox.IsEnabled = false;
 				  MainPage.Instance.PhotoshootingAssTextBox.IsEnabled = false;

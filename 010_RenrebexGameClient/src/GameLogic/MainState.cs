@@ -12,15 +12,12 @@ using Renrebex.GameClient.Animations.HeadSlap;
 using Renrebex.GameClient.Animations.Idle;
 using Renrebex.GameClient.Animations.Poke;
 using Renrebex.GameClient.Scenes;
-using Renrebex.FunNetworks.AgeGateManager;
 using Renrebex.Navigation;
 using Renrebex.TalkingFriends;
 using Renrebex.TalkingFriends.Animations;
 using Renrebex.Utils;
 using Renrebex.XAML;
-using TalkingFriends.Animations;
 using Renrebex.GameClient.Sensor;
-using Renrebex.GameClient.PartnerBuilds;
 
 #endregion
 
@@ -189,7 +186,7 @@ namespace Renrebex.GameClient.GameLogic
 
 			base.OnEnter(action, previousState);
 			main.MainStateEntered = true;
-			main.SceneManager.OnMainStateEnter(previousState, action == SantaActions.RESTART);
+			main.SceneManager.OnMainStateEnter(previousState, action == SantaActions.RESUME);
 
 			ResetAnalytics();
 
@@ -199,9 +196,9 @@ namespace Renrebex.GameClient.GameLogic
 			}
 
 
-			// START and an initial RESTART are already handled by Start above, and a null action
+			// START and an initial RESUME are already handled by Start above, and a null action
 			// has nothing to forward; anything else is replayed as a normal action in this state.
-			if (action == null || action == SantaActions.START || action == SantaActions.RESTART && previousState == null)
+			if (action == null || action == SantaActions.START || action == SantaActions.RESUME && previousState == null)
 			{
 				return;
 			}
@@ -243,7 +240,7 @@ namespace Renrebex.GameClient.GameLogic
 			switch (action)
 			{
 				case SantaActions.START: Start(); break;
-				case SantaActions.RESTART: Resume(); break;
+				case SantaActions.RESUME: Resume(); break;
 				case SantaActions.IDLE: IdleAction(); break;
 				case SantaActions.DEBUG: DebugAction(); break;
 				case SantaActions.POKE_HEAD: PokeHead(); break;

@@ -2,12 +2,10 @@ using Renrebex.Core.Animations;
 using Renrebex.Core.Gamelogic;
 using Renrebex.GameClient.Scenes;
 using Renrebex.TalkingFriends.Animations;
+using CoreActions = Renrebex.Core.Gamelogic.Actions;
 
 #if WINDOWS_PHONE_APP
 using Windows.Storage;
-#else
-using Renrebex.Core.Storage;
-using Renrebex.Core.Gamelogic.VoiceStuff;
 #endif
 
 namespace Renrebex.GameClient.GameLogic

@@ -1,5 +1,3 @@
-using Renrebex.Ads.DCS;
-
 namespace Renrebex.GameClient.GameLogic
 {
     /// <summary>

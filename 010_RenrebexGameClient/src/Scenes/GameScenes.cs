@@ -4,7 +4,6 @@ using Windows.UI.Xaml;
 using Renrebex.Ads;
 using Renrebex.Core.TouchZones;
 using Renrebex.GameClient.Utils;
-using Renrebex.Ads.AdsNetworks;
 using Renrebex.TalkingFriends;
 using Renrebex.Core.Gamelogic;
 using System.Threading.Tasks;

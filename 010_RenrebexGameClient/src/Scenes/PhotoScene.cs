@@ -35,6 +35,7 @@ namespace Renrebex.GameClient.Scenes
     using global::Windows.UI.Xaml.Media.Animation;
     using global::Windows.UI.Xaml.Media.Imaging;
     using global::Windows.UI.Xaml.Shapes;
+    using CoreActions = Renrebex.Core.Gamelogic.Actions;
 
     public class PhotoScene : Scene, IEventListener
     {
@@ -93,7 +94,7 @@ namespace Renrebex.GameClient.Scenes
 
             // The postcard starts from the single-frame bitmap of the last rendered frame, which
             // must exist here.
-            BitmapProxy bitmapProxy = Renrebex.Core.Engine.Instance.LastFrame.Bitmaps.Find(it => it.Type == BitmapProxyType.SINGLE_FRAME_BITMAP);
+            BitmapProxy bitmapProxy = Renrebex.Core.Engine.Instance.LastFrame.Bitmaps.Find(it => it.Type == BitmapProxyType.VideoFrame);
             postcardFrame = Renrebex.Core.Engine.Instance.GetAnimationDescription(bitmapProxy.AnimationName);
 
             NavigationManager.BackPressed += OnBackPressed;
@@ -133,7 +134,7 @@ namespace Renrebex.GameClient.Scenes
             cancel = true;
             if (!shareButtonTapped)
             {
-                Main.Instance.StateManager.FireAction(Action.PostcardClosed);
+                Main.Instance.StateManager.FireAction(CoreActions.STOP);
             }
         }
 
@@ -290,7 +291,7 @@ namespace Renrebex.GameClient.Scenes
                     }
 
                     MainPage.Instance.PhotoshootingGrid.Visibility = Visibility.Visible;
-                    Main.Instance.StateManager.FireAction(Action.PostcardClosed);
+                    Main.Instance.StateManager.FireAction(CoreActions.STOP);
                 }
             }
         }
@@ -448,7 +449,7 @@ namespace Renrebex.GameClient.Scenes
 
         private void LetterCloseButtonOnTap(object sender, TappedRoutedEventArgs e)
         {
-            Main.Instance.StateManager.FireAction(Action.PostcardClosed);
+            Main.Instance.StateManager.FireAction(CoreActions.STOP);
         }
 
         private void TextBoxOnTextChanged(object sender, TextChangedEventArgs textChangedEventArgs)
@@ -507,7 +508,7 @@ namespace Renrebex.GameClient.Scenes
             return textBlock.ActualHeight;
         }
 
-        void IEventListener.OnEvent(EventId eventId, object eventData)
+        void IEventListener.OnEvent(int eventId, object eventData)
         {
             if (eventId == EventId.PhotoCaptured)
             {

@@ -7,6 +7,11 @@ namespace Renrebex.WinUtils.Storage
 		/// </summary>
 		NotFound = 0,
 		FileExists = 1,
-		FolderExists = 2
+		FolderExists = 2,
+		/// <summary>
+		/// The names callers use for NotFound and for a found file.
+		/// </summary>
+		NotExist = NotFound,
+		Exists = FileExists
 	}
 }

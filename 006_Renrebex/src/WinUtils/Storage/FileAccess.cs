@@ -6,6 +6,10 @@ namespace Renrebex.WinUtils.Storage
 	public enum FileAccess
 	{
 		Read,
-		ReadAndWrite
+		ReadAndWrite,
+		/// <summary>
+		/// The name callers use for ReadAndWrite.
+		/// </summary>
+		ReadWrite = ReadAndWrite
 	}
 }

@@ -534,7 +534,7 @@ namespace Renrebex.Core.Animations
 
 			if (offset < animationElements.Count)
 			{
-				instance = name.CreateInstanceFromSoundsDirectory();
+				instance = SoundEffectExtensions.CreateInstanceFromSoundsDirectory(name);
 				animationElements[offset].AddSound(instance, false);
 			}
 

@@ -1,7 +1,6 @@
 namespace Renrebex.Core.Recording
 {
     using PlatformPCL.Sound;
-    using PlatformPCL.Video;
 
     /// <summary>
     /// Holds the data of a recorded video used for exporting

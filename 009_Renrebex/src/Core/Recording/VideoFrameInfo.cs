@@ -6,7 +6,6 @@ namespace Renrebex.Core.Recording
     using PlatformPCL;
     using Renrebex.Utils;
     using Windows.UI.Xaml.Media.Imaging;
-    using Renrebex.Talking.Entities;
 
     /// <summary>
     /// Platform specifc implementation of IFrameInfo int C#. Represents a single frame of a video.

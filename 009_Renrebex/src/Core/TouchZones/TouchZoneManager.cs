@@ -10,7 +10,6 @@ using Renrebex.Utils;
 using Windows.UI.Xaml.Media;
 using Windows.UI;
 using System.Linq;
-using Renrebex.Core.Renderer.Engine1_5;
 using Windows.Foundation;
 using Windows.UI.Xaml.Input;
 using Rectangle = Windows.UI.Xaml.Shapes.Rectangle;

@@ -1,5 +1,4 @@
 using PlatformPCL.Display;
-using PlatformPCL.Utils;
 
 namespace Renrebex.Core.TouchZones
 {

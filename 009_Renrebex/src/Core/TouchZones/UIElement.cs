@@ -1,10 +1,7 @@
-using Tyr;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Input;
 using PlatformPCL.Display;
 using Renrebex.Core.Gamelogic;
-using Tyr.Path;
-using Tyr.Move;
 using Windows.UI.Xaml.Controls;
 using Renrebex.Utils;
 using Windows.UI.Xaml.Navigation;

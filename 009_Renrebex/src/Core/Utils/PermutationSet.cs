@@ -24,7 +24,7 @@ namespace Renrebex.Core.Utils
             currentElements = new List<T>(elements);
         }
         
-        public PermutationSet(T[] elements)
+        public PermutationSet(params T[] elements)
         {
             for (int i = 0; i < elements.Length; i++)
             {

@@ -1,4 +1,3 @@
-using Renrebex.TalkingFriends.Screens.Contexts;
 using System.Linq;
 using Windows.Foundation;
 

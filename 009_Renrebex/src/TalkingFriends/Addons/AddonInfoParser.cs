@@ -1,16 +1,7 @@
-using MobileApp;
 using Newtonsoft.Json;
-using Renrebex.AdPlayer;
-using Renrebex.Game.Config;
-using Renrebex.TalkingFriends.Animation;
-using Renrebex.TalkingFriends.Google;
-using Renrebex.TalkingFriends.ModuleTypes;
-using Renrebex.TalkingFriends.Shop;
-using Renrebex.TalkingFriends.Utils;
-using Renrebex.TalkingFriends.WinPhone81.Addons;
 using Renrebex.Utils;
 using Renrebex.WinUtils.Log;
-using PlatformPCL.Memory;
+using Log = Renrebex.WinUtils.Log;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

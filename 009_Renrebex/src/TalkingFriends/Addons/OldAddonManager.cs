@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 
 using PlatformPCL;
-using PlatformPCL.Platform;
+using static PlatformPCL.Platform;
 
 namespace Renrebex.TalkingFriends.Addons {
     public class OldAddonManager {

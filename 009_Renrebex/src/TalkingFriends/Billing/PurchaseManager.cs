@@ -35,7 +35,7 @@ namespace Renrebex.TalkingFriends.Billing
         /// <param name="storeManager">The <see cref="StoreManager"></see></param>
         public static void Initialize(StoreManager storeManager)
         {
-            instance.InitializeManager(storeManager);
+            ((PurchaseManager)instance).InitializeManager(storeManager);
         }
 
         /// <summary>

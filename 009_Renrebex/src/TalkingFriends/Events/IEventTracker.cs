@@ -1,5 +1,6 @@
 using System;
 using Renrebex.Core;
+using AppContext = Renrebex.Core.AppContext;
 using Renrebex.Core.Animations;
 using Renrebex.TalkingFriends.Billing;
 using Renrebex.TalkingFriends.VirtualCurrency;

@@ -1,5 +1,6 @@
 using System;
 using Renrebex.Core;
+using AppContext = Renrebex.Core.AppContext;
 
 namespace Renrebex.TalkingFriends.Events
 {

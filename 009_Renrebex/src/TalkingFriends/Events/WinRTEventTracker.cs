@@ -1,5 +1,6 @@
 using System;
 using Renrebex.Core;
+using AppContext = Renrebex.Core.AppContext;
 using Renrebex.TalkingFriends.Billing;
 using Renrebex.FunNetwork.Analytics.BigQuery;
 using Renrebex.FunNetwork.Data;

@@ -5,8 +5,6 @@ namespace Renrebex.TalkingFriends.TalkingFriends_WP81_XamlTypeInfo
     using global::System;
     using global::System.Collections.Generic;
     
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Windows.UI.Xaml.Build.Tasks","4.0.0.0")]
     internal partial class XamlTypeInfoProvider
     {
         private Dictionary<string, global::Windows.UI.Xaml.Markup.IXamlType> _xamlTypeCacheByName = new Dictionary<string, global::Windows.UI.Xaml.Markup.IXamlType>();

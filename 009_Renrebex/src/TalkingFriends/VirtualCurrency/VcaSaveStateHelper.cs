@@ -35,7 +35,7 @@ namespace Renrebex.TalkingFriends.VirtualCurrency
             SaveStateChange(account, stock, (IEnumerable<VcaTransaction>)null, null, null);
         }
 
-        public void SaveStateChange(VcaAccount account, AddOnStock stock, VcaTransaction newTransaction, VcaReceipt newReceipt, PurchaseStateChangeData purchaseData)
+        public void SaveStateChange(VcaAccount account, AddOnStock stock, VcaTransaction newTransaction, VcaReceipt newReceipt = null, PurchaseStateChangeData purchaseData = null)
         {
             WinUtils.Utils.Assert.NotNull(newTransaction, "newTransaction must not be null");
             SaveStateChange(account, stock, new List<VcaTransaction>() { newTransaction }, newReceipt, purchaseData);
@@ -154,7 +154,7 @@ namespace Renrebex.TalkingFriends.VirtualCurrency
             try
             {
                 List<String> addOns = (stock != null) ? stock.ToList() : new List<String>();
-                SendToGae(account, new List<VcaTransaction>(), addOns, new List<String>(), saveMode);
+                await SendToGae(account, new List<VcaTransaction>(), addOns, new List<String>(), saveMode);
             }
             catch (Exception ex)
             {
@@ -164,14 +164,14 @@ namespace Renrebex.TalkingFriends.VirtualCurrency
             return true;
         }
 
-        private void SendToGae(VcaAccount account, List<VcaTransaction> transactions, List<String> boughtAddOnIds, List<String> receipts, SaveMode saveMode)
+        private Task SendToGae(VcaAccount account, List<VcaTransaction> transactions, List<String> boughtAddOnIds, List<String> receipts, SaveMode saveMode)
         {
             VcaSaveStateData dataObj = new VcaSaveStateData(boughtAddOnIds, receipts, transactions);
             String json = JsonConvert.SerializeObject(dataObj);
-            SendToGae(account.Balance, account.TotalPurchased, account.PushRewarded, account.NewsletterRewarded, account.FacebookLikeRewarded, account.TwitterFollowRewarded, account.YoutubeSubscribeRewarded, json, SaveModeToString(saveMode));
+            return SendToGae(account.Balance, account.TotalPurchased, account.PushRewarded, account.NewsletterRewarded, account.FacebookLikeRewarded, account.TwitterFollowRewarded, account.YoutubeSubscribeRewarded, json, SaveModeToString(saveMode));
         }
 
-        private async void SendToGae(int vcaBalance, int vcaTotalPurchased, bool pushRewarded, bool newsletterRewarded, bool fbLikeRewarded, bool twitterFollowRewarded, bool youtubeSubscribeRewarded, String jsonBody, String saveMode)
+        private async Task SendToGae(int vcaBalance, int vcaTotalPurchased, bool pushRewarded, bool newsletterRewarded, bool fbLikeRewarded, bool twitterFollowRewarded, bool youtubeSubscribeRewarded, String jsonBody, String saveMode)
         {
             var appData = Renrebex.Core.AppContext.Instance.AppData;
             var platform = appData.Platform;

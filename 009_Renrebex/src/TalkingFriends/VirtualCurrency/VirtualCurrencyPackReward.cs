@@ -6,6 +6,7 @@ using Renrebex.Core;
 
 namespace Renrebex.TalkingFriends.VirtualCurrency {
 	using Renrebex.WinUtils;
+	using Utils = Renrebex.WinUtils.Utils;
 	
 	/// <summary>
 	/// Couples a currency pack with the store receipt and purchase data that granted it; only the

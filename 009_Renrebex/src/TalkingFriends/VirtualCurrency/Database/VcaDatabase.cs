@@ -1,6 +1,7 @@
 using Renrebex.TalkingFriends.Billing;
 using System;
 using System.Collections.Generic;
+using Newtonsoft.Json;
 
 namespace Renrebex.TalkingFriends.VirtualCurrency.Database
 {
@@ -63,9 +64,9 @@ namespace Renrebex.TalkingFriends.VirtualCurrency.Database
 		{
 			this.inTransaction = true;
 
-			// The snapshot is the stored value, not the in-memory items, so rollback goes back to
-			// the last commit.
-			this.snapshot = this.storage.Value;
+			// The snapshot is a copy of the stored value, not the in-memory items, which share the
+			// stored object and change in place; so rollback goes back to the last commit.
+			this.snapshot = JsonConvert.DeserializeObject<T>(JsonConvert.SerializeObject(this.storage.Value));
 			this.snapshotAvailable = true;
 		}
 

@@ -8,6 +8,7 @@ using Renrebex.TalkingFriends.Wardrobe.View;
 
 namespace Renrebex.TalkingFriends.Wardrobe.Controllers {
 	using Renrebex.WinUtils;
+	using Utils = Renrebex.WinUtils.Utils;
 	
 	/// <summary>
 	/// Shares a preview image of an add-on; it is opened only from the preview state.

@@ -9,6 +9,7 @@ using Renrebex.TalkingFriends.Wardrobe.View;
 
 namespace Renrebex.TalkingFriends.Wardrobe.Controllers {
 	using Renrebex.WinUtils;
+	using Utils = Renrebex.WinUtils.Utils;
 	
 	/// <summary>
 	/// Shows the add-ons of the selected category page by page and forwards to the share and

@@ -5,6 +5,8 @@ using Renrebex.WinUtils.Utils;
 
 namespace Renrebex.TalkingFriends.Wardrobe.Controllers
 {
+    using Utils = Renrebex.WinUtils.Utils;
+
     /// <summary>
     /// Lists the add-ons of one category and routes item and navigation actions to the preview and
     /// categories states.

@@ -10,6 +10,8 @@ using Renrebex.WinUtils.Utils;
 
 namespace Renrebex.TalkingFriends.Wardrobe.Controllers
 {
+    using Utils = Renrebex.WinUtils.Utils;
+
     /// <summary>
     /// Shows the coin store on top of whichever wardrobe state forwarded to it, and completes the
     /// pending add-on purchase once the coin balance changes.
@@ -68,7 +70,7 @@ namespace Renrebex.TalkingFriends.Wardrobe.Controllers
                             var parentalGateControl = new ChildLockControl();
                             await parentalGateControl.ShowAsPopupAsync(0, true);
                             var unlocked = parentalGateControl.Result;
-                            if (unlocked == ParentalLockResult.SUCCESS)
+                            if (unlocked == ChildLockResult.Success)
                             {
                                 await ShowGcView();
                             }

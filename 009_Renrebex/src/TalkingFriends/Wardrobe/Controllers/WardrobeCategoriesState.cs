@@ -4,6 +4,8 @@ using Renrebex.WinUtils.Utils;
 
 namespace Renrebex.TalkingFriends.Wardrobe.Controllers
 {
+    using Utils = Renrebex.WinUtils.Utils;
+
     /// <summary>
     /// Top-level category list. It entered with a null caller and closes the wardrobe on its own
     /// BACK.

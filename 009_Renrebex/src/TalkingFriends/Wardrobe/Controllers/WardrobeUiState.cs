@@ -10,6 +10,7 @@ using Renrebex.TalkingFriends.Wardrobe.View;
 
 namespace Renrebex.TalkingFriends.Wardrobe.Controllers {
 	using Renrebex.WinUtils;
+	using Utils = Renrebex.WinUtils.Utils;
 
 	/// <summary>
 	/// Shared base for wardrobe screens: keeps the gold coin display current and handles the common

@@ -9,6 +9,8 @@ using Renrebex.XAML;
 
 namespace Renrebex.TalkingFriends.Wardrobe.Controllers
 {
+    using Utils = Renrebex.WinUtils.Utils;
+
     /// <summary>
     /// Large-screen layout that shows the categories and the add-ons side by side in one state, so
     /// opening a category changes no state.

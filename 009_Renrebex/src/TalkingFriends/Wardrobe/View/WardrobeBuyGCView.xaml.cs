@@ -1,5 +1,3 @@
-using Renrebex.Ads.Purchases;
-using Renrebex.TalkingFriends.Game;
 using Renrebex.TalkingFriends.Localization;
 using Renrebex.TalkingFriends.Wardrobe.Model;
 using Renrebex.UI;

@@ -1,4 +1,3 @@
-using Renrebex.Localization;
 using Renrebex.TalkingFriends.Wardrobe.Model;
 using Renrebex.UI;
 using Renrebex.UI.State;

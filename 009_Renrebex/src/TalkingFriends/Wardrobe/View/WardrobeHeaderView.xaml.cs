@@ -17,6 +17,14 @@ namespace Renrebex.TalkingFriends.Wardrobe.View
 
         private string youHaveText;
 
+        public WardrobeHeaderView()
+        {
+            this.InitializeComponent();
+            ApplyStyles();
+            LocalizeComponent();
+            this.SizeChanged += OnSizeChanged;
+        }
+
         internal void OnSizeChanged(object sender, object e)
         {
             AdjustCloseButton();

@@ -1,21 +1,17 @@
 using Renrebex.UI.State;
 using System;
 using Renrebex.UI.Themes;
-using Renrebex.UI.Animation;
 using Windows.UI.Xaml.Controls;
 using Renrebex.Utils;
 using Renrebex.UI;
 using Windows.UI.Xaml.Media.Imaging;
 using Windows.Storage;
-using Renrebex.Util;
 using Windows.UI;
 using Windows.UI.Xaml.Media;
 using Renrebex.TalkingFriends.Wardrobe.Model;
-using Renrebex.TalkingFriends.Wardrobe.Manager;
 using Windows.UI.Xaml;
 using Renrebex.TalkingFriends.Localization;
 using Windows.UI.Xaml.Shapes;
-using Renrebex.Share.Analytics;
 
 namespace Renrebex.TalkingFriends.Wardrobe.View
 {

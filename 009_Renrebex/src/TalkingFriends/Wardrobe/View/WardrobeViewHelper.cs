@@ -650,7 +650,7 @@ namespace Renrebex.TalkingFriends.Wardrobe.View
             // from the left.
             if (currentViewIndex < VIEW_INDEX_BUY_GC && targetViewIndex < VIEW_INDEX_BUY_GC)
             {
-                viewFlipper.FlipToView(targetView, currentViewIndex < targetViewIndex ? ViewFlipper.Animation.SLIDE_FROM_RIGHT : ViewFlipper.Animation.SLIDE_FADE_FROM_LEFT);
+                viewFlipper.FlipToView(targetView, currentViewIndex < targetViewIndex ? ViewFlipper.Animation.FromRight : ViewFlipper.Animation.FromLeft);
                 currentViewIndex = targetViewIndex;
             }
         }

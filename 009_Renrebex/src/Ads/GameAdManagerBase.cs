@@ -148,6 +148,9 @@ namespace Renrebex.Ads
             this.AdManager.InterstitialManager.OnInterstitialClose += new EventHandler<string>(InterstitialManager_OnInterstitialClose);
             this.AdManager.InterstitialManager.OnInterstitialFail += new EventHandler(InterstitialManager_OnInterstitialFail);
 
+            // The in-house banner reads the server address and app id from the app's data.
+            this.AdManager.AppData = Renrebex.Core.AppContext.Instance.AppData;
+
             // Managers are created and wired before initialization so no early ready or request
             // event is missed.
             this.AdManager.InitializeAdManagers();

@@ -141,7 +141,7 @@ namespace Renrebex.Sharing
                 Uri videoUrl = null;
                 bool cancelUploading = false;
                 
-                progressViewTask = progressView.ShowAsPopupAsync(width: 200);
+                progressViewTask = progressView.ShowAsPopupAsync(delayHideInMiliseconds: 200);
 
                 Action<IUploadProgress> uploadProgress = null;
                 using (var fileStream = await videoFile.OpenStreamForReadAsync())
@@ -274,7 +274,7 @@ namespace Renrebex.Sharing
             shareWindow.Title = lastVideoTitle != null ? lastVideoTitle : "Title";
             shareWindow.Description = lastVideoDescription != null ? lastVideoDescription : "Description";
 
-            await shareWindow.ShowAsPopupAsync(width: 300);
+            await shareWindow.ShowAsPopupAsync(delayHideInMiliseconds: 300);
 
             // Any outcome other than pressing Upload, such as closing the window, counts as
             // Failed.
@@ -319,7 +319,7 @@ namespace Renrebex.Sharing
                     ShareMessage = notificationMessage
                 };
 
-                await shareLink.ShowAsPopupAsync(width: 0);
+                await shareLink.ShowAsPopupAsync(delayHideInMiliseconds: 0);
             }
 
             // Cleared on every path after the share window has been shown, so a later call cannot

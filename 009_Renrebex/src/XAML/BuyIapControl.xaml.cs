@@ -42,7 +42,7 @@ namespace Renrebex.XAML
             set { NoItemsText.Visibility = value ? Visibility.Visible : Visibility.Collapsed; }
         }
 
-        public Panel ButtonPanel
+        public StackPanel ButtonPanel
         {
             get { return ButtonStackPanel; }
         }

@@ -114,7 +114,7 @@ namespace Renrebex.XAML
                 this.isVisible = false;
             }
 
-            AnimationHelper.CreateOpacityAnimation(this, 1f, 0f, 300, EasingFunction.SineEaseIn, repeat: true);
+            AnimationHelper.CreateOpacityAnimation(this, 1f, 0f, 300, EasingFunction.SineEaseIn, beginImediately: true);
 
             // Matches the 300 ms fade so the control is removed only after it is fully
             // transparent.

@@ -100,7 +100,7 @@ namespace Renrebex.XAML
         {
             // Fades the background in over 300 ms; the delay keeps the task running until the fade
             // ends.
-            AnimationHelper.CreateOpacityAnimation(this.PopupBackground, 0f, 1f, 300, EasingFunction.SineEaseInOut, repeat: true);
+            AnimationHelper.CreateOpacityAnimation(this.PopupBackground, 0f, 1f, 300, EasingFunction.SineEaseInOut, beginImediately: true);
 
             await Task.Delay(300);
 
@@ -109,7 +109,7 @@ namespace Renrebex.XAML
 
         public async Task<bool> HideAsync()
         {
-            AnimationHelper.CreateOpacityAnimation(this.PopupBackground, 1f, 0f, 300, EasingFunction.SineEaseInOut, repeat: true);
+            AnimationHelper.CreateOpacityAnimation(this.PopupBackground, 1f, 0f, 300, EasingFunction.SineEaseInOut, beginImediately: true);
 
             await Task.Delay(300);
 

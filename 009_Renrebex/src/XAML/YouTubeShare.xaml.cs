@@ -27,6 +27,14 @@ namespace Renrebex.XAML
 
         public event EventHandler Finished;
 
+        public YouTubeShare()
+        {
+            InitializeComponent();
+            buttonPressedLock = new object();
+            LocalizeComponent();
+            ApplyStyles();
+        }
+
         public string Title
         {
             get

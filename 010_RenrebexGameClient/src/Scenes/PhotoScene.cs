@@ -11,7 +11,6 @@ namespace Renrebex.GameClient.Scenes
     using Renrebex.UI;
     using Renrebex.WinUtils.Storage;
     using Navigation;
-    using Renrebex.FunNetworks.Analytics;
     using Renrebex.FunNetworks.Grid;
     using Renrebex.XAML;
     using Utils;

@@ -96,7 +96,7 @@ namespace Renrebex.Tests.Ads
 
             string emptyInstall = Path.Combine(localPath, "install");
             Directory.CreateDirectory(emptyInstall);
-            StorageManager.Current = new FolderStorage(emptyInstall, Path.Combine(localPath, "install"));
+            StorageManager.Current = new FolderStorage(emptyInstall, emptyInstall);
             Assert.Null(await loader.GetSettingsFromJson(JObject.Parse(@"{""adLoadTimeout"":7}")));
         }
 

@@ -48,6 +48,17 @@ namespace Renrebex.Core.SoundProcessing
         }
 
         /// <summary>
+        /// The pitch shift in use: the male pitch until a higher voice picks the female one.
+        /// </summary>
+        public float CurrentPitch
+        {
+            get
+            {
+                return this.currentPitch;
+            }
+        }
+
+        /// <summary>
         /// Resets this instance.
         /// </summary>
         public void Reset()

@@ -182,10 +182,11 @@ namespace Renrebex.Core.SoundProcessing
             float[] processedFloatBuffer = new float[floatBuffer.Length * 2];
             int outSampleCount = processedFloatBuffer.Length;
             // SoundTouch is initialised on every call inside the lock, so settings changes take
-            // effect and concurrent calls cannot interleave on its shared state.
+            // effect and concurrent calls cannot interleave on its shared state. The pitch is the
+            // one pitch correction picked for this voice.
             lock (soundTouchLock)
             {
-                SoundTouchLib.SoundTouch.InitSoundTouch(settings.Tempo, settings.Pitch, settings.Rate, AppConfiguration.AudioSampleRate);
+                SoundTouchLib.SoundTouch.InitSoundTouch(settings.Tempo, pitchCorrection.CurrentPitch, settings.Rate, AppConfiguration.AudioSampleRate);
                 SoundTouchLib.SoundTouch.ProcessSound(floatBuffer, 0, floatBuffer.Length, processedFloatBuffer, 0, processedFloatBuffer.Length, out outSampleCount, true);
             }
 

@@ -34,12 +34,12 @@ namespace Renrebex.TalkingFriends.Events
         /// <summary>
         /// Generic event; optional params default to null, and forceActive defaults to false.
         /// </summary>
-        void AddEvent(string groupId, string eventId, string param1 = null, string param2 = null, long? param3 = null, long? param4 = null, string param5 = null, string customData = null, bool forceActive = false);
+        void AddEvent(string groupId, string eventId, string param1 = null, string adProviderName = null, long? param3 = null, long? param4 = null, string p5 = null, string customData = null, bool forceActive = false);
 
         /// <summary>
         /// Same as the other overload but also records elapsed time.
         /// </summary>
-        void AddEvent(string groupId, string eventId, int elapsedTime, string param1 = null, string param2 = null, long? param3 = null, long? param4 = null, string param5 = null, string customData = null, bool forceActive = false);
+        void AddEvent(string groupId, string eventId, int elapsedTime, string param1 = null, string adProviderName = null, long? param3 = null, long? param4 = null, string p5 = null, string customData = null, bool forceActive = false);
 
     }
 }

@@ -170,7 +170,7 @@ namespace Renrebex.TalkingFriends.Wardrobe.View
             stateManager.FireAction(fireAction, wardrobeItem);
         }
 
-        public void UpdateView(IWardrobeItem wardrobeItem, bool isSelected)
+        public void UpdateView(IWardrobeItem wardrobeItem, bool isSelected = false)
         {
             // The field must be set before UpdateIcon, which reads the icon path from it.
             this.wardrobeItem = wardrobeItem;

@@ -14,6 +14,7 @@ using Renrebex.FunNetworks.Grid;
 using Renrebex.Utils;
 using Renrebex.WinUtils;
 using Renrebex.XAML;
+using AppContext = Renrebex.Core.AppContext;
 
 #endregion
 

@@ -27,6 +27,7 @@ using System.Threading.Tasks;
 using Windows.Storage;
 using System.Runtime.InteropServices.WindowsRuntime;
 using System.Threading;
+using AppContext = Renrebex.Core.AppContext;
 
 namespace Renrebex.GameClient
 {

@@ -3,6 +3,7 @@ using Newtonsoft.Json.Linq;
 using Renrebex.Core;
 using Renrebex.Ads;
 using Renrebex.Core.Utils;
+using AppContext = Renrebex.Core.AppContext;
 
 namespace Renrebex.GameClient.Ads
 {

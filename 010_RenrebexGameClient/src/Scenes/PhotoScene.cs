@@ -13,7 +13,7 @@ namespace Renrebex.GameClient.Scenes
     using Navigation;
     using Renrebex.FunNetworks.Grid;
     using Renrebex.XAML;
-    using Utils;
+    using Renrebex.Utils;
     using Sharing;
     using System;
     using System.Collections.Generic;

@@ -8,6 +8,7 @@ using global::Newtonsoft.Json.Linq;
 using global::Renrebex.TalkingFriends.Billing;
 using global::Renrebex.TalkingFriends.Iap;
 using global::Renrebex.TalkingFriends.Addons;
+using global::Renrebex.TalkingFriends.VirtualCurrency;
 using global::Renrebex.WinUtils.Log;
 
 namespace Renrebex.FunNetworks.Grid
@@ -240,6 +241,13 @@ namespace Renrebex.FunNetworks.Grid
                 StoreInventory.Instance.IconSize = Renrebex.Core.AppConfiguration.AddonIconSize;
             }
             StoreInventory.Instance.Setup(json);
+            // The coin account and then the add-on catalogue (which needs the store inventory
+            // ready) come from the same grid data.
+            GoldCoinsManager.Instance.Setup(json);
+            if (AddOnManager.Instance != null)
+            {
+                AddOnManager.Instance.SetupAddOns(json);
+            }
         }
     }
 }

@@ -51,9 +51,11 @@ namespace Renrebex.Tests.Core
             {
                 Assert.Equal(0, samples[i]);
             }
-            // Row 0 starts with tone 1 (17575 Hz) and then tone 5 (18400 Hz).
-            Assert.InRange(Frequency(samples, 220, 1544), 17575 * 0.99, 17575 * 1.01);
-            Assert.InRange(Frequency(samples, Step + 220, Step + 1544), 18400 * 0.99, 18400 * 1.01);
+            // Beep 0 is tones 1, 2, 5, ...: 17575 Hz, 17800 Hz, 18400 Hz (measured away from the
+            // 220-sample fades).
+            Assert.InRange(Frequency(samples, 220, 1544), 17575 * 0.995, 17575 * 1.005);
+            Assert.InRange(Frequency(samples, Step + 220, Step + 1544), 17800 * 0.995, 17800 * 1.005);
+            Assert.InRange(Frequency(samples, 2 * Step + 220, 2 * Step + 1544), 18400 * 0.995, 18400 * 1.005);
         }
 
         // Below half the sample rate every half period holds a sample, so sign changes count the

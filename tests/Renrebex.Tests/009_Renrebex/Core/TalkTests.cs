@@ -96,6 +96,26 @@ namespace Renrebex.Tests.Core
         }
 
         [Fact]
+        public void HighVoiceIsReadBackWithThePitchThatPitchCorrectionPicked()
+        {
+            StorageManager.Current = new MemoryStore();
+            Engine.Instance = EngineWithFps.Create(30);
+            // No shift for a low voice, 4 semitones for a high one.
+            var processor = new SoundProcessor(new SoundProcessingSettings(true, 0, 4, 0f, 0f), 15, 0.4f, 3.0f, SampleRate, true);
+            var random = new Random(2);
+
+            processor.AddData(Noise(random));
+            for (int i = 0; i < 6; i++)
+            {
+                processor.AddData(Tone(350, BufferLength, i * BufferLength));
+            }
+
+            short[] clip = processor.Read();
+            double expected = 350 * Math.Pow(2, 4 / 12.0);
+            Assert.InRange(Frequency(clip, clip.Length / 4, clip.Length * 3 / 4), expected * 0.97, expected * 1.03);
+        }
+
+        [Fact]
         public void PitchCorrectionPicksMalePitchForLowVoiceAndFemalePitchForHighVoice()
         {
             var settings = new SoundProcessingSettings(true, -4, -8, 0f, 0f);

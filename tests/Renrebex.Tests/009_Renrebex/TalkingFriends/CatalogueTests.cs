@@ -10,7 +10,10 @@ namespace Renrebex.Tests.TalkingFriends
     [Collection("StorageManager")]
     public class CatalogueTests
     {
-        private readonly MemoryStore store = TalkingFriendsTestSetup.Install();
+        public CatalogueTests()
+        {
+            TalkingFriendsTestSetup.Install();
+        }
 
         [Fact]
         public void IapPackCatalogueKeepsPacksWithItems()

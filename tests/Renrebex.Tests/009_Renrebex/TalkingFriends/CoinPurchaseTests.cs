@@ -16,12 +16,12 @@ namespace Renrebex.Tests.TalkingFriends
     [Collection("StorageManager")]
     public class CoinPurchaseTests : IDisposable
     {
-        private readonly MemoryStore store = TalkingFriendsTestSetup.Install();
         private readonly TestPurchaseManager purchaseManager = new TestPurchaseManager();
         private readonly GoldCoinsPurchaseHelper helper;
 
         public CoinPurchaseTests()
         {
+            TalkingFriendsTestSetup.Install();
             IapPackManager.Instance.Setup(JObject.Parse("{ 'iapuPacks': [ { 'id': '" + GoldCoinsPack.Stack.Id
                 + "', 'price': '0.99', 'items': [ { 'name': 'coins', 'amount': 250 } ] } ] }"));
             helper = new GoldCoinsPurchaseHelper(purchaseManager, GoldCoinsManager.Instance, IapPackManager.Instance);

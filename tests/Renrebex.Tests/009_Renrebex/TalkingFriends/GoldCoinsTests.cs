@@ -12,7 +12,10 @@ namespace Renrebex.Tests.TalkingFriends
     [Collection("StorageManager")]
     public class GoldCoinsTests
     {
-        private readonly MemoryStore store = TalkingFriendsTestSetup.Install();
+        public GoldCoinsTests()
+        {
+            TalkingFriendsTestSetup.Install();
+        }
 
         private static AddOn NewAddOn(string id, int price)
         {

@@ -15,14 +15,12 @@ namespace Renrebex.Tests.TalkingFriends
     /// </summary>
     internal static class TalkingFriendsTestSetup
     {
-        public static MemoryStore Install()
+        public static void Install()
         {
-            var store = new MemoryStore();
-            StorageManager.Current = store;
+            StorageManager.Current = new MemoryStore();
             EventTracker.Instance = new DummyEventTracker();
             AppConfiguration.HasAddons = true;
             AppConfiguration.ApplicationIapPrefix = "com.example.talkingfriends";
-            return store;
         }
     }
 

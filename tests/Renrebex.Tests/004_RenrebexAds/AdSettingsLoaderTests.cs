@@ -25,7 +25,7 @@ namespace Renrebex.Tests.Ads
         {
             localPath = Path.Combine(Path.GetTempPath(), "adsettings-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(localPath);
-            StorageManager.Current = new FolderStorage(AppContext.BaseDirectory, localPath);
+            StorageManager.Current = new TestStorage(AppContext.BaseDirectory, localPath);
         }
 
         public void Dispose()
@@ -96,7 +96,7 @@ namespace Renrebex.Tests.Ads
 
             string emptyInstall = Path.Combine(localPath, "install");
             Directory.CreateDirectory(emptyInstall);
-            StorageManager.Current = new FolderStorage(emptyInstall, emptyInstall);
+            StorageManager.Current = new TestStorage(emptyInstall, emptyInstall);
             Assert.Null(await loader.GetSettingsFromJson(JObject.Parse(@"{""adLoadTimeout"":7}")));
         }
 

@@ -17,7 +17,7 @@ namespace Renrebex.Tests.FunNetwork
     {
         protected const string AppId = "santa";
 
-        internal readonly TestStorage Storage = new TestStorage();
+        internal readonly TestStorage Storage = TestStorage.WithTempFolder();
         internal readonly LocalHttpServer Server = new LocalHttpServer();
 
         protected FunNetworkTestBase()

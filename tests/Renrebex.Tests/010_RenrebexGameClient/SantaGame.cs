@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Renrebex.Core;
@@ -9,7 +8,6 @@ using Renrebex.Core.Sound;
 using Renrebex.GameClient;
 using Renrebex.TalkingFriends.Animations;
 using Renrebex.WinUtils;
-using Renrebex.WinUtils.Storage;
 using Windows.Foundation;
 using Windows.UI.Xaml.Media.Imaging;
 
@@ -24,7 +22,7 @@ namespace Renrebex.Tests.GameClient
     {
         public static Main Create(IEngine engine = null)
         {
-            StorageManager.Current = new MemorySettings();
+            StorageManager.Current = new TestStorage();
             AppConfiguration.HasAddons = false;
             if (engine != null)
                 Engine.Instance = engine;
@@ -39,28 +37,6 @@ namespace Renrebex.Tests.GameClient
             }
             return Main.Instance;
         }
-    }
-
-    internal sealed class MemorySettings : IStorageManager, ISettings, IProperty
-    {
-        private readonly ConcurrentDictionary<string, object> values = new ConcurrentDictionary<string, object>();
-
-        public ISettings LocalSettings { get { return this; } }
-        public IFolder InstallFolder { get { throw new NotSupportedException(); } }
-        public IFolder LocalFolder { get { throw new NotSupportedException(); } }
-        public IFolder RoamingFolder { get { throw new NotSupportedException(); } }
-        public IFolder TemporaryFolder { get { throw new NotSupportedException(); } }
-        public ISettings RoamingSettings { get { throw new NotSupportedException(); } }
-
-        public string Name { get { return "LocalSettings"; } }
-        public IProperty Values { get { return this; } }
-        public ISettings GetContainer(string containerName) { throw new NotSupportedException(); }
-        public ISettings CreateContainer(string containerName) { throw new NotSupportedException(); }
-        public void DeleteContainer(string containerName) { throw new NotSupportedException(); }
-
-        public object this[string key] { get { return values[key]; } set { values[key] = value; } }
-        public bool Contains(string key) { return values.ContainsKey(key); }
-        public bool Remove(string key) { object v; return values.TryRemove(key, out v); }
     }
 
     /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using Renrebex.Core;
 using Renrebex.Core.SoundProcessing;
-using Renrebex.Tests.TalkingFriends;
 using Renrebex.WinUtils;
 using Xunit;
 
@@ -60,7 +59,7 @@ namespace Renrebex.Tests.Core
         {
             // The processor reads the frame rate from the engine and the listening setting from
             // the settings store.
-            StorageManager.Current = new MemoryStore();
+            StorageManager.Current = new TestStorage();
             Engine.Instance = EngineWithFps.Create(30);
             // 6 semitones up, no rate or tempo change.
             var processor = new SoundProcessor(new SoundProcessingSettings(6, 0f, 0f), 15, 0.4f, 3.0f, SampleRate, true);
@@ -98,7 +97,7 @@ namespace Renrebex.Tests.Core
         [Fact]
         public void HighVoiceIsReadBackWithThePitchThatPitchCorrectionPicked()
         {
-            StorageManager.Current = new MemoryStore();
+            StorageManager.Current = new TestStorage();
             Engine.Instance = EngineWithFps.Create(30);
             // No shift for a low voice, 4 semitones for a high one.
             var processor = new SoundProcessor(new SoundProcessingSettings(true, 0, 4, 0f, 0f), 15, 0.4f, 3.0f, SampleRate, true);

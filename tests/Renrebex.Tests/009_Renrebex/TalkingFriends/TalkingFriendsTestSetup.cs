@@ -1,10 +1,7 @@
-using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using Renrebex.Core;
 using Renrebex.TalkingFriends.Events;
 using Renrebex.WinUtils;
-using Renrebex.WinUtils.Storage;
 
 namespace Renrebex.Tests.TalkingFriends
 {
@@ -17,33 +14,11 @@ namespace Renrebex.Tests.TalkingFriends
     {
         public static void Install()
         {
-            StorageManager.Current = new MemoryStore();
+            StorageManager.Current = new TestStorage();
             EventTracker.Instance = new DummyEventTracker();
             AppConfiguration.HasAddons = true;
             AppConfiguration.ApplicationIapPrefix = "com.example.talkingfriends";
         }
-    }
-
-    internal sealed class MemoryStore : IStorageManager, ISettings, IProperty
-    {
-        private readonly ConcurrentDictionary<string, object> values = new ConcurrentDictionary<string, object>();
-
-        public ISettings LocalSettings { get { return this; } }
-        public IFolder InstallFolder { get { throw new NotSupportedException(); } }
-        public IFolder LocalFolder { get { throw new NotSupportedException(); } }
-        public IFolder RoamingFolder { get { throw new NotSupportedException(); } }
-        public IFolder TemporaryFolder { get { throw new NotSupportedException(); } }
-        public ISettings RoamingSettings { get { throw new NotSupportedException(); } }
-
-        public string Name { get { return "LocalSettings"; } }
-        public IProperty Values { get { return this; } }
-        public ISettings GetContainer(string containerName) { throw new NotSupportedException(); }
-        public ISettings CreateContainer(string containerName) { throw new NotSupportedException(); }
-        public void DeleteContainer(string containerName) { throw new NotSupportedException(); }
-
-        public object this[string key] { get { return values[key]; } set { values[key] = value; } }
-        public bool Contains(string key) { return values.ContainsKey(key); }
-        public bool Remove(string key) { object v; return values.TryRemove(key, out v); }
     }
 
     /// <summary>

@@ -9,49 +9,60 @@ using Renrebex.WinUtils.Storage;
 using File = System.IO.File;
 using FileAccess = Renrebex.WinUtils.Storage.FileAccess;
 
-namespace Renrebex.Tests.FunNetwork
+namespace Renrebex.Tests
 {
     /// <summary>
-    /// Test store for StorageManager.Current: local settings in memory, the local folder a fresh
-    /// directory on disk (SQLite needs a real path).
+    /// Test store for StorageManager.Current: local settings in memory; the install and local
+    /// folders, where given, are directories on disk (SQLite needs a real path), and a folder not
+    /// given throws when asked for. A file opened for ReadAndWrite keeps its old bytes, as a WinRT
+    /// StorageFile does.
     /// </summary>
-    internal sealed class TestStorage : IStorageManager, IDisposable
+    internal sealed class TestStorage : IStorageManager, ISettings, IProperty, IDisposable
     {
-        private readonly string localPath;
+        private readonly ConcurrentDictionary<string, object> values = new ConcurrentDictionary<string, object>();
+        private readonly IFolder installFolder, localFolder;
+        private string tempPath;
 
-        public TestStorage()
+        public TestStorage(string installPath = null, string localPath = null)
         {
-            localPath = Path.Combine(Path.GetTempPath(), "funnetwork-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(localPath);
-            LocalFolder = new DiskFolder(localPath);
-            LocalSettings = new MemorySettings();
+            installFolder = installPath == null ? null : new DiskFolder(installPath);
+            localFolder = localPath == null ? null : new DiskFolder(localPath);
+        }
+
+        /// <summary>
+        /// A store whose local folder is a fresh temp directory, deleted on Dispose.
+        /// </summary>
+        public static TestStorage WithTempFolder()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "teststorage-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(path);
+            return new TestStorage(null, path) { tempPath = path };
         }
 
         public void Dispose()
         {
-            try { Directory.Delete(localPath, true); } catch (IOException) { }
+            if (tempPath != null)
+            {
+                try { Directory.Delete(tempPath, true); } catch (IOException) { }
+            }
         }
 
-        public IFolder LocalFolder { get; private set; }
-        public ISettings LocalSettings { get; private set; }
-        public IFolder InstallFolder { get { throw new NotSupportedException(); } }
+        public IFolder InstallFolder { get { return installFolder ?? throw new NotSupportedException(); } }
+        public IFolder LocalFolder { get { return localFolder ?? throw new NotSupportedException(); } }
+        public ISettings LocalSettings { get { return this; } }
         public IFolder RoamingFolder { get { throw new NotSupportedException(); } }
         public IFolder TemporaryFolder { get { throw new NotSupportedException(); } }
         public ISettings RoamingSettings { get { throw new NotSupportedException(); } }
 
-        private sealed class MemorySettings : ISettings, IProperty
-        {
-            private readonly ConcurrentDictionary<string, object> values = new ConcurrentDictionary<string, object>();
+        public string Name { get { return "LocalSettings"; } }
+        public IProperty Values { get { return this; } }
+        public ISettings GetContainer(string containerName) { throw new NotSupportedException(); }
+        public ISettings CreateContainer(string containerName) { throw new NotSupportedException(); }
+        public void DeleteContainer(string containerName) { throw new NotSupportedException(); }
 
-            public string Name { get { return "LocalSettings"; } }
-            public IProperty Values { get { return this; } }
-            public object this[string key] { get { return values[key]; } set { values[key] = value; } }
-            public bool Contains(string key) { return values.ContainsKey(key); }
-            public bool Remove(string key) { object v; return values.TryRemove(key, out v); }
-            public ISettings GetContainer(string containerName) { throw new NotSupportedException(); }
-            public ISettings CreateContainer(string containerName) { throw new NotSupportedException(); }
-            public void DeleteContainer(string containerName) { throw new NotSupportedException(); }
-        }
+        public object this[string key] { get { return values[key]; } set { values[key] = value; } }
+        public bool Contains(string key) { return values.ContainsKey(key); }
+        public bool Remove(string key) { object v; return values.TryRemove(key, out v); }
 
         private sealed class DiskFolder : IFolder
         {

@@ -70,22 +70,30 @@ namespace Renrebex.Utils
             return ToWriteableBitmap(await DecodeAsync(uri));
         }
 
-        public static WriteableBitmap GetCachedWriteableBitmap(Uri uri)
+        /// <summary>
+        /// The cached value for the key, or a new one from create, stored in the cache.
+        /// </summary>
+        private static V GetCached<K, V>(Dictionary<K, V> cache, K key, Func<V> create)
         {
-            WriteableBitmap bitmap;
-            lock (writeableBitmapCache)
+            V value;
+            lock (cache)
             {
-                if (writeableBitmapCache.TryGetValue(uri, out bitmap))
+                if (cache.TryGetValue(key, out value))
                 {
-                    return bitmap;
+                    return value;
                 }
             }
-            bitmap = GetWriteableBitmap(uri);
-            lock (writeableBitmapCache)
+            value = create();
+            lock (cache)
             {
-                writeableBitmapCache[uri] = bitmap;
+                cache[key] = value;
             }
-            return bitmap;
+            return value;
+        }
+
+        public static WriteableBitmap GetCachedWriteableBitmap(Uri uri)
+        {
+            return GetCached(writeableBitmapCache, uri, () => GetWriteableBitmap(uri));
         }
 
         /// <summary>
@@ -94,24 +102,15 @@ namespace Renrebex.Utils
         public static WriteableBitmap GetCachedWriteableBitmap(Uri uri, Color tintColor)
         {
             var key = new NinePatchInfo { Filename = uri.ToString(), TintColor = tintColor };
-            WriteableBitmap bitmap;
-            lock (tintedBitmapCache)
+            return GetCached(tintedBitmapCache, key, () =>
             {
-                if (tintedBitmapCache.TryGetValue(key, out bitmap))
+                WriteableBitmap bitmap = GetWriteableBitmap(uri);
+                if (tintColor != default(Color))
                 {
-                    return bitmap;
+                    bitmap.Tint(tintColor);
                 }
-            }
-            bitmap = GetWriteableBitmap(uri);
-            if (tintColor != default(Color))
-            {
-                bitmap.Tint(tintColor);
-            }
-            lock (tintedBitmapCache)
-            {
-                tintedBitmapCache[key] = bitmap;
-            }
-            return bitmap;
+                return bitmap;
+            });
         }
 
         /// <summary>
@@ -121,24 +120,15 @@ namespace Renrebex.Utils
         public static NinePatch GetNinePatchBitmap(Uri uri, Color tintColor)
         {
             var key = new NinePatchInfo { Filename = uri.ToString(), TintColor = tintColor };
-            NinePatch ninePatch;
-            lock (ninePatchCache)
+            return GetCached(ninePatchCache, key, () =>
             {
-                if (ninePatchCache.TryGetValue(key, out ninePatch))
+                NinePatch ninePatch = new NinePatch(uri);
+                if (tintColor != default(Color))
                 {
-                    return ninePatch;
+                    ninePatch.Bitmap.Tint(tintColor);
                 }
-            }
-            ninePatch = new NinePatch(uri);
-            if (tintColor != default(Color))
-            {
-                ninePatch.Bitmap.Tint(tintColor);
-            }
-            lock (ninePatchCache)
-            {
-                ninePatchCache[key] = ninePatch;
-            }
-            return ninePatch;
+                return ninePatch;
+            });
         }
 
         /// <summary>

@@ -225,6 +225,7 @@ namespace Renrebex.GameClient
 
                 // Register billing events and page event handler
                 EventBus.Instance.AddListener(-202, this);
+                EventBus.Instance.AddListener(CommonEvents.BILLING_BECOMES_AVAILABLE, this);
                 NavigationManager.PageExit += PageExited;
 
                 AppManager.BeforeMainLoaded(app);
@@ -245,9 +246,8 @@ namespace Renrebex.GameClient
                     SplashScreen.SplashScreenComplete();
                 }
 
-                // Enter game screen and start the game
+                // Enter game screen; AppManager starts the game when nothing holds it
                 AppManager.EnterGameScreen("MainPage");
-                app.Start();
             }
             finally
             {
@@ -721,6 +721,11 @@ namespace Renrebex.GameClient
                     }
 
                     break;
+
+                // Store data loaded: a licence restored from the store applies now
+                case CommonEvents.BILLING_BECOMES_AVAILABLE:
+                    UpdateIapStatus();
+                    break;
             }
         }
         
@@ -729,6 +734,7 @@ namespace Renrebex.GameClient
         {
             // Unregister billing events
             EventBus.Instance.RemoveListener(-202, this);
+            EventBus.Instance.RemoveListener(CommonEvents.BILLING_BECOMES_AVAILABLE, this);
 
             // Billing events are always removed; the game itself is cleaned up only when the page
             // being left is MainPage.

@@ -254,6 +254,12 @@ namespace Renrebex.FunNetwork.Store
         {
             foreach (var item in storeItems)
             {
+                // The store's active licence for a durable, flagged on an earlier start or not,
+                // makes the user an IAP user again.
+                if (item.IsActive && item.ProductType == ProductType.Durable)
+                {
+                    UserData.IsIAPUser = true;
+                }
                 // Only active durables with no saved local flag are restored; consumables are
                 // handled by the unfulfilled query below.
                 if (!item.IsActive || item.ProductType != ProductType.Durable || StorageManager.Current.LocalSettings.Values.Contains(item.Id))

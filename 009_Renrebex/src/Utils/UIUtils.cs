@@ -10,6 +10,7 @@ using Renrebex.TalkingFriends.Localization;
 using Renrebex.Core;
 using System.Threading;
 using Renrebex.TalkingFriends;
+using Renrebex.TalkingFriends.Events;
 
 namespace Renrebex.Utils
 {
@@ -89,6 +90,7 @@ namespace Renrebex.Utils
                 {
                     TalkingFriendsApplicationSettings.PushNotifications = false;
                 }
+                EventBus.Instance.PostEvent(TalkingFriendsEvents.PUSH_SETTINGS_CHANGED);
             
                 // Marked shown whatever the answer, so the prompt never comes back.
                 didShowPushNotifications.Value = true;

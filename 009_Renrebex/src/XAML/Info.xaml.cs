@@ -7,6 +7,7 @@ using Windows.UI.Xaml.Controls;
 using Windows.UI.Xaml.Media.Imaging;
 using Renrebex.Core;
 using Renrebex.FunNetworks.Grid;
+using Renrebex.TalkingFriends;
 using Renrebex.TalkingFriends.Localization;
 using Renrebex.UI;
 using Renrebex.UI.Animations;
@@ -26,14 +27,18 @@ namespace Renrebex.XAML
         private static readonly InfoEntry websiteEntry = new InfoEntry(InfoEntryType.Button, LocalizationManager.InfoWebButtonWebsite,
             null, (s, e) => OpenUrl(GridManager.Instance.InfoWebsiteUrl));
         private static readonly InfoEntry removeAdsEntry = new InfoEntry(InfoEntryType.RemoveAds, LocalizationManager.NoAds);
+        private static readonly InfoEntry howToPlayEntry = new InfoEntry(InfoEntryType.HowToPlayButton, LocalizationManager.InfoWebButtonHowToPlay,
+            null, async (s, e) => await ShowHowToPlayAsync());
 
         public static List<InfoEntry> AvailableItems = new List<InfoEntry>()
         {
             storeEntry,
             websiteEntry,
             removeAdsEntry,
+            howToPlayEntry,
             new InfoEntry(InfoEntryType.Button, LocalizationManager.Settings, null,
                 async (s, e) => await new SettingsMenu().ShowAsPopupAsync(0, true)),
+            new InfoEntry(InfoEntryType.ChildModeSwitch, LocalizationManager.ChildmodeTitle, null, ChildModeSwitchChanged),
             new InfoEntry(InfoEntryType.Rate, LocalizationManager.RateButton, null,
                 async (s, e) => await RateDialogControl.ShowRateAsync())
         };
@@ -60,6 +65,7 @@ namespace Renrebex.XAML
             storeEntry.ImageUri = storeEntry.ImageUri ?? UITheme.InfoButtonStoreUri;
             websiteEntry.ImageUri = websiteEntry.ImageUri ?? UITheme.InfoButtonWebsiteUri;
             removeAdsEntry.ImageUri = removeAdsEntry.ImageUri ?? UITheme.InfoButtonRemoveAdsUri;
+            howToPlayEntry.ImageUri = howToPlayEntry.ImageUri ?? UITheme.InfoButtonHowToPlayUri;
 
             this.FlowDirection = LocalizationManager.FlowDirection;
             TitleElement.Text = AppConfiguration.ApplicationName;
@@ -80,6 +86,7 @@ namespace Renrebex.XAML
                     case InfoEntryType.Button:
                     case InfoEntryType.RemoveAds:
                     case InfoEntryType.Rate:
+                    case InfoEntryType.HowToPlayButton:
                         var button = new NinePatchButton();
                         button.Text = entry.Text;
                         button.Margin = new Thickness(0, 5, 0, 5);
@@ -94,6 +101,18 @@ namespace Renrebex.XAML
                             button.Pressed += entry.WrappedHandler;
                         }
                         ItemsPanel.Children.Add(button);
+                        break;
+
+                    case InfoEntryType.ChildModeSwitch:
+                        var row = new StackPanel() { Orientation = Orientation.Horizontal, Margin = new Thickness(0, 5, 0, 5) };
+                        var label = new TextBlock() { Text = entry.Text, VerticalAlignment = VerticalAlignment.Center, Margin = new Thickness(0, 0, 10, 0) };
+                        UITheme.AssignForegroundColor(label, UITheme.DefaultTextColor);
+                        var childModeSwitch = new SwitchButton() { State = TalkingFriendsApplicationSettings.IsChildMode, VerticalAlignment = VerticalAlignment.Center };
+                        var switchHandler = entry.Handler;
+                        childModeSwitch.StateChanged += (s, e) => switchHandler(s, e);
+                        row.Children.Add(label);
+                        row.Children.Add(childModeSwitch);
+                        ItemsPanel.Children.Add(row);
                         break;
 
                     case InfoEntryType.Image:
@@ -124,6 +143,35 @@ namespace Renrebex.XAML
             {
                 await Launcher.LaunchUriAsync(new Uri(url, UriKind.RelativeOrAbsolute));
             }
+        }
+
+        /// <summary>
+        /// The page shipped with the app, read by HowToPlayControl's list parser.
+        /// </summary>
+        private static async Task ShowHowToPlayAsync()
+        {
+            var howToPlay = new HowToPlayControl();
+            howToPlay.LoadFromHTMLUri(new Uri("ms-appx:///Assets/howtoplay.html"), false);
+            await howToPlay.ShowAsPopupAsync(0, true);
+        }
+
+        /// <summary>
+        /// Child mode is turned on only behind the child lock, as at start-up; it is turned off
+        /// from ChildModeOff. The switch then shows the stored setting.
+        /// </summary>
+        private static async void ChildModeSwitchChanged(object sender, object args)
+        {
+            var target = (SwitchButton)sender;
+            if (target.State)
+            {
+                var childLockControl = new ChildLockControl();
+                await childLockControl.ShowAsPopupAsync(0, true);
+                if (childLockControl.Result == ChildLockResult.Success)
+                {
+                    TalkingFriendsApplicationSettings.IsChildMode = true;
+                }
+            }
+            target.State = TalkingFriendsApplicationSettings.IsChildMode;
         }
 
         private void CloseButtonPressed(object sender, object args)

@@ -12,7 +12,10 @@ namespace Renrebex.XAML {
         Text,
         // Buttons with a fixed role, found by type (MainPage sets the RemoveAds handler).
         RemoveAds,
-        Rate
+        Rate,
+        HowToPlayButton,
+        // A switch, not a button: turns child mode on behind the child lock.
+        ChildModeSwitch
     }
 
     public class InfoEntry {

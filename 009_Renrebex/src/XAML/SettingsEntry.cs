@@ -4,6 +4,7 @@ using Windows.UI.Xaml.Controls.Primitives;
 using Windows.UI.Xaml.Controls;
 using Windows.Storage;
 using Renrebex.TalkingFriends;
+using Renrebex.TalkingFriends.Events;
 using System;
 using Windows.UI;
 using Windows.UI.Popups;
@@ -86,6 +87,7 @@ namespace Renrebex.XAML
                     {
                         var cb = (CheckBox)o;
                         TalkingFriendsApplicationSettings.PushNotifications = (bool)cb.IsChecked;
+                        EventBus.Instance.PostEvent(TalkingFriendsEvents.PUSH_SETTINGS_CHANGED);
                     };
                     CheckboxStateHandler = () =>
                     {

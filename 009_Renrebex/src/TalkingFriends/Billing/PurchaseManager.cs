@@ -224,6 +224,7 @@ namespace Renrebex.TalkingFriends.Billing
                 PurchaseStateChange(PurchaseState.PURCHASED, pendingPurchase.Id, pendingPurchase.Receipt, true);
             }
             restoredPurchases.Clear();
+            EventBus.Instance.FireEvent(CommonEvents.BILLING_BECOMES_AVAILABLE);
         }
 
         /// <summary>

@@ -7,8 +7,8 @@ namespace Renrebex.Tests.TalkingFriends
 {
     /// <summary>
     /// Puts a fresh in-memory settings store behind StorageManager.Current, switches analytics to
-    /// the app's DummyEventTracker, and turns add-ons on and sets the IAP prefix as the app's
-    /// configuration does.
+    /// the app's DummyEventTracker, and turns add-ons on and sets an IAP prefix, which 009's
+    /// wardrobe and coin packs need; this game (010) sets neither, so they stay off in it.
     /// </summary>
     internal static class TalkingFriendsTestSetup
     {

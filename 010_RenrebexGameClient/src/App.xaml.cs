@@ -6,18 +6,19 @@ using Windows.UI.Xaml.Controls;
 using Windows.UI.Xaml.Markup;
 using Renrebex.Core;
 using Renrebex.TalkingFriends.Events;
-using Renrebex.TalkingFriends.TalkingFriends_WP81_XamlTypeInfo;
+using Renrebex.GameClient.Renrebex_GameClient_XamlTypeInfo;
 
 namespace Renrebex.GameClient
 {
     /// <summary>
     /// Application class: sets up the AppManager, shows MainPage in the window and hands suspend and
-    /// resume to the event bus. The XAML type information comes from the shared library.
+    /// resume to the event bus. The XAML type information of its own types comes from its own
+    /// provider, which hands the rest to the shared library's.
     /// </summary>
     public sealed partial class App : Application, IXamlMetadataProvider
     {
-        // XAML type information of the shared library
-        private XamlMetaDataProvider xamlMetaDataProvider;
+        // XAML type information of the app's own types and, through it, of the shared library
+        private XamlTypeInfoProvider xamlTypeInfoProvider;
 
         // Constructor
         public App()
@@ -76,29 +77,29 @@ namespace Renrebex.GameClient
 
         #region IXamlMetadataProvider
 
-        private XamlMetaDataProvider Provider
+        private XamlTypeInfoProvider Provider
         {
             get
             {
-                if (xamlMetaDataProvider == null)
-                    xamlMetaDataProvider = new XamlMetaDataProvider();
-                return xamlMetaDataProvider;
+                if (xamlTypeInfoProvider == null)
+                    xamlTypeInfoProvider = new XamlTypeInfoProvider();
+                return xamlTypeInfoProvider;
             }
         }
 
         public IXamlType GetXamlType(Type type)
         {
-            return Provider.GetXamlType(type);
+            return Provider.GetXamlTypeByType(type);
         }
 
         public IXamlType GetXamlType(string fullName)
         {
-            return Provider.GetXamlType(fullName);
+            return Provider.GetXamlTypeByName(fullName);
         }
 
         public XmlnsDefinition[] GetXmlnsDefinitions()
         {
-            return Provider.GetXmlnsDefinitions();
+            return new XmlnsDefinition[0];
         }
 
         #endregion

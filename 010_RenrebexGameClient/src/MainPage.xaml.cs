@@ -219,6 +219,7 @@ namespace Renrebex.GameClient
 
                 // Render into the engine canvas
                 ((EngineImpl) engine).ContentElement = engineCanvas;
+                ((EngineImpl) engine).AutoSizeContentToFitScreen = true;
 
                 // Create game
                 app = Main.CreateInstance(RootLayout, scaledScene);

@@ -20,6 +20,14 @@ namespace Renrebex.UI
 
         public static readonly DependencyProperty TintColorProperty = DependencyProperty.Register("TintColor", typeof(Color), typeof(NinePatchImage), null);
 
+        public NinePatchImage()
+        {
+            this.DefaultStyleKey = typeof(NinePatchImage);
+
+            // The nine-patch is rebuilt for each new size.
+            this.SizeChanged += OnSizeChanged;
+        }
+
         private Image imageElement
         {
             get

@@ -34,6 +34,14 @@ namespace Renrebex.UI
         public static readonly DependencyProperty MarkerStartVisibilityProperty = DependencyProperty.Register("MarkerStartVisibility", typeof(float), typeof(ProgressBar), null);
         public static readonly DependencyProperty MarkerEndVisibilityProperty = DependencyProperty.Register("MarkerEndVisibility", typeof(float), typeof(ProgressBar), null);
 
+        public ProgressBar()
+        {
+            this.DefaultStyleKey = typeof(ProgressBar);
+
+            // The clip follows the control's size.
+            this.SizeChanged += RenderProgressBar;
+        }
+
         private Image BackgroundElement { get { return (Image)GetTemplateChild("BackgroundElement"); } }
         private Image ProgressElement { get { return (Image)GetTemplateChild("ProgressElement"); } }
         private Image MarkerElement { get { return (Image)GetTemplateChild("MarkerElement"); } }

@@ -52,6 +52,15 @@ namespace Renrebex.UI
         private TextBlock timerTextElement { get { return GetTemplateChild("timerTextElement") as TextBlock; } }
         private FrameworkElement timerRootElement { get { return GetTemplateChild("timerRootElement") as FrameworkElement; } }
 
+        public RecordButton()
+        {
+            this.DefaultStyleKey = typeof(RecordButton);
+
+            // The one record button; AppManager stops recording through it.
+            Instance = this;
+            this.Pressed += ToggleRecording;
+        }
+
         /// <summary>
         /// Milliseconds. The countdown appears once the remaining time is below this value.
         /// </summary>

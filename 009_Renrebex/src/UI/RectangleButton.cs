@@ -48,6 +48,17 @@ namespace Renrebex.UI
         public static readonly DependencyProperty StrokeThicknessProperty =
             DependencyProperty.Register("StrokeThickness", typeof(double), typeof(RectangleButton), null);
 
+        public RectangleButton()
+        {
+            this.DefaultStyleKey = typeof(RectangleButton);
+
+            this.PointerPressed += TintImage;
+            this.PointerReleased += UnTintImage;
+            this.PointerExited += UnTintImage;
+            this.PointerCanceled += UnTintImage;
+            this.PointerCaptureLost += UnTintImage;
+        }
+
         /// <summary>
         /// Needs a "Pressed" state in the control template to have any visible effect.
         /// </summary>

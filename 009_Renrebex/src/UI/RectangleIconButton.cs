@@ -62,6 +62,17 @@ namespace Renrebex.UI
             DependencyProperty.Register("IconSource", typeof(ImageSource), typeof(RectangleIconButton), null);
             
 
+        public RectangleIconButton()
+        {
+            this.DefaultStyleKey = typeof(RectangleIconButton);
+
+            this.PointerPressed += TintImage;
+            this.PointerReleased += UnTintImage;
+            this.PointerExited += UnTintImage;
+            this.PointerCanceled += UnTintImage;
+            this.PointerCaptureLost += UnTintImage;
+        }
+
         /// <summary>
         /// Switches to the template's "Pressed" visual state; a template without that state makes
         /// the call return false with no change.

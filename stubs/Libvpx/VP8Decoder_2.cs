@@ -164,11 +164,11 @@ namespace Libvpx
         }
 
         /// <summary>
-        /// The BGRA8x4 buffer, made (again) when it is missing or smaller than one frame.
+        /// The BGRA8x4 buffer, made (again) when it is missing or not the size of one frame.
         /// </summary>
         byte[] FrameBuffer()
         {
-            if (bgra8x4Buffer == null || bgra8x4Buffer.Length < width * height * 4)
+            if (bgra8x4Buffer == null || bgra8x4Buffer.Length != width * height * 4)
             {
                 bgra8x4Buffer = new byte[width * height * 4];
             }

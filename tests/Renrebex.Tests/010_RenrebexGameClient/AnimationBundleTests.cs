@@ -20,6 +20,8 @@ namespace Renrebex.Tests.GameClient
     [Collection("StorageManager")]
     public class AnimationBundleTests
     {
+        private const int Frames = 100;
+
         [Fact]
         public void EveryAnimationSantaPlaysIsInTheShippedIndexWithEveryFrameItUses()
         {
@@ -40,7 +42,8 @@ namespace Renrebex.Tests.GameClient
             StorageManager.Current = new TestStorage();
             AppConfiguration.HasAddons = false;
             IEngine previous = Engine.Instance;
-            var engine = ProbeEngine.Create(index.Keys);
+            // Each animation is longer than any the game indexes into.
+            var engine = new RecordingEngine(Frames, index.Keys);
             Engine.Instance = engine;
             Action<Action> build = action => { try { action(); } catch (NullReferenceException) { } };
             try
@@ -87,16 +90,16 @@ namespace Renrebex.Tests.GameClient
 
             // Every animation name the game declares was built. The gifts after the first (gift_<name>)
             // are read from PresentState's table: drawing them here would move its shared gift order.
-            var built = ((ProbeEngine)(object)engine).Requested;
+            var built = engine.Requested;
             Assert.Subset(new HashSet<string>(built.Select(r => r.Key)),
                 new HashSet<string>(typeof(SantaAnimations).GetFields().Select(f => (string)f.GetValue(null))));
             var gifts = (string[])typeof(PresentState).GetField("GIFT_NAMES", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             Assert.All(gifts, gift => Assert.True(index["gift_" + gift] > 0, gift));
 
             // Consecutive frames of one animation are one request, from its first to its last frame.
-            // The probe's last frame stands for "the last frame" or "to the end", which any length
+            // The engine's last frame stands for "the last frame" or "to the end", which any length
             // has; any other frame must be in the index.
-            Func<int, int> needs = frame => frame == ProbeEngine.Frames - 1 ? 1 : frame + 1;
+            Func<int, int> needs = frame => frame == Frames - 1 ? 1 : frame + 1;
             for (int i = 0, first = 0; i < built.Count; i++)
             {
                 string name = built[i].Key;
@@ -105,61 +108,6 @@ namespace Renrebex.Tests.GameClient
                 int needed = Math.Max(needs(built[first].Value), needs(built[i].Value));
                 Assert.True(index[name] >= needed, string.Format("{0} has {1} frames, the game uses {2}", name, index[name], needed));
                 first = i + 1;
-            }
-        }
-
-        /// <summary>
-        /// Engine that knows the given animations, each longer than any the game indexes into, and
-        /// notes in order the frames animations are built from. (Kept small: a garbage collection in
-        /// the test process runs the finalizers of WinRT modules that other tests failed to create.)
-        /// </summary>
-        public class ProbeEngine : DispatchProxy
-        {
-            public const int Frames = 100;
-            public readonly List<KeyValuePair<string, int>> Requested = new List<KeyValuePair<string, int>>();
-            private readonly Dictionary<string, IAnimationDescription> descriptions = new Dictionary<string, IAnimationDescription>();
-
-            public static IEngine Create(IEnumerable<string> names)
-            {
-                IEngine engine = Create<IEngine, ProbeEngine>();
-                var probe = (ProbeEngine)(object)engine;
-                foreach (string name in names)
-                    probe.descriptions[name] = new Description(probe, name);
-                return engine;
-            }
-
-            protected override object Invoke(MethodInfo targetMethod, object[] args)
-            {
-                switch (targetMethod.Name)
-                {
-                    case "GetAnimationDescriptions":
-                        return descriptions;
-                    case "GetAnimationDescription":
-                        return new VideoAnimationDescription((string)args[0], 0, descriptions[(string)args[0]].FrameCount, null);
-                    case "get_VideoHeight":
-                        return 480;
-                }
-                throw new NotSupportedException(targetMethod.Name);
-            }
-
-            private sealed class Description : IAnimationDescription
-            {
-                private readonly ProbeEngine engine;
-
-                public Description(ProbeEngine engine, string name)
-                {
-                    this.engine = engine;
-                    Name = name;
-                }
-
-                public string Name { get; private set; }
-                public int FrameCount { get { return Frames; } }
-
-                public BitmapProxy CreateProxyForFrame(int frame)
-                {
-                    engine.Requested.Add(new KeyValuePair<string, int>(Name, frame));
-                    return new BitmapProxy(Name, frame);
-                }
             }
         }
     }

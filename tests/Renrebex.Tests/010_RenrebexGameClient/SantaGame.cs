@@ -60,16 +60,23 @@ namespace Renrebex.Tests.GameClient
     }
 
     /// <summary>
-    /// Engine that knows the named animations (10 frames each) and records which of them an
-    /// animation is built from.
+    /// Engine that knows the named animations (10 frames each unless given) and records which of
+    /// them an animation is built from, and in order every frame it asks for.
     /// </summary>
     internal sealed class RecordingEngine : IEngine
     {
         public readonly List<string> Built = new List<string>();
+        public readonly List<KeyValuePair<string, int>> Requested = new List<KeyValuePair<string, int>>();
         private readonly Dictionary<string, IAnimationDescription> descriptions = new Dictionary<string, IAnimationDescription>();
+        private readonly int frameCount;
 
-        public RecordingEngine(params string[] animations)
+        public RecordingEngine(params string[] animations) : this(10, animations)
         {
+        }
+
+        public RecordingEngine(int frameCount, IEnumerable<string> animations)
+        {
+            this.frameCount = frameCount;
             foreach (string name in animations)
                 descriptions[name] = new Description(this, name);
         }
@@ -85,10 +92,11 @@ namespace Renrebex.Tests.GameClient
             }
 
             public string Name { get; private set; }
-            public int FrameCount { get { return 10; } }
+            public int FrameCount { get { return engine.frameCount; } }
 
             public BitmapProxy CreateProxyForFrame(int frame)
             {
+                engine.Requested.Add(new KeyValuePair<string, int>(Name, frame));
                 if (frame == 0)
                     engine.Built.Add(Name);
                 return new BitmapProxy(Name, frame);
@@ -98,7 +106,7 @@ namespace Renrebex.Tests.GameClient
         public bool PlayAnimation(AnimationBase animation, bool playAsAux = false) { return true; }
 
         public Dictionary<string, IAnimationDescription> GetAnimationDescriptions() { return descriptions; }
-        public VideoAnimationDescription GetAnimationDescription(string animationName) { throw new NotSupportedException(); }
+        public VideoAnimationDescription GetAnimationDescription(string animationName) { return new VideoAnimationDescription(animationName, 0, frameCount, null); }
 
         public int VideoWidth { get { return 320; } }
         public int VideoHeight { get { return 480; } }

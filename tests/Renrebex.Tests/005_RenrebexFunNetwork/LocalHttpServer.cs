@@ -86,13 +86,15 @@ namespace Renrebex.Tests.FunNetwork
                     request.Body = reader.ReadToEnd();
                 }
 
-                Requests.Add(request);
-
+                // The answer is chosen before the request is handed to the test, so a test that
+                // sets the next answer on seeing this request does not change this one.
                 Tuple<int, byte[]> answer;
                 if (!answers.TryGetValue(request.Path, out answer))
                 {
                     answer = Tuple.Create(404, new byte[0]);
                 }
+                Requests.Add(request);
+
                 context.Response.StatusCode = answer.Item1;
                 context.Response.OutputStream.Write(answer.Item2, 0, answer.Item2.Length);
                 context.Response.Close();

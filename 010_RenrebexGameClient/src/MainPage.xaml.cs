@@ -219,7 +219,6 @@ namespace Renrebex.GameClient
 
                 // Render into the engine canvas
                 ((EngineImpl) engine).ContentElement = engineCanvas;
-                ((EngineImpl) engine).AutoSizeContentToFitScreen = true;
 
                 // Create game
                 app = Main.CreateInstance(RootLayout, scaledScene);

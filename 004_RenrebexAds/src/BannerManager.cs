@@ -223,7 +223,7 @@ namespace Renrebex.Ads
 			{
 				StartRotation(providerWasActive);
 			}
-			else
+			else if(!visible)
 			{
 				StopRotation();
 			}

@@ -100,6 +100,7 @@ namespace Renrebex.Ads.Banners {
 		/// Request an (image) ad.
 		/// </summary>
 		async private void RequestAd (string adId) {
+			Image targetImg = this.bannerImg;
 			String appId;
 			appId = this.AdManager.AppData.ApplicationId;
 
@@ -165,10 +166,13 @@ namespace Renrebex.Ads.Banners {
 			// the BitmapImage and the Image source must be created and set on the UI thread. The
 			// memory stream is left open here because the bitmap reads from it.
 			ThreadingExtensions.CallOnUI (() => {
+				if (this.bannerImg != targetImg) {
+					return;
+				}
 				BitmapImage bitmap = new BitmapImage ();
 				bitmap.SetSource (ms.AsRandomAccessStream ());
 	
-				this.bannerImg.Source = bitmap;
+				targetImg.Source = bitmap;
 
 				OnAdRecieved ();
 			});
@@ -178,7 +182,11 @@ namespace Renrebex.Ads.Banners {
 		void bannerImg_Tap (object sender, TappedRoutedEventArgs e) {
 			// The launch is not awaited, so engagement is reported whether or not the link
 			// actually opens.
-			Windows.System.Launcher.LaunchUriAsync (o7ImageAd.ActionUri);
+			O7ImageAd ad = o7ImageAd;
+			if (ad == null || ad.ParseError) {
+				return;
+			}
+			Windows.System.Launcher.LaunchUriAsync (ad.ActionUri);
 			OnAdEngaged ();
 		}
 

@@ -76,10 +76,15 @@ namespace Renrebex.Ads.Banners
 
         /// <summary>
         /// somaAdUri stays empty until an ad with a link arrives; an empty string is not an
-        /// absolute URI, so the Uri constructor throws on a tap before that.
+        /// absolute URI, so a tap before that is ignored.
         /// </summary>
         private void bannerImg_Tap(object sender, TappedRoutedEventArgs e)
         {
+            if (String.IsNullOrEmpty(somaAdUri))
+            {
+                return;
+            }
+
             // Call uri from your click event handler
             Windows.System.Launcher.LaunchUriAsync(new Uri(somaAdUri, UriKind.Absolute));
 
@@ -141,16 +146,22 @@ namespace Renrebex.Ads.Banners
 
             BitmapImage bannerImageData = await this.LoadImageFromStorage(bannerImageName);
 
-            // bannerImg is read again after the await without the lock; a Clean during the load
-            // sets it to null.
+            // bannerImg is read again after the await; a Clean during the load sets it to null,
+            // and the ad is then dropped.
+            Image image = this.bannerImg;
+            if (image == null)
+            {
+                return;
+            }
+
             if (bannerImageData == null)
             {
                 this.OnAdError("Failed loading banner image from isolated storage");
                 return;
             }
 
-            this.bannerImg.Source = bannerImageData;
-            this.bannerImg.Stretch = Windows.UI.Xaml.Media.Stretch.Fill;
+            image.Source = bannerImageData;
+            image.Stretch = Windows.UI.Xaml.Media.Stretch.Fill;
 
             this.OnAdRecieved();
         }

@@ -72,8 +72,8 @@ namespace Renrebex.Ads.Interstitials
                 {
                     interstitialAd.ShowInterstitial();
 
-                    // Subscribed on every show and removed only by the back-press handler, so a
-                    // popup closed another way leaves the handler attached.
+                    // Subscribed once per show; removed by the back-press handler, when the popup closes or on Clean.
+                    Renrebex.Navigation.NavigationManager.BackPressed -= NavigationManager_BackPressed;
                     Renrebex.Navigation.NavigationManager.BackPressed += NavigationManager_BackPressed;
                     ThreadingExtensions.EnsureUiThread();
 
@@ -99,6 +99,7 @@ namespace Renrebex.Ads.Interstitials
                     // A new Closed handler is attached to the popup on every show.
                     mainPopup.Closed += (s, e) =>
                     {
+                        Renrebex.Navigation.NavigationManager.BackPressed -= NavigationManager_BackPressed;
                         OnAdClosed();
                     };
                 }
@@ -129,6 +130,7 @@ namespace Renrebex.Ads.Interstitials
                 interstitialAd.NewAdAvailable -= InterstitialAd_NewAdAvailable;
                 interstitialAd.AdError -= InterstitialAd_AdError;
                 interstitialAd.AdClick -= InterstitialAd_AdClick;
+                Renrebex.Navigation.NavigationManager.BackPressed -= NavigationManager_BackPressed;
                 interstitialAd = null;
             }
             base.Clean();

@@ -35,8 +35,15 @@ namespace Renrebex.FunNetwork.Analytics.BigQuery.Database
         {
             string path = CreateDatabasePath();
 
-            IFile db = await StorageManager.Current.LocalFolder.GetFileAsync(path).ConfigureAwait(false);
-            await db.DeleteAsync().ConfigureAwait(false);
+            try
+            {
+                IFile db = await StorageManager.Current.LocalFolder.GetFileAsync(path).ConfigureAwait(false);
+                await db.DeleteAsync().ConfigureAwait(false);
+            }
+            catch (Exception e)
+            {
+                Logger.ErrorT(Tag, e, "Deleting database '{0}' failed", path);
+            }
         }
 
         public DaoSupport<BigQueryEvent, int?> BigQueryEventDao { get; private set; }

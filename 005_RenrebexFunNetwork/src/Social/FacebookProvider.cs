@@ -438,7 +438,7 @@ namespace Renrebex.FunNetwork.Social
             var isLogInResponse = await CheckUriAssociation(protocolArgs.Uri).ConfigureAwait(false);
             if (!isLogInResponse)
             {
-                CancelLogInInProgress();
+                ThreadingExtensions.CallOnUI(() => CancelLogInInProgress());
                 return;
             }
 

@@ -625,9 +625,11 @@ namespace Renrebex.FunNetwork.Web {
         public bool IsAppInstalled(string appId) {
             // The first app with a matching FriendId decides the result. Unknown IDs, and any ID
             // before a grid is loaded, return false.
-            foreach (var app in AvailableApps) {
-                if (appId == app.FriendId) {
-                    return app.IsInstalled;
+            lock (GridLock) {
+                foreach (var app in AvailableApps) {
+                    if (appId == app.FriendId) {
+                        return app.IsInstalled;
+                    }
                 }
             }
             return false;

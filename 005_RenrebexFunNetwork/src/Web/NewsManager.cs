@@ -159,7 +159,15 @@ namespace Renrebex.FunNetwork.Web
 
 			// Load news content
 			Task<RestResponse> t = RestCall.GetStreamAsync (new Url (newsData.FullScreenNewsHtmlUrl), AppData.UserAgent);
-			t.ContinueWith((task) => NewsRestResponseCallback(task.Result)).FailOnException();
+			t.ContinueWith((task) => {
+				lock (Lock) {
+					// Content is kept only for the news it was downloaded for.
+					if (NewsData != newsData) {
+						return;
+					}
+					NewsRestResponseCallback(task.Result);
+				}
+			}).FailOnException();
 		}
 
 		private bool IsNewsValid(News newsData, DateTime gridTimestamp) {

@@ -198,8 +198,8 @@ namespace Renrebex.Navigation
         public static bool GoBackNPages(int pages)
         {
             int index = pageStack.Count - 1 - pages;
-            if (index >= 0 && index > 1)
-                pageStack.RemoveRange(index - pages, pages);
+            if (index >= 0 && pages > 1)
+                pageStack.RemoveRange(index + 2, pages - 1);
 
             if (pageStack.Count > 1)
             {

@@ -536,12 +536,18 @@ namespace Renrebex.WinUtils
 
         /// <summary>
         /// Activating and then releasing the request restarts the system's screen-timeout
-        /// countdown. Both calls are queued in this order through CallOnUI.
+        /// countdown. Both calls are made in this order on the UI thread, and only while idle
+        /// mode is enabled, so an outstanding request is left active.
         /// </summary>
         public void ResetSleepIdleTimer()
         {
-            this.SetIdleMode(false);
-            this.SetIdleMode(true);
+            ThreadingExtensions.CallOnUI(() =>
+            {
+                if (IsDisplayActive)
+                    return;
+                this.SetIdleMode(false);
+                this.SetIdleMode(true);
+            });
         }
         #endregion
 

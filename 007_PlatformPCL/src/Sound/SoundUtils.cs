@@ -28,15 +28,15 @@ namespace PlatformPCL.Sound
 
 		public static byte[] ToByteData(this float[] fdata)
 		{
-			// Values outside [-1, 1) overflow the short cast and wrap; for example 1.0 gives
-			// 32768, which becomes -32768.
+			// Values outside [-1, 1) are clamped to the short range; for example 1.0 gives
+			// 32767.
 			short[] shorts = new short[fdata.Length];
 			byte[] bytes = new byte[fdata.Length * 2];
 
-			// Convert floating-point sample to short without clipping.
+			// Convert floating-point sample to short, clipping to the short range.
 			for (int i = 0; i < fdata.Length; ++i)
 			{
-				shorts[i] = (short)Math.Round((fdata[i] * 32768.0f));
+				shorts[i] = (short)Math.Max(short.MinValue, Math.Min(short.MaxValue, Math.Round((fdata[i] * 32768.0f))));
 			}
 
 			// Block copy the resulting shorts into a single byte array.

@@ -19,11 +19,12 @@ namespace Renrebex.Tests.Pcl
         [Fact]
         public void FloatsBecomeRoundedLittleEndianShorts()
         {
-            float[] floats = { -1f, 32767 / 32768f, 0.5f, -0.25f, 0.4f / 32768f, 0f };
+            // A full-scale 1.0 is clipped to 32767 rather than wrapping to -32768.
+            float[] floats = { -1f, 32767 / 32768f, 0.5f, -0.25f, 0.4f / 32768f, 0f, 1f };
 
             byte[] bytes = floats.ToByteData();
 
-            Assert.Equal(new byte[] { 0x00, 0x80, 0xFF, 0x7F, 0x00, 0x40, 0x00, 0xE0, 0x00, 0x00, 0x00, 0x00 }, bytes);
+            Assert.Equal(new byte[] { 0x00, 0x80, 0xFF, 0x7F, 0x00, 0x40, 0x00, 0xE0, 0x00, 0x00, 0x00, 0x00, 0xFF, 0x7F }, bytes);
             Assert.Equal(floats[..4], bytes.ToFloatData()[..4]);
         }
     }

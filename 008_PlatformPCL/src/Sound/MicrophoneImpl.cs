@@ -53,6 +53,7 @@ namespace PlatformPCL.Sound
                     // Set only after both InitializeAsync and PrepareLowLagRecordToStreamAsync
                     // succeed.
                     this.available = true;
+                    lock (this) { State = MicrophoneState.Initialized; }
 
                     return true;
                 }
@@ -106,30 +107,40 @@ namespace PlatformPCL.Sound
             try
             {
                 // start recording
-                this.lowLagMediaRecording.StartAsync();
-                State = MicrophoneState.Started;
+                this.lowLagMediaRecording.StartAsync().AsTask().ContinueWith(t =>
+                {
+                    lock (this) { State = (t.IsFaulted || t.IsCanceled) ? MicrophoneState.Error : MicrophoneState.Started; }
+                });
             }
             catch (Exception e)
             {
+                lock (this) { State = MicrophoneState.Error; }
             }
         }
 
         public override void Stop()
         {
             // Calling Stop when not Started is a silent no-op.
-            if (State != MicrophoneState.Started)
+            lock (this)
             {
-                return;
+                if (State != MicrophoneState.Started)
+                {
+                    return;
+                }
+                State = MicrophoneState.Initializing;
             }
 
             try
             {
-                // State is not set back to Initialized here, so a later Start throws in the
-                // Started state.
-                this.lowLagMediaRecording.StopAsync();
+                // State returns to Initialized once the stop completes, so Start may be called again.
+                this.lowLagMediaRecording.StopAsync().AsTask().ContinueWith(t =>
+                {
+                    lock (this) { State = (t.IsFaulted || t.IsCanceled) ? MicrophoneState.Error : MicrophoneState.Initialized; }
+                });
             }
             catch (Exception e)
             {
+                lock (this) { State = MicrophoneState.Error; }
             }
         }
 

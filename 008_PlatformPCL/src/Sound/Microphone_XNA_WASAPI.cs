@@ -160,12 +160,12 @@ namespace PlatformPCL.Sound
             try
             {
                 this.microphone.Start();
-                // If the native Start throws, State stays Initializing and later Start calls keep
-                // throwing.
+                // If the native Start throws, State moves to Error.
                 State = MicrophoneState.Started;
             }
             catch (Exception e)
             {
+                State = MicrophoneState.Error;
             }
         }
 

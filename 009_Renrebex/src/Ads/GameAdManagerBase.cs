@@ -264,11 +264,11 @@ namespace Renrebex.Ads
 
         public void CreateBanner(Panel bannerContainer, VerticalAlignment bannerVerticalAlignment, Boolean showDebugControl = false)
         {
-            if (bannerContainer != null && this.BannerControl != null)
+            if (this.bannerContainer != null && this.BannerControl != null)
             {
-                // The shared banner control is removed from the new container first so adding it
-                // again below does not put it there twice.
-                bannerContainer.Children.Remove(this.BannerControl);
+                // The shared banner control is removed from the previously stored container first
+                // so adding it again below does not give it two parents.
+                this.bannerContainer.Children.Remove(this.BannerControl);
             }
 
             // IAP users get no banner; the container is not stored, so Show/Hide and layout events

@@ -206,6 +206,7 @@ namespace Renrebex.Core.Animations
 			var fallbackAnimatedAddons = new List<AddonInfo>();
 			var addons = new List<AddonInfo>();
 			var addonsAnimationInfos = new List<AddonAnimationInfo>();
+			var keptAddons = new List<AddOn>();
 			if (activeAddons.Count > 0)
 			{
 				foreach (var addon in activeAddons)
@@ -247,6 +248,10 @@ namespace Renrebex.Core.Animations
 								addonsAnimationInfos.Add(null);
 							}
 						}
+					}
+					if (addons.Count > keptAddons.Count)
+					{
+						keptAddons.Add(addon);
 					}
 				}
 			}
@@ -290,9 +295,8 @@ namespace Renrebex.Core.Animations
 						addonFrameCoords = addon.FallbackFrameCoords;
 					}
 
-					// activeAddons lines up with addons only while every active add-on was kept;
-					// one skipped above shifts this index.
-					int zIndex = activeAddons[j].Z;
+					// keptAddons lines up with addons, one entry per add-on kept above.
+					int zIndex = keptAddons[j].Z;
 					addonBitmap.VideoSpace = true;
 					// With a scale of 0.75, an X of 143 becomes (143 - 43) * 0.75 = 75.
 					addonBitmap.X = (addonFrameCoords.X - 43d) * videoScale;
@@ -423,6 +427,7 @@ namespace Renrebex.Core.Animations
 				endFrame = animation.FrameCount -1;
 			}
 
+			int soundBase = this.animationElements.Count;
 			AddFrames(animation, startFrame, endFrame, recordable);
 
 			if (importSounds)
@@ -433,11 +438,12 @@ namespace Renrebex.Core.Animations
 				{
 					foreach (KeyValuePair<int, string> kvp in videoAnimation.Sounds)
 					{
-						// Sound keys are matched to indexes in this whole animation, not offset by
-						// frames already added before this source.
-						if (kvp.Key < this.animationElements.Count)
+						// Sound keys are source frame numbers, offset by frames already added
+						// before this source and by startFrame.
+						int soundIndex = soundBase + kvp.Key - startFrame;
+						if (kvp.Key >= startFrame && soundIndex < this.animationElements.Count)
 						{
-							this.animationElements[kvp.Key].SoundName = kvp.Value;
+							this.animationElements[soundIndex].SoundName = kvp.Value;
 						}
 					}
 				}

@@ -170,7 +170,7 @@ namespace Renrebex.Core.Animations
             // and raises no error.
             if (soundBuffer != null && soundBuffer.Length > 0 && sampleRate > 0 && bitRate > 0)
             {
-                sounds.Add(SoundEffect.Create(soundBuffer, sampleRate, channels, 16).CreateInstance());
+                sounds.Add(SoundEffect.Create(soundBuffer, sampleRate, channels, bitRate).CreateInstance());
             }
         }
 

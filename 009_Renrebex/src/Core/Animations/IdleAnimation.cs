@@ -43,11 +43,12 @@ namespace Renrebex.Core.Animations
         public override void OnEntry()
         {
             base.OnEntry();
+            waitFrameN = 0;
         }
         
         /// <summary>
         /// Jumping back to frame 0 keeps the one-image animation from finishing until waitFrames
-        /// cycles have passed; the counter is never reset, so a replay finishes at once.
+        /// cycles have passed; the counter is reset on entry, so a replay holds the pose again.
         /// </summary>
         public override void OnCycle(int cycle)
         {

@@ -308,13 +308,15 @@ namespace Renrebex.Core {
                     }
                 }
                 else {
-                    // The scene is already stopped, but the entered flag must still be cleared. A
-                    // leave that arrives while paused would otherwise resume a scene that app.Stop
-                    // never ran on.
+                    // The scene is not running, but a paused scene must still be stopped and the
+                    // entered flag cleared. A leave that arrives while paused would otherwise
+                    // resume a scene that app.Stop never ran on.
                     if (outsideGameScene) {
                         lock (Instance) {
-                            if (outsideGameScene) {
+                            if (gameSceneEntered && !gameSceneRunning) {
+                                StopRecording();
                                 gameSceneEntered = false;
+                                app.Stop();
                             }
                         }
                     }

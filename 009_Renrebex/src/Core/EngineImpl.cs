@@ -493,6 +493,16 @@ namespace Renrebex.Core
 
 				//Render frame
 				var element = currentAnimation.CurrentAnimationElement;
+				// With no element left the animation ends here, as it would once past its last frame.
+				if (element == null)
+				{
+					var endedAnimation = currentAnimation;
+					endedAnimation.OnFinished();
+					endedAnimation.OnExit();
+					previousAnimation = endedAnimation;
+					currentAnimation = null;
+					break;
+				}
 				// The element is cloned so that merging addon bitmaps into it leaves the
 				// animation's own element unchanged.
 				var frame = element.Clone();

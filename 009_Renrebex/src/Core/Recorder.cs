@@ -263,8 +263,8 @@ namespace Renrebex.Core
 
             recorderAnimationFrames.Clear();
 
-            if (videoFile != null && videoFile.Task.IsCompleted)
-            {// It is ok to remove only completed file
+            if (videoFile != null)
+            {// A pending file completes with null so awaiting callers get a result
                 videoFile.TrySetResult(null);
             }
             videoFile = null;

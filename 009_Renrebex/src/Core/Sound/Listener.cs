@@ -287,7 +287,7 @@ namespace Renrebex.Core.Sound
 
         public DefaultTalkAnimation FlushTalkAnimation()
         {
-            if (Renrebex.Core.Gamelogic.StateManager.Instance != null || soundProcessor.DidDetectSound)
+            if (Renrebex.Core.Gamelogic.StateManager.Instance != null && Renrebex.Core.Gamelogic.StateManager.Instance.CurrentState != null && soundProcessor.DidDetectSound)
             {
                 ITalkAnimationFactory talkAnimationFactory = Renrebex.Core.Gamelogic.StateManager.Instance.CurrentState.TalkAnimationFactory;
                 return (stoppedTalkAnimation = talkAnimationFactory != null ? (talkAnimationFactory.NewTalkAnimation() as DefaultTalkAnimation) : null);

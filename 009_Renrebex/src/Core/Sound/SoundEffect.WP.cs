@@ -156,10 +156,10 @@ namespace Renrebex.Core.Sound
 
             if (sampleCount < 0)
             {
-                sampleCount = this.AudioSamples;
+                sampleCount = this.AudioSamples - startSample;
             }
 
-            // With the default count of -1, any start above zero exceeds the total and throws.
+            // With the default count of -1, the remainder after the start sample is read.
             if (startSample + sampleCount > this.AudioSamples)
             {
                 throw new ArgumentOutOfRangeException("sampleCount is out of bounds!");
@@ -167,12 +167,12 @@ namespace Renrebex.Core.Sound
 
             long originalPosition = stream.Position;
 
-            // One frame covers every channel, e.g. 16-bit stereo gives 4 bytes.
-            int sampleByteSize = format.BitsPerSample / 8 * format.Channels;
+            // Samples are counted per channel, e.g. 16-bit gives 2 bytes.
+            int sampleByteSize = format.BitsPerSample / 8;
             byte[] result = new byte[sampleCount * sampleByteSize];
 
-            // Seeks by the sample index as a byte offset, not scaled by the frame size.
-            stream.Seek(startSample, SeekOrigin.Begin);
+            // Seeks by the sample index scaled by the sample size.
+            stream.Seek((long)startSample * sampleByteSize, SeekOrigin.Begin);
             stream.Read(result, 0, sampleCount * sampleByteSize);
 
             // Restored so a voice reading the same stream is not moved.

@@ -8,8 +8,8 @@ namespace SharpDX.XAudio2
     }
 
     /// <summary>
-    /// Sound bytes handed to a voice. Play and loop positions are in sample frames; a LoopCount
-    /// of 255 loops until the voice's ExitLoop.
+    /// Sound bytes handed to a voice. Play and loop positions are in sample frames, and a
+    /// PlayLength of 0 plays to the end; a LoopCount of 255 loops until the voice's ExitLoop.
     /// </summary>
     public class AudioBuffer
     {
@@ -26,6 +26,8 @@ namespace SharpDX.XAudio2
         public BufferFlags Flags { get; set; }
 
         public int PlayBegin { get; set; }
+
+        public int PlayLength { get; set; }
 
         public int LoopBegin { get; set; }
 

@@ -155,7 +155,7 @@ namespace SharpDX.XAudio2
                     buffer = queue.Peek();
                 }
 
-                long end = buffer.AudioBytes / blockAlign;
+                long end = buffer.PlayLength > 0 ? buffer.PlayBegin + buffer.PlayLength : buffer.AudioBytes / blockAlign;
                 long loopEnd = buffer.LoopBegin + buffer.LoopLength;
                 bool loops = buffer.LoopLength > 0 && buffer.LoopCount > 0;
                 long position = buffer.PlayBegin;

@@ -57,6 +57,11 @@ namespace Renrebex.Core.Sound
         /// </summary>
         long voiceStateStartPosition = 0;
 
+        /// <summary>
+        /// Buffer sample at which the current voice started playing.
+        /// </summary>
+        int voicePlayBegin = 0;
+
         #endregion
 
         #endregion
@@ -169,8 +174,8 @@ namespace Renrebex.Core.Sound
         #region Play parameters
         public float PlayStart
         {
-            // Returns the raw sample count, not seconds, unlike the setter's input.
-            get { return playStart; }
+            // Stored in samples and exposed in seconds, like the setter's input.
+            get { return effect != null ? (float)playStart / (float)effect.Format.SampleRate : 0; }
             set
             {
                 if (effect == null || isPlaying)
@@ -178,7 +183,7 @@ namespace Renrebex.Core.Sound
 
                 playStart = (int)(value * effect.Format.SampleRate);
 
-                // PlayDuration is clamped here but not passed to the buffer when playing.
+                // PlayDuration is clamped here so the play region stays inside the sound.
                 if (playDuration + playStart > audioSamples)
                 {
                     playDuration = audioSamples - playStart;
@@ -215,7 +220,7 @@ namespace Renrebex.Core.Sound
             {
                 if (effect != null && voice != null)
                 {
-                    return (float)voice.State.SamplesPlayed / (float)effect.Format.SampleRate;
+                    return (float)(voice.State.SamplesPlayed - voiceStateStartPosition) / (float)effect.Format.SampleRate;
                 }
                 return -1;
             }
@@ -467,14 +472,17 @@ namespace Renrebex.Core.Sound
 
             if (resume)
             {
-                // pausePosition counts from the voice's start, not from the buffer's play start.
+                // pausePosition is a sample position in the buffer.
                 buffer.PlayBegin = pausePosition;
+                buffer.PlayLength = playDuration > 0 ? Math.Max(0, playStart + playDuration - pausePosition) : 0;
                 pausePosition = 0;
             }
             else
             {
                 buffer.PlayBegin = playStart;
+                buffer.PlayLength = playDuration;
             }
+            voicePlayBegin = buffer.PlayBegin;
 
             lock (voicePool)
             {
@@ -536,7 +544,12 @@ namespace Renrebex.Core.Sound
                 isPaused = true;
 
                 // Read before PoolVoice clears the voice.
-                pausePosition = (int)voice.State.SamplesPlayed;
+                long pauseSamples = voice.State.SamplesPlayed - voiceStateStartPosition + voicePlayBegin;
+                if (loopDuration > 0 && pauseSamples >= loopStart + loopDuration)
+                {
+                    pauseSamples = loopStart + (pauseSamples - loopStart) % loopDuration;
+                }
+                pausePosition = (int)pauseSamples;
 
                 PoolVoice();
 

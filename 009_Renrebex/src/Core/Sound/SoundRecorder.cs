@@ -129,7 +129,7 @@ namespace Renrebex.Core.Sound
                     var info = new SoundInfo();
                     info.Effect = sound.Effect;
                     info.Start = (int)frame * SamplesPerFrame(sound.Effect);
-                    info.PlayStart = (int)(sound.PlayStart * sound.Effect.Format.SampleRate * sound.Effect.Format.Channels);
+                    info.PlayStart = (int)(sound.PlayStart * sound.Effect.Format.SampleRate) * sound.Effect.Format.Channels;
                     info.LoopStart = (int)(sound.LoopStart * sound.Effect.Format.SampleRate) * sound.Effect.Format.Channels;
                     info.LoopDuration = (int)(sound.LoopDuration * sound.Effect.Format.SampleRate) * sound.Effect.Format.Channels;
                     // A value of -1 means the moment is not yet known.

@@ -105,9 +105,8 @@ namespace Renrebex.Core.SoundProcessing
                 counter += soundLengths[i];
             }
 
-            // Only the latest sound is analysed, not the joined buffer, and only the pitch choice
-            // is taken from it.
-            int f0 = this.FindF0(sound, sound.Length);
+            // The joined buffer is analysed, and only the pitch choice is taken from it.
+            int f0 = this.FindF0(buffer, buffer.Length);
 
             float pitch = adaptivePitchMale;
 

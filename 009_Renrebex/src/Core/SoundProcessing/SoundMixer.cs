@@ -137,7 +137,7 @@ namespace Renrebex.Core.SoundProcessing
             int endSample = duration;
 
             // Writes from the start of the stream, overwriting earlier output; old data past the
-            // new length is not cut off.
+            // new length is cut off once writing ends.
             writer.Seek(0, SeekOrigin.Begin);
 
             List<ShortSampleBuffer> buffers;
@@ -171,6 +171,7 @@ namespace Renrebex.Core.SoundProcessing
 
             // Flush is needed before the stream is read.
             writer.Flush();
+            this.stream.SetLength(this.stream.Position);
         }
 
         private BinaryWriter writer;

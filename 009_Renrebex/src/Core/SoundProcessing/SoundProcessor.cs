@@ -26,7 +26,7 @@ namespace Renrebex.Core.SoundProcessing
             maxNumberOfSamples = listenDuration * sampleRate;
             // Samples per animation frame, so each mouth amplitude covers one rendered frame; at
             // 48000 Hz and 30 fps one chunk is 1600 samples.
-            AUDIO_CHUNK_FRAME_SIZE = sampleRate / Engine.Instance.GetFPS;
+            AUDIO_CHUNK_FRAME_SIZE = AppConfiguration.AudioSampleRate / Engine.Instance.GetFPS;
 
             pitchCorrection = new PitchCorrection(sampleRate, soundProcessingSettings);
 
@@ -361,7 +361,7 @@ namespace Renrebex.Core.SoundProcessing
         {
             this.sampleRate = sampleRate;
             maxNumberOfSamples = listenDuration * this.sampleRate;
-            AUDIO_CHUNK_FRAME_SIZE = this.sampleRate / Engine.Instance.GetFPS;
+            AUDIO_CHUNK_FRAME_SIZE = AppConfiguration.AudioSampleRate / Engine.Instance.GetFPS;
 
             pitchCorrection = new PitchCorrection(this.sampleRate, settings);
 
@@ -511,6 +511,11 @@ namespace Renrebex.Core.SoundProcessing
             if (isSpeech)
             {
                 didDetectSound = true;
+                originalSoundBufferLength += dataLength;
+                if (originalSoundBufferLength >= maxNumberOfSamples)
+                {
+                    shouldStopRecording = true;
+                }
             }
             else if (didDetectSound)
             {
@@ -579,14 +584,20 @@ namespace Renrebex.Core.SoundProcessing
             }
 
             // Only buffers after speech detection are kept, including the one that triggered it;
-            // the array is stored as given, not copied.
+            // the array is stored as given, or copied down to dataLength when only partly filled.
             if (dataLength != 0)
             {
                 if (pitchCorrection.UsePitchCorrection)
                 {
                     pitchCorrection.HandlePitchCorrection(dataBytes, dataLength);
                 }
-                origSnd.Add(new SoundFrame(dataBytes, isSilence));
+                short[] frameData = dataBytes;
+                if (dataLength < dataBytes.Length)
+                {
+                    frameData = new short[dataLength];
+                    Array.Copy(dataBytes, frameData, dataLength);
+                }
+                origSnd.Add(new SoundFrame(frameData, isSilence));
             }
         }
 

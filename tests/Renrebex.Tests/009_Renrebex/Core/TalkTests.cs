@@ -115,6 +115,24 @@ namespace Renrebex.Tests.Core
         }
 
         [Fact]
+        public void MouthAmplitudesCoverOneRenderedFrameEachWhenTheMicrophoneRunsAtAnotherRate()
+        {
+            StorageManager.Current = new TestStorage();
+            Engine.Instance = EngineWithFps.Create(30);
+            // A 24 kHz microphone: the clip is read back at the app's 48 kHz.
+            var processor = new SoundProcessor(new SoundProcessingSettings(0, 0f, 0f), 15, 0.4f, 3.0f, SampleRate / 2, true);
+
+            processor.AddData(Noise(new Random(3)));
+            for (int i = 0; i < 5; i++)
+            {
+                processor.AddData(Tone(200, BufferLength, i * BufferLength));
+            }
+
+            short[] clip = processor.Read();
+            Assert.Equal(clip.Length / (AppConfiguration.AudioSampleRate / 30), processor.GetAudioAmplitudeChunks().Length);
+        }
+
+        [Fact]
         public void PitchCorrectionPicksMalePitchForLowVoiceAndFemalePitchForHighVoice()
         {
             var settings = new SoundProcessingSettings(true, -4, -8, 0f, 0f);

@@ -122,8 +122,9 @@ namespace Renrebex.Core.TouchZones
         /// </summary>
         private async void CheckClickAfterTimeout(int delay, int touchId)
         {
+            long armedTime = clickTime[touchId];
             await Task.Delay(delay);
-            if (clickTime[touchId] != 0)
+            if (clickTime[touchId] != 0 && clickTime[touchId] == armedTime)
             {
                 if (click != null) click(this, EventArgs.Empty);
                 zone.CancelEvent(touchId);

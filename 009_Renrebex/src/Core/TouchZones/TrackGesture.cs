@@ -58,9 +58,11 @@ namespace Renrebex.Core.TouchZones
         {
             // Both cancel paths reset tracking before raising TrackStop, so the next touch starts
             // a new track.
-            tracking = false;
-            if(TrackStop != null) {
-                TrackStop();
+            if(touchId == 0) {
+                tracking = false;
+                if(TrackStop != null) {
+                    TrackStop();
+                }
             }
 
             base.CancelEvent(touchId);
@@ -68,9 +70,11 @@ namespace Renrebex.Core.TouchZones
 
         public override void CancelEvent (int touchId, TouchAction action, int x, int y)
         {
-            tracking = false;
-            if(TrackStop != null) {
-                TrackStop();
+            if(touchId == 0) {
+                tracking = false;
+                if(TrackStop != null) {
+                    TrackStop();
+                }
             }
             base.CancelEvent (touchId, action, x, y);
         }

@@ -331,6 +331,10 @@ namespace Renrebex.Sharing
 				files[0] = await StorageFile.GetFileFromPathAsync(lastSharedFile.Path);
 				request.Data.SetStorageItems(files);
 			}
+			catch (Exception)
+			{
+				// The package is sent without items when the file can't be resolved.
+			}
 			finally
 			{
 				request.Data.Destroyed += FileDataPackageDestroyed;

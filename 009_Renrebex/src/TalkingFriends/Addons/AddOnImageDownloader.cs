@@ -222,9 +222,16 @@ namespace Renrebex.TalkingFriends.Addons
                 this.OnDownloadQueueFinished(this, null);
             }
 
-            lock (downloadLock)
+            lock (ensureLock)
             {
-                isDownloading = false;
+                lock (downloadLock)
+                {
+                    isDownloading = false;
+                }
+                if (imagesToDownload.Count > 0)
+                {
+                    StartImageDownloading();
+                }
             }
         }
 
@@ -237,6 +244,7 @@ namespace Renrebex.TalkingFriends.Addons
             HttpClient httpClient = null;
             Stream webInputStream = null;
             Stream fileOutputStream = null;
+            StorageFile localCacheFile = null;
 
             try
             {
@@ -248,7 +256,7 @@ namespace Renrebex.TalkingFriends.Addons
                 // Creates any missing folders on the way to the target. ReplaceExisting overwrites
                 // a partial file left by an earlier attempt.
                 StorageFolder localFileFolder = await FileUtils.GetOrCreateFolderFromPath(localFolder, localPath);
-                StorageFile localCacheFile = await localFileFolder.CreateFileAsync(localfileName, CreationCollisionOption.ReplaceExisting);
+                localCacheFile = await localFileFolder.CreateFileAsync(localfileName, CreationCollisionOption.ReplaceExisting);
 
                 IRandomAccessStream randomAccessStream = await localCacheFile.OpenAsync(FileAccessMode.ReadWrite);
 
@@ -280,6 +288,16 @@ namespace Renrebex.TalkingFriends.Addons
                 if (fileOutputStream != null)
                 {
                     fileOutputStream.Dispose();
+                }
+                if (localCacheFile != null)
+                {
+                    try
+                    {
+                        await localCacheFile.DeleteAsync();
+                    }
+                    catch
+                    {
+                    }
                 }
             }
         }

@@ -78,6 +78,7 @@ namespace Renrebex.TalkingFriends.Events
                 return;
             }
             
+            string customData = null;
             using (StringWriter stringWriter = new StringWriter())
             using ( var jsonWriter = new JsonTextWriter(stringWriter) )
             {
@@ -94,14 +95,14 @@ namespace Renrebex.TalkingFriends.Events
                     jsonWriter.WriteValue(data.PurchaseToken);
                 }
                 jsonWriter.WriteEndObject();
-                stringWriter.ToString();
+                customData = stringWriter.ToString();
             }
 
             // Without a balance this is a plain purchase event; with one it is a currency event,
             // where a missing change amount counts as 0.
             if (newBalance == null)
             {
-                AddEvent("gc", "iap", null, data.ItemId, null, null, null, null);
+                AddEvent("gc", "iap", null, data.ItemId, null, null, null, customData);
             } 
             else
             {

@@ -202,7 +202,15 @@ namespace Renrebex.TalkingFriends.Localization
             var context = ResourceContext.GetForViewIndependentUse();
             // The key is the path prefix followed by the plain resource name. A missing key gives
             // no candidate here, and the code below handles that case.
-            ResourceCandidate candidate = resourceMap.GetValue(ResourceLookupPrefix + name, context);
+            ResourceCandidate candidate = null;
+            try
+            {
+                candidate = resourceMap.GetValue(ResourceLookupPrefix + name, context);
+            }
+            catch (Exception)
+            {
+                candidate = null;
+            }
 
             // Starts out as "not a valid match". The flag becomes true only after the language
             // check below succeeds, so a missing resource, or a device with no languages listed,

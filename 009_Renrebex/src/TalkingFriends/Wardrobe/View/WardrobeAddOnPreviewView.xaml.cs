@@ -124,7 +124,8 @@ namespace Renrebex.TalkingFriends.Wardrobe.View
         {
             wardrobeAddOnItems.Add(addOnItem);
             wardrobeAddOnItems.Sort(this);
-            UpdateItemPosition(wardrobeAddOnItems.IndexOf(currentItem));
+            var index = wardrobeAddOnItems.IndexOf(currentItem);
+            UpdateItemPosition(index < 0 ? 0 : index);
             slidePanel.RefreshItems();
         }
 

@@ -230,7 +230,7 @@ namespace Renrebex.TalkingFriends.Wardrobe.View
             {
                 // The path is relative to the app's local folder. If the Uri or bitmap constructor
                 // throws, the entry falls back to the default icon.
-                var csu = new Uri(ApplicationData.Current.LocalFolder.Path + "/" + iconUrl);
+                var csu = new Uri("ms-appdata:///local/" + iconUrl);
                 wardrobeItemIconSource.ImageSource = new BitmapImage(csu);
             }
             catch (Exception)

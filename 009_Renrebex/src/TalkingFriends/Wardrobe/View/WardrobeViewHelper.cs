@@ -512,13 +512,12 @@ namespace Renrebex.TalkingFriends.Wardrobe.View
                         {
                             var addOn = changeEvent.AddOn;
 
-                            // When an add-on has just become ready, it is enabled and the whole
-                            // batch is dropped. Any later change events in the same list are not
-                            // processed.
+                            // When an add-on has just become ready, it is enabled and the loop
+                            // moves on to the next change event in the same list.
                             if (!changeEvent.PreviousState.IsReady() && changeEvent.AddOn.State.IsReady())
                             {
                                 addOnManager.EnableAddOn(addOn);
-                                return;
+                                continue;
                             }
                             else
                             {

@@ -179,7 +179,8 @@ namespace Renrebex.UI.Animations
 
             // Height is animated through a storyboard on a layout property, so every frame
             // triggers a new layout pass.
-            Storyboard.SetTargetProperty(dblAnim, "FrameworkElement.Height");
+            Storyboard.SetTargetProperty(dblAnim, "(FrameworkElement.Height)");
+            dblAnim.EnableDependentAnimation = true;
 
             if (beginImediately)
             {
@@ -207,7 +208,8 @@ namespace Renrebex.UI.Animations
 
             // Width is animated through a storyboard on a layout property, so every frame triggers
             // a new layout pass.
-            Storyboard.SetTargetProperty(dblAnim, "FrameworkElement.Width");
+            Storyboard.SetTargetProperty(dblAnim, "(FrameworkElement.Width)");
+            dblAnim.EnableDependentAnimation = true;
 
             if (beginImediately)
             {

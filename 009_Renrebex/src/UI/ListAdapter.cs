@@ -172,8 +172,8 @@ namespace Renrebex.UI
         }
 
         /// <summary>
-        /// Assumes every list item has a mapped element; an item the converter skipped throws
-        /// KeyNotFoundException here.
+        /// Places the mapped element of each list item; an item the converter skipped has no
+        /// element and is left out.
         /// </summary>
         private void ReorderElements()
         {
@@ -182,7 +182,11 @@ namespace Renrebex.UI
             targetCollection.Clear();
             foreach (SourceType item in this.list)
             {
-                this.targetCollection.Add(this.listToElementMapping[item]);
+                TargetType element;
+                if (this.listToElementMapping.TryGetValue(item, out element))
+                {
+                    this.targetCollection.Add(element);
+                }
             }
         }
     }

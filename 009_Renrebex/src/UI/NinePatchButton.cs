@@ -339,8 +339,8 @@ namespace Renrebex.UI
         }
 
         /// <summary>
-        /// This does not reapply the tint fallback, so a later Source change leaves the pressed
-        /// image on PressedSource even when TintSourceOnPressed is set.
+        /// This also reapplies the tint fallback, so a later Source change keeps the tinted pressed
+        /// image while TintSourceOnPressed is set and PressedSource is null.
         /// </summary>
         private void UpdateBitmaps()
         {
@@ -351,7 +351,18 @@ namespace Renrebex.UI
 
             if (pressedBackgroundElement != null)
             {
-                pressedBackgroundElement.Source = PressedSource;
+                if (TintSourceOnPressed && PressedSource == null && Source != null)
+                {
+                    pressedBackgroundElement.Source = Source;
+                    Color half_black = Colors.Black;
+                    half_black.A = 128;
+                    pressedBackgroundElement.TintColor = half_black;
+                }
+                else
+                {
+                    pressedBackgroundElement.Source = PressedSource;
+                    pressedBackgroundElement.TintColor = Colors.White;
+                }
             }
         }
 

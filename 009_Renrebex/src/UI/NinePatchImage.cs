@@ -45,7 +45,7 @@ namespace Renrebex.UI
             set
             {
                 // do not update NinePatch if input URL is same as current one
-                if (value == currentNinePatchUri)
+                if (value == currentNinePatchUri && value == inputPatchUrl)
                 {
                     return;
                 }
@@ -79,6 +79,7 @@ namespace Renrebex.UI
             set
             {
                 SetValue(TintColorProperty, value);
+                currentNinePatchWidth = -1;
                 Update9Patch();
             }
         }

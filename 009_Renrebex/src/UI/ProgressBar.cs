@@ -30,9 +30,9 @@ namespace Renrebex.UI
         /// are used only in vertical mode, to trim the part of the image that counts as fill.
         /// </summary>
         public static readonly DependencyProperty ProgressSourceStartProperty = DependencyProperty.Register("ProgressSourceStart", typeof(float), typeof(ProgressBar), null);
-        public static readonly DependencyProperty ProgressSourceEndProperty = DependencyProperty.Register("ProgressSourceEnd", typeof(float), typeof(ProgressBar), null);
+        public static readonly DependencyProperty ProgressSourceEndProperty = DependencyProperty.Register("ProgressSourceEnd", typeof(float), typeof(ProgressBar), new PropertyMetadata(1f));
         public static readonly DependencyProperty MarkerStartVisibilityProperty = DependencyProperty.Register("MarkerStartVisibility", typeof(float), typeof(ProgressBar), null);
-        public static readonly DependencyProperty MarkerEndVisibilityProperty = DependencyProperty.Register("MarkerEndVisibility", typeof(float), typeof(ProgressBar), null);
+        public static readonly DependencyProperty MarkerEndVisibilityProperty = DependencyProperty.Register("MarkerEndVisibility", typeof(float), typeof(ProgressBar), new PropertyMetadata(1f));
 
         public ProgressBar()
         {
@@ -228,11 +228,20 @@ namespace Renrebex.UI
         }
 
         /// <summary>
-        /// Unlike MarkerStartVisibility, this is a plain auto-property. MarkerEndVisibilityProperty
-        /// is never read or written, so a value set on the dependency property does not reach this
-        /// property.
+        /// Like MarkerStartVisibility, this wraps its dependency property, so a value set on
+        /// MarkerEndVisibilityProperty reaches this property.
         /// </summary>
-        public float MarkerEndVisibility { get; set; }
+        public float MarkerEndVisibility
+        {
+            get
+            {
+                return (float)GetValue(MarkerEndVisibilityProperty);
+            }
+            set
+            {
+                SetValue(MarkerEndVisibilityProperty, value);
+            }
+        }
 
         private void RenderProgressBar(object sender, object args)
         {
@@ -261,11 +270,11 @@ namespace Renrebex.UI
             {
                 // Vertical fill grows from the bottom. Suppose the height is 200, the start is
                 // 0.1, the end is 0.9 and progress is 0.5. Then the offset is 20, the visible
-                // height is 200 - 20 - 20 = 160, the clip height is 80 and Y = 120.
+                // height is 200 - 20 - 20 = 160, the clip height is 80 and Y = 180 - 80 = 100.
                 double offset = clipRect.Height * ProgressSourceStart;
                 double visibleImageHeight = clipRect.Height - offset - clipRect.Height * (1 - ProgressSourceEnd);
                 clipRect.Height = visibleImageHeight * Progress;
-                clipRect.Y = ActualHeight - clipRect.Height;
+                clipRect.Y = ActualHeight * ProgressSourceEnd - clipRect.Height;
             }
             else
             {
@@ -295,10 +304,10 @@ namespace Renrebex.UI
                     MarkerElement.VerticalAlignment = VerticalAlignment.Bottom;
                     MarkerElement.HorizontalAlignment = HorizontalAlignment.Center;
                     // The marker is stretched across the bar and moved up from the bottom by the
-                    // filled height, so it sits on top of the fill.
+                    // bottom trim plus the filled height, so it sits on top of the fill.
                     MarkerElement.Width = ProgressElement.ActualWidth;
                     translate.X = 0;
-                    translate.Y = (0 - clipRect.Height);
+                    translate.Y = (clipRect.Y - ActualHeight);
                 }
                 else
                 {

@@ -28,7 +28,7 @@ namespace Renrebex.UI
         public static Windows.UI.Xaml.DependencyProperty TimerVerticalOffsetProperty = DependencyProperty.Register("TimerVerticalOffset", typeof(double), typeof(RecordButton), null);
         public static Windows.UI.Xaml.DependencyProperty SourceRecordState1Property = DependencyProperty.Register("SourceRecordState1", typeof(System.Uri), typeof(RecordButton), null);
         public static Windows.UI.Xaml.DependencyProperty SourceRecordState2Property = DependencyProperty.Register("SourceRecordState2", typeof(System.Uri), typeof(RecordButton), null);
-        public static Windows.UI.Xaml.DependencyProperty TimerBackgroundVisibilityProperty = DependencyProperty.Register("TimerBackgroundVisibility", typeof(Visibility), typeof(RecordButton), null);
+        public static Windows.UI.Xaml.DependencyProperty TimerBackgroundVisibilityProperty = DependencyProperty.Register("TimerBackgroundVisibility", typeof(double), typeof(RecordButton), null);
         public static Windows.UI.Xaml.DependencyProperty TimerWidthProperty = DependencyProperty.Register("TimerWidth", typeof(double), typeof(RecordButton), null);
         public static Windows.UI.Xaml.DependencyProperty TimerHeightProperty = DependencyProperty.Register("TimerHeight", typeof(double), typeof(RecordButton), null);
         public static Windows.UI.Xaml.DependencyProperty TimerBorderRadiusProperty = DependencyProperty.Register("TimerBorderRadius", typeof(double), typeof(RecordButton), null);
@@ -81,8 +81,8 @@ namespace Renrebex.UI
         }
 
         /// <summary>
-        /// The registered type is Visibility, but this wrapper casts to double and stores a double,
-        /// so the two types do not match.
+        /// The registered type is double, and this wrapper casts to double and stores a double,
+        /// so the two types match.
         /// </summary>
         public double TimerBackgroundVisibility
         {

@@ -130,7 +130,10 @@ namespace Renrebex.UI
                     last.IsHitTestVisible = true;
                     // Hit testing is restored before collapsing so the view is interactive when
                     // shown again.
-                    last.Visibility = Visibility.Collapsed;
+                    if (last != currentElement)
+                    {
+                        last.Visibility = Visibility.Collapsed;
+                    }
                 };
 
                 animOut.Begin();

@@ -32,9 +32,14 @@ namespace Renrebex.Utils
                 Stream returnStream = cachedStreams[file.OriginalString];
                 // Every caller gets the same Stream instance, rewound to the start; concurrent
                 // readers share its position, and disposing it breaks later cache hits.
-                returnStream.Seek(0, SeekOrigin.Begin);
-
-                writeSemaphore.Release();
+                try
+                {
+                    returnStream.Seek(0, SeekOrigin.Begin);
+                }
+                finally
+                {
+                    writeSemaphore.Release();
+                }
                 return returnStream;
             }
             else

@@ -160,11 +160,11 @@ namespace Renrebex.Utils
             var transform = new CompositeTransform();
             if (centerHorizontally && parentWidth > 0)
             {
-                // Half the difference between parent and scaled width, always non-negative: parent
-                // 480 and width 600 gives 60.
+                // Half the difference between parent and scaled width, negative when the element is
+                // wider: parent 480 and width 600 gives -60.
                 double translation = parentWidth > width
                                          ? (parentWidth - width) * 0.5
-                                         : (width - parentWidth) * 0.5;
+                                         : -(width - parentWidth) * 0.5;
                 transform.TranslateX = translation;
             }
             transform.ScaleX = transform.ScaleY = scale;

@@ -128,6 +128,8 @@ namespace Renrebex.XAML
             int indexEnd;
             string[] splitHowToItems;
 
+            try
+            {
             using (Stream htmlContent = await FileUtils.GetFileStreamAsync(uri))
             using (StreamReader reader = new StreamReader(htmlContent))
             {
@@ -255,6 +257,11 @@ namespace Renrebex.XAML
                     addPrivo = false;
                     this.AddPrivo();
                 }
+            }
+            }
+            catch (Exception)
+            {
+                // The page could not be read or holds no list; the panel keeps what was added so far.
             }
         }
 

@@ -19,6 +19,11 @@ namespace Renrebex.XAML {
         /// </summary>
         private bool isVisible = false;
 
+        /// <summary>
+        /// Set while a hide is delaying or fading out, so a second hide returns at once.
+        /// </summary>
+        private bool isHiding = false;
+
         public InfiniteProgressControl() {
             this.InitializeComponent();
         }
@@ -51,12 +56,12 @@ namespace Renrebex.XAML {
         }
 
         public async Task HideAsync(int delayInMiliseconds = 0) {
-            if (!isVisible) {
+            if (!isVisible || isHiding) {
                 return;
             }
-            // Cleared before the delay, so a Show during the delay or fade is ignored and leaves
+            // Cleared only once the control is removed, so a Show during the delay or fade is ignored and leaves
             // nothing visible.
-            isVisible = false;
+            isHiding = true;
             if (delayInMiliseconds > 0) {
                 await Task.Delay(delayInMiliseconds);
             }
@@ -66,6 +71,8 @@ namespace Renrebex.XAML {
             await Task.Delay(300);
             NavigationManager.HideModalUserControl(this, false);
             NavigationManager.BackPressed -= PreventBackButtonClicks;
+            isVisible = false;
+            isHiding = false;
         }
     }
 }

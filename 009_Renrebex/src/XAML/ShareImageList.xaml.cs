@@ -128,7 +128,7 @@ namespace Renrebex.XAML
             {
                 var img = await provider.ProvideContent() as string;
                 string path = img;
-                BitmapImage imgSource = new BitmapImage(new Uri(path));
+                BitmapImage imgSource = path != null ? new BitmapImage(new Uri(path)) : null;
                 ImagePreviewPlaceholder.Source = imgSource;
             }
             else

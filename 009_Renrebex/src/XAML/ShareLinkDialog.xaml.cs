@@ -88,6 +88,11 @@ namespace Renrebex.XAML
 				buttonPressed = true;
 			}
 
+			if (Result == ShareLinkResult.Unknown)
+			{
+				Result = ShareLinkResult.Closed;
+			}
+
 			if (Finished != null)
 			{
 				Finished(this, EventArgs.Empty);
@@ -116,6 +121,7 @@ namespace Renrebex.XAML
 			else
 			{
 				await SharingHelper.ShareLink(SharedUri, ShareTitle, ShareMessage);
+				Result = ShareLinkResult.Shared;
 			}
 
 			// Reached only after the awaited dialog or share call returns, so the buttons stay

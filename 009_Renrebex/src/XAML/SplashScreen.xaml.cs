@@ -34,7 +34,7 @@ namespace Renrebex.XAML
 
         public BitmapSource ImageUri
         {
-            get { return this.SplashImage.Source as BitmapImage; }
+            get { return this.SplashImage.Source as BitmapSource; }
             // Only a BitmapImage's UriSource is carried over, and the image is reloaded through
             // LoadSplash, so any other BitmapSource loads from a null uri.
             set

@@ -39,7 +39,7 @@ namespace Renrebex.GameClient.Animations.HeadSlap
 
         public override BaseAnimation GetAnimation()
         {
-            return new HeadSlapAnimation();
+            return new HeadSlapAnimation { AnimationName = AnimationName };
         }
     }
 }

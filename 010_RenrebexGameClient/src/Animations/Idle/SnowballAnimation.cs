@@ -44,7 +44,7 @@ namespace Renrebex.GameClient.Animations.Idle
             if (HasFinished)
                 return true;
 
-            return false;
+            return base.CanPreempt(other);
         }
     }
 

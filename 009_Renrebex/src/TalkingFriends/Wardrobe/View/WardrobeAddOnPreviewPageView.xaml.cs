@@ -107,7 +107,7 @@ namespace Renrebex.TalkingFriends.Wardrobe.View
             {
                 // Preview images are read from the app's local folder; a url that cannot form a
                 // valid Uri falls back to the default image.
-                var iconSource = new System.Uri(Windows.Storage.ApplicationData.Current.LocalFolder.Path + "/" + iconUrl);
+                var iconSource = new System.Uri("ms-appdata:///local/" + iconUrl);
                 var newImageBitmap = new BitmapImage(iconSource);
                 PreviewImage = newImageBitmap;
                 backgroundImage.Source = newImageBitmap; 

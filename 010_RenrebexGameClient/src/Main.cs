@@ -71,9 +71,9 @@ namespace Renrebex.GameClient
 
         public void Stop()
         {
-            // Stop is a no-op when not started, so repeated calls do not block or stop the state
-            // manager twice.
-            if (!started)
+            // Stop is a no-op once stopped (not started and blocked), so repeated calls do not block
+            // or stop the state manager twice; a paused game is still stopped.
+            if (!started && stateManager.Blocked)
             {
                 return;
             }

@@ -168,7 +168,15 @@ namespace Renrebex.GameClient.Localization
             ResourceMap resMap = Windows.ApplicationModel.Resources.Core.ResourceManager.Current.MainResourceMap;
             // The view-independent context lets the lookup run without a UI thread or a window.
             ResourceContext fallbackContext = ResourceContext.GetForViewIndependentUse();
-            ResourceCandidate candidate = resMap.GetValue(ResourceLookupPrefix + name, fallbackContext);
+            // An unknown name throws in the lookup and gives no candidate.
+            ResourceCandidate candidate = null;
+            try
+            {
+                candidate = resMap.GetValue(ResourceLookupPrefix + name, fallbackContext);
+            }
+            catch (Exception)
+            {
+            }
             // Starts invalid with an empty value, so an unknown name yields "" and IsValidMatch
             // false.
             var stringCandidate = new StringCandidate()

@@ -262,11 +262,15 @@ namespace Renrebex.XAML
                 string title = ShareTitle;
                 string msg = ShareMessage;
 
-                var renderTarget = await StorageFile.GetFileFromPathAsync(path);
+                // A provider with no image gives no path, and nothing is shared.
+                if (path != null)
+                {
+                    var renderTarget = await StorageFile.GetFileFromPathAsync(path);
 
-                await SharingHelper.ShareFile(renderTarget, title, msg);
+                    await SharingHelper.ShareFile(renderTarget, title, msg);
 
-                await RateDialogControl.ShowRateAsync();
+                    await RateDialogControl.ShowRateAsync();
+                }
             }
 
             // Reached after the no-connection dialog and after a finished share, so sharing can be

@@ -54,7 +54,7 @@ namespace Renrebex.Ads.Banners
         {
             add
             {
-                EventHandler<AdEventArgs> eventHandler = (EventHandler<AdEventArgs>)this.adReceived;
+                EventHandler<AdEventArgs> eventHandler = this.adReceived;
                 EventHandler<AdEventArgs> comparand;
 
                 // Delegates are immutable, so subscribing builds a new combined list and stores it
@@ -64,18 +64,17 @@ namespace Renrebex.Ads.Banners
                 do
                 {
                     comparand = eventHandler;
-                    EventHandler<AdEventArgs> value2 = (EventHandler<AdEventArgs>)Delegate.Combine((Delegate)comparand, (Delegate)value);
+                    EventHandler<AdEventArgs> combined = (EventHandler<AdEventArgs>)Delegate.Combine(comparand, value);
                     eventHandler =
-                        (EventHandler<AdEventArgs>)
                             System.Threading.Interlocked.CompareExchange<EventHandler<AdEventArgs>>(ref this.adReceived,
-                                value2, 
+                                combined, 
                                 comparand);
                 }
                 while (eventHandler != comparand);
             }
             remove
             {
-                EventHandler<AdEventArgs> eventHandler = (EventHandler<AdEventArgs>)this.adReceived;
+                EventHandler<AdEventArgs> eventHandler = this.adReceived;
                 EventHandler<AdEventArgs> comparand;
 
                 do
@@ -84,11 +83,10 @@ namespace Renrebex.Ads.Banners
                     // Delegate.Remove returns the list unchanged when value is not subscribed, and
                     // null when it was the last handler. The loop therefore still ends, and the
                     // field returns to null once every handler is gone.
-                    EventHandler<AdEventArgs> value2 = (EventHandler<AdEventArgs>)Delegate.Remove((Delegate)comparand, (Delegate)value);
+                    EventHandler<AdEventArgs> remaining = (EventHandler<AdEventArgs>)Delegate.Remove(comparand, value);
                     eventHandler =
-                        (EventHandler<AdEventArgs>)
                             System.Threading.Interlocked.CompareExchange<EventHandler<AdEventArgs>>(ref this.adReceived,
-                                value2,
+                                remaining,
                                 comparand);
                 }
                 while (eventHandler != comparand);
@@ -102,34 +100,32 @@ namespace Renrebex.Ads.Banners
         {
             add
             {
-                EventHandler<AdErrorEventArgs> eventHandler = (EventHandler<AdErrorEventArgs>)this.adError;
+                EventHandler<AdErrorEventArgs> eventHandler = this.adError;
                 EventHandler<AdErrorEventArgs> comparand;
 
                 do
                 {
                     comparand = eventHandler;
-                    EventHandler<AdErrorEventArgs> value2 = (EventHandler<AdErrorEventArgs>)Delegate.Combine((Delegate)comparand, (Delegate)value);
+                    EventHandler<AdErrorEventArgs> combined = (EventHandler<AdErrorEventArgs>)Delegate.Combine(comparand, value);
                     eventHandler =
-                        (EventHandler<AdErrorEventArgs>)
                             System.Threading.Interlocked.CompareExchange<EventHandler<AdErrorEventArgs>>(ref this.adError,
-                                value2,
+                                combined,
                                 comparand);
                 }
                 while (eventHandler != comparand);
             }
             remove
             {
-                EventHandler<AdErrorEventArgs> eventHandler = (EventHandler<AdErrorEventArgs>)this.adError;
+                EventHandler<AdErrorEventArgs> eventHandler = this.adError;
                 EventHandler<AdErrorEventArgs> comparand;
 
                 do
                 {
                     comparand = eventHandler;
-                    EventHandler<AdErrorEventArgs> value2 = (EventHandler<AdErrorEventArgs>)Delegate.Remove((Delegate)comparand, (Delegate)value);
+                    EventHandler<AdErrorEventArgs> remaining = (EventHandler<AdErrorEventArgs>)Delegate.Remove(comparand, value);
                     eventHandler =
-                        (EventHandler<AdErrorEventArgs>)
                             System.Threading.Interlocked.CompareExchange<EventHandler<AdErrorEventArgs>>(ref this.adError,
-                                value2,
+                                remaining,
                                 comparand);
                 }
                 while (eventHandler != comparand);
@@ -143,34 +139,32 @@ namespace Renrebex.Ads.Banners
         {
             add
             {
-                EventHandler<AdEventArgs> eventHandler = (EventHandler<AdEventArgs>)this.noAd;
+                EventHandler<AdEventArgs> eventHandler = this.noAd;
                 EventHandler<AdEventArgs> comparand;
 
                 do
                 {
                     comparand = eventHandler;
-                    EventHandler<AdEventArgs> value2 = (EventHandler<AdEventArgs>)Delegate.Combine((Delegate)comparand, (Delegate)value);
+                    EventHandler<AdEventArgs> combined = (EventHandler<AdEventArgs>)Delegate.Combine(comparand, value);
                     eventHandler =
-                        (EventHandler<AdEventArgs>)
                             System.Threading.Interlocked.CompareExchange<EventHandler<AdEventArgs>>(ref this.noAd,
-                                value2,
+                                combined,
                                 comparand);
                 }
                 while (eventHandler != comparand);
             }
             remove
             {
-                EventHandler<AdEventArgs> eventHandler = (EventHandler<AdEventArgs>)this.noAd;
+                EventHandler<AdEventArgs> eventHandler = this.noAd;
                 EventHandler<AdEventArgs> comparand;
 
                 do
                 {
                     comparand = eventHandler;
-                    EventHandler<AdEventArgs> value2 = (EventHandler<AdEventArgs>)Delegate.Remove((Delegate)comparand, (Delegate)value);
+                    EventHandler<AdEventArgs> remaining = (EventHandler<AdEventArgs>)Delegate.Remove(comparand, value);
                     eventHandler =
-                        (EventHandler<AdEventArgs>)
                             System.Threading.Interlocked.CompareExchange<EventHandler<AdEventArgs>>(ref this.noAd,
-                                value2,
+                                remaining,
                                 comparand);
                 }
                 while (eventHandler != comparand);
@@ -184,34 +178,32 @@ namespace Renrebex.Ads.Banners
         {
             add
             {
-                EventHandler<AdEventArgs> eventHandler = (EventHandler<AdEventArgs>)this.adEngaged;
+                EventHandler<AdEventArgs> eventHandler = this.adEngaged;
                 EventHandler<AdEventArgs> comparand;
 
                 do
                 {
                     comparand = eventHandler;
-                    EventHandler<AdEventArgs> value2 = (EventHandler<AdEventArgs>)Delegate.Combine((Delegate)comparand, (Delegate)value);
+                    EventHandler<AdEventArgs> combined = (EventHandler<AdEventArgs>)Delegate.Combine(comparand, value);
                     eventHandler =
-                        (EventHandler<AdEventArgs>)
                             System.Threading.Interlocked.CompareExchange<EventHandler<AdEventArgs>>(ref this.adEngaged,
-                                value2,
+                                combined,
                                 comparand);
                 }
                 while (eventHandler != comparand);
             }
             remove
             {
-                EventHandler<AdEventArgs> eventHandler = (EventHandler<AdEventArgs>)this.adEngaged;
+                EventHandler<AdEventArgs> eventHandler = this.adEngaged;
                 EventHandler<AdEventArgs> comparand;
 
                 do
                 {
                     comparand = eventHandler;
-                    EventHandler<AdEventArgs> value2 = (EventHandler<AdEventArgs>)Delegate.Remove((Delegate)comparand, (Delegate)value);
+                    EventHandler<AdEventArgs> remaining = (EventHandler<AdEventArgs>)Delegate.Remove(comparand, value);
                     eventHandler =
-                        (EventHandler<AdEventArgs>)
                             System.Threading.Interlocked.CompareExchange<EventHandler<AdEventArgs>>(ref this.adEngaged,
-                                value2,
+                                remaining,
                                 comparand);
                 }
                 while (eventHandler != comparand);

@@ -58,31 +58,31 @@ namespace Renrebex.XAML
     {
       add
       {
-        EventHandler handler_assign;
+        EventHandler comparand;
         // Lock-free add: combine onto a snapshot and publish it only if no other thread changed
         // the field meanwhile, otherwise retry with the newer list, so concurrent subscribers are
         // never lost.
         EventHandler handler = this.finishedHandler;
         do
         {
-          handler_assign = handler;
-          EventHandler e = (EventHandler)Delegate.Combine(handler_assign, value);
-          handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.finishedHandler, e, handler_assign);
-        } while (handler != handler_assign);
+          comparand = handler;
+          EventHandler combined = (EventHandler)Delegate.Combine(comparand, value);
+          handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.finishedHandler, combined, comparand);
+        } while (handler != comparand);
       }
 
       remove
       {
-        EventHandler handler_assign;
+        EventHandler comparand;
         // Same compare-and-swap retry as add. Removing a handler that was never added leaves the
         // list as it was.
         EventHandler handler = this.finishedHandler;
         do
         {
-          handler_assign = handler;
-          EventHandler e = (EventHandler)Delegate.Remove(handler_assign, value);
-          handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.finishedHandler, e, handler_assign);
-        } while (handler != handler_assign);
+          comparand = handler;
+          EventHandler remaining = (EventHandler)Delegate.Remove(comparand, value);
+          handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.finishedHandler, remaining, comparand);
+        } while (handler != comparand);
       }
     }
 

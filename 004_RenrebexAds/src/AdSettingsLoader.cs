@@ -38,8 +38,8 @@ namespace Renrebex.Ads
             {
                 try
                 {
-                    IFile localFile = await Storage.InstallFolder.GetFileAsync(SETTINGS_FILE_NAME);
-                    using (Stream inputStream = await localFile.OpenAsync(Renrebex.WinUtils.Storage.FileAccess.Read))
+                    IFile installFile = await Storage.InstallFolder.GetFileAsync(SETTINGS_FILE_NAME);
+                    using (Stream inputStream = await installFile.OpenAsync(Renrebex.WinUtils.Storage.FileAccess.Read))
                     {
                         if (inputStream.CanRead)
                         {
@@ -212,7 +212,7 @@ namespace Renrebex.Ads
                         JArray array = JsonUtils.GetArray(jsonData, "fullPageAdProviders");
                         if (array != null)
                         {
-                            List<string> list = (List<string>)array.ToObject<List<string>>();
+                            List<string> list = array.ToObject<List<string>>();
                             if (list != null)
                             {
                                 settings.InterstitialProviderPriority = list;

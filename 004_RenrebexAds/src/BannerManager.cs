@@ -354,7 +354,7 @@ namespace Renrebex.Ads
 			TempInstance.NoAd += Instance_NoAd;
 			// Runs on the UI thread because it creates a XAML element. FallbackTimer starts only
 			// after the request, so the timeout is measured from it.
-			Action es = () =>
+			Action requestElement = () =>
 			{
 				FrameworkElement elem = TempInstance.RequestNewElement();
 				TempInstance.Initialized = true;
@@ -367,7 +367,7 @@ namespace Renrebex.Ads
 				});
 			};
 
-			Utils.ThreadingExtensions.CallOnUI(es);
+			Utils.ThreadingExtensions.CallOnUI(requestElement);
 		}
 
 		private void CleanTempInstance()

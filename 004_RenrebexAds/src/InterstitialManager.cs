@@ -208,7 +208,7 @@ namespace Renrebex.Ads
             // Handlers are added on every request and removed in CleanCurrentInstance; that
             // pairing keeps one subscription per instance.
             adManager.DebugControlLog(SHORT_TAG, Instance.Name + ": Requesting new interstitial.");
-            ((Interstitial)Instance).AdReceived += Instance_AdReceived;
+            Instance.AdReceived += Instance_AdReceived;
             Instance.AdEngaged += Instance_AdEngaged;
             Instance.AdError += Instance_AdError;
             Instance.AdClosed += Instance_AdClosed;
@@ -231,7 +231,7 @@ namespace Renrebex.Ads
         {
             if (Instance != null && Instance.Initialized)
             {
-                ((Interstitial)Instance).AdReceived -= Instance_AdReceived;
+                Instance.AdReceived -= Instance_AdReceived;
                 Instance.AdEngaged -= Instance_AdEngaged;
                 Instance.AdError -= Instance_AdError;
                 Instance.AdClosed -= Instance_AdClosed;

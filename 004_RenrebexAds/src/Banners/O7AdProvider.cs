@@ -101,8 +101,6 @@ namespace Renrebex.Ads.Banners {
 		/// </summary>
 		async private void RequestAd (string adId) {
 			Image targetImg = this.bannerImg;
-			String appId;
-			appId = this.AdManager.AppData.ApplicationId;
 
 			// Download json
 			var parameters = new Dictionary<string, string> ();

@@ -44,19 +44,19 @@ namespace Renrebex.Ads.Banners
                 this.somaAd = new SOMAWP81.SomaAd();
 
                 int pub;
-                int sapce;
+                int adSpace;
                 var isPubValidNumber = int.TryParse(AppId, out pub);
-                var isSpaceValidNumber = int.TryParse(SecondaryId, out sapce);
+                var isSpaceValidNumber = int.TryParse(SecondaryId, out adSpace);
                 // Ids that are not numbers, or a request for test ads, switch both ids to 0, which
                 // also makes the image-type check in somaAd_NewAvailable pass.
                 if (!isPubValidNumber || !isSpaceValidNumber || this.ShowTestAds)
                 {
                     pub = 0;
-                    sapce = 0;
+                    adSpace = 0;
                 }
 
                 this.somaAd.Pub = pub; // Required parameter!
-                this.somaAd.Adspace = sapce; // Required parameter!
+                this.somaAd.Adspace = adSpace; // Required parameter!
                 this.somaAd.Coppa = this.Coppa; // Optional parameter: Set "Coppa" to true if you want to enable "Children-Directed-Content-Flag".
                 this.somaAd.AdInterval = 60000; // Auto update interval in ms
                 this.somaAd.LocationUseOK = false; //Set false to disable location services.

@@ -44,8 +44,8 @@ namespace Renrebex.Ads.Model {
 
 			providerList = new List<string>();
 
-			Application.Current.Resuming += Current_Activated;
-			Application.Current.Suspending += Current_Deactivated;
+			Application.Current.Resuming += Current_Resuming;
+			Application.Current.Suspending += Current_Suspending;
 
 			AdLoadTimeout = DEFAULT_AD_LOAD_TIMEOUT;
 
@@ -266,13 +266,13 @@ namespace Renrebex.Ads.Model {
 		/// Suspending and resuming only pause the timer; the rotation stays Active across
 		/// suspension.
 		/// </summary>
-		private void Current_Activated(object sender, object e) {
+		private void Current_Resuming(object sender, object e) {
 			if (Active) {
 				StartTimers();
 			}
 		}
 
-		private void Current_Deactivated(object sender, object e) {
+		private void Current_Suspending(object sender, object e) {
 			if (Active) {
 				StopTimers();
 			}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Net;
 using System.Threading.Tasks;
 using Windows.Networking.PushNotifications;
 using Renrebex.FunNetwork.Data;
@@ -126,7 +127,7 @@ namespace Renrebex.FunNetwork.Notifications
                 .SetParameter("appname", AppData.ApplicationId)
                 .SetParameter("uid", DeviceManager.Current.UID);
             var response = await RestCall.PostAsync(url, AppData.UserAgent, string.Format("channel={0}", Uri.EscapeDataString(channelUri)));
-            if (response.StatusCode != null && (int)response.StatusCode.Value == 200)
+            if (response.StatusCode != null && response.StatusCode.Value == HttpStatusCode.OK)
             {
                 setting_RegisteredChannelUri.Value = channelUri;
                 Logger.DebugT(Tag, "Push channel registered");

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Threading.Tasks;
 using Windows.Phone.Management.Deployment;
 using Newtonsoft.Json.Linq;
@@ -448,7 +449,7 @@ namespace Renrebex.FunNetwork.Web {
                         // If using fallback server check if primary is alive
                         CheckIfPrimaryServerAlive();
                     }
-                    if (response.Exception != null || response.StatusCode == null || (int)response.StatusCode.Value != 200) {
+                    if (response.Exception != null || response.StatusCode == null || response.StatusCode.Value != HttpStatusCode.OK) {
                         // Toggles the server. A failure on the primary moves to the fallback, and
                         // a failure on the fallback moves back to the primary, so the retry always
                         // targets the other server.
@@ -481,7 +482,7 @@ namespace Renrebex.FunNetwork.Web {
                 IsGridLoading = false;
 
                 if (!setting_IsDevServerMode.Value) {
-                    if (response.Exception != null || response.StatusCode == null || (int)response.StatusCode.Value != 200) {
+                    if (response.Exception != null || response.StatusCode == null || response.StatusCode.Value != HttpStatusCode.OK) {
                         // After both servers fail, the flag ends up on the primary either way: it
                         // is reset here, or it was already false when the retry went to the
                         // primary.
@@ -515,7 +516,7 @@ namespace Renrebex.FunNetwork.Web {
 
             // Any failure to reach the primary keeps the fallback active. The response exception
             // is not checked; only a 200 status switches back.
-            if (response.StatusCode == null || (int)response.StatusCode.Value != 200) {
+            if (response.StatusCode == null || response.StatusCode.Value != HttpStatusCode.OK) {
                 Log.Logger.DebugT(Tag, "Pinging primary server failed");
                 return;
             }
@@ -659,7 +660,7 @@ namespace Renrebex.FunNetwork.Web {
         }
 
         private void ReportIaResponseReady(RestResponse response) {
-            if (response.StatusCode != null && (int)response.StatusCode.Value == 200) {
+            if (response.StatusCode != null && response.StatusCode.Value == HttpStatusCode.OK) {
                 Log.Logger.DebugT(Tag, "Successfully reported installed apps");
                 return;
             }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Threading;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
@@ -102,7 +103,7 @@ namespace Renrebex.FunNetwork.Analytics.BigQuery
             body["events"] = new JArray(events.Select(e => JObject.Parse(e.Data)));
 
             var response = RestCall.PostAsync(new Url(uploadUrl), AppData.UserAgent, body.ToString(Formatting.None)).Result;
-            if (response.StatusCode == null || (int)response.StatusCode.Value != 200) {
+            if (response.StatusCode == null || response.StatusCode.Value != HttpStatusCode.OK) {
                 Logger.ErrorT(Tag, response.Exception, "Uploading {0} events failed", events.Count);
                 return;
             }

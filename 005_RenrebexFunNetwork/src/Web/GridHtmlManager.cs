@@ -74,14 +74,14 @@ namespace Renrebex.FunNetwork.Web
 			if (fromCache) {
 				Logger.DebugT (Tag, "Loading grid button image from cache...");
 				lock(Lock) {
-					Task<string> t1 = GridButtonCacheHelper.GetGridButtonUriAsync ();
-					t1.Wait ();
+					Task<string> cachedUriTask = GridButtonCacheHelper.GetGridButtonUriAsync ();
+					cachedUriTask.Wait ();
 
 					// A null result means nothing is cached, so control falls through to the web
 					// download.
-					if (t1.Result != null) {
-						Logger.DebugT (Tag, "Grid button found in cache: {0}", t1.Result);
-						ChangeData (htmlUrl, t1.Result);
+					if (cachedUriTask.Result != null) {
+						Logger.DebugT (Tag, "Grid button found in cache: {0}", cachedUriTask.Result);
+						ChangeData (htmlUrl, cachedUriTask.Result);
 						return;
 					}
 				}
@@ -132,12 +132,12 @@ namespace Renrebex.FunNetwork.Web
 			// Asks for the larger image, so "btn_60.png" becomes "btn_120.png".
 			gridButtonUrl = gridButtonUrl.Replace ("60.png", "120.png");
 			Logger.DebugT (Tag, "Found grid button url: {0}", gridButtonUrl);
-			Task<RestResponse> t2 = RestCall.GetStreamAsync (new Url (gridButtonUrl), AppData.UserAgent);
+			Task<RestResponse> downloadTask = RestCall.GetStreamAsync (new Url (gridButtonUrl), AppData.UserAgent);
 			// The download finishes on a background thread, which is why the handlers take Lock.
-			t2.ContinueWith ((task) => request_DownloadResponseReady(htmlUrl, task.Result)).FailOnException();
+			downloadTask.ContinueWith ((task) => OnGridButtonDownloaded(htmlUrl, task.Result)).FailOnException();
 		}
 
-		private void request_DownloadResponseReady (string htmlUrl, RestResponse response)
+		private void OnGridButtonDownloaded (string htmlUrl, RestResponse response)
 		{
 			// Any status other than OK, or none at all, drops the cache so no stale button stays
 			// shown.
@@ -148,17 +148,17 @@ namespace Renrebex.FunNetwork.Web
 			}
 
 			lock(Lock) {
-				Task<string> t = GridButtonCacheHelper.SaveGridButtonAsync (response.ResponseStream);
-				t.Wait ();
+				Task<string> saveTask = GridButtonCacheHelper.SaveGridButtonAsync (response.ResponseStream);
+				saveTask.Wait ();
 
 				// A null path means the stream could not be saved, which is treated like a failed
 				// download.
-				if (t.Result == null) {
+				if (saveTask.Result == null) {
 					Logger.ErrorT (Tag, "Error while reading grid button from download stream");
 					DeleteCache ();
 					return;
 				}
-				ChangeData (htmlUrl, t.Result);
+				ChangeData (htmlUrl, saveTask.Result);
 			}
 
 			Logger.DebugT (Tag, "Grid button downloaded and cached to: {0}", GridButtonUri);

@@ -545,19 +545,19 @@ namespace Renrebex.FunNetwork.Web {
                 var appGroupItems = appGroup.GetArray("appGroupItems");
                 if (appGroupItems != null) {
                     foreach (var appGroupItem in appGroupItems) {
-                        var jAppGroup = appGroupItem as JObject;
+                        var appItemJson = appGroupItem as JObject;
                         try {
                             // An item that is not an object, or that lacks a valid "guid" or an
                             // integer "ia", throws here. It is logged and skipped without
                             // affecting the other items.
                             var appItem = new RenrebexApp() {
-                                Guid = Guid.Parse((string)jAppGroup["guid"]),
-                                FriendId = (string)jAppGroup["friendId"],
-                                IsInstalled = ((int)jAppGroup["ia"]) == 1
+                                Guid = Guid.Parse((string)appItemJson["guid"]),
+                                FriendId = (string)appItemJson["friendId"],
+                                IsInstalled = ((int)appItemJson["ia"]) == 1
                             };
                             AvailableApps.Add(appItem);
                         } catch (Exception e) {
-                            Log.Logger.ErrorT(Tag, e, "Cannot parse app from grid data: {0}", jAppGroup);
+                            Log.Logger.ErrorT(Tag, e, "Cannot parse app from grid data: {0}", appItemJson);
                         }
                     }
                 }

@@ -269,10 +269,10 @@ namespace Renrebex.FunNetwork.Web
 			Logger.DebugT (Tag, "News closed, notifying...");
 
 			Task<RestResponse> t = RestCall.GetStringAsync (new Url (closeUrl), AppData.UserAgent);
-			t.ContinueWith ((task) => request_ResponseReady(task.Result)).FailOnException();
+			t.ContinueWith ((task) => OnCloseNotificationResponse(task.Result)).FailOnException();
 		}
 
-		private void request_ResponseReady (RestResponse response)
+		private void OnCloseNotificationResponse (RestResponse response)
 		{
 			// Check HTTP status code
 			if (response.StatusCode != null && response.StatusCode == HttpStatusCode.OK) {

@@ -109,7 +109,7 @@ namespace Renrebex.Navigation
             if (rootPanel != null)
                 rootPagePanel = rootPanel;
             else
-                rootPagePanel = (page as UserControl).Content as Panel;
+                rootPagePanel = page.Content as Panel;
 
             // This append is why GoBack removes two entries: the target page adds itself back when
             // it registers.
@@ -228,7 +228,7 @@ namespace Renrebex.Navigation
             var previousPage = pageStack.Count > 1 ? pageStack[pageStack.Count - 2] : null;
 
             if (lastModalView != null)
-                HideModalUserControl(lastModalView as FrameworkElement);
+                HideModalUserControl(lastModalView);
             else
                 if (previousPage != null)
                 {

@@ -20,10 +20,8 @@ namespace PlatformPCL.Storage
         /// </summary>
         public async Task<Stream> OpenStreamForReadAsync(System.Uri csvUri)
         {
-            var csvFile = await StorageFile.GetFileFromApplicationUriAsync(csvUri);
-            Stream xmlStream = await csvFile.OpenStreamForReadAsync();
-
-            return xmlStream;
+            var file = await StorageFile.GetFileFromApplicationUriAsync(csvUri);
+            return await file.OpenStreamForReadAsync();
         }
     }
 }

@@ -46,16 +46,16 @@ namespace Renrebex.WinUtils.Notification
             List<XmlDocument> content = new List<XmlDocument>();
             for (int i = 0; i < mediumImageUris.Length; i++)
             {
-                var toastContent = GetTileOutputScheme(mediumImageUris[i], TileTemplateType.TileSquare150x150Image);
-                if (toastContent != null)
-                    content.Add(toastContent);
+                var tileContent = GetTileOutputScheme(mediumImageUris[i], TileTemplateType.TileSquare150x150Image);
+                if (tileContent != null)
+                    content.Add(tileContent);
             }
             
             for(int i = 0; i < wideImageUris.Length; i++)
             {
-                var toastContent = GetTileOutputScheme(wideImageUris[i], TileTemplateType.TileWide310x150Image);
-                if (toastContent != null)
-                    content.Add(toastContent);
+                var tileContent = GetTileOutputScheme(wideImageUris[i], TileTemplateType.TileWide310x150Image);
+                if (tileContent != null)
+                    content.Add(tileContent);
             }
 
             lock (Lock)
@@ -65,9 +65,9 @@ namespace Renrebex.WinUtils.Notification
 
                 // Clear removes only the updates shown now. Scheduled updates stay in place.
                 TileUpdater.Clear();
-                foreach (var tNotification in content)
+                foreach (var tileNotification in content)
                 {
-                    AddTileNotification(tNotification);
+                    AddTileNotification(tileNotification);
                 }
             }
         }

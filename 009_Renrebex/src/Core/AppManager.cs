@@ -114,9 +114,9 @@ namespace Renrebex.Core {
             pushData = null;
             RewardPush = false;
             if (!string.IsNullOrWhiteSpace(args)) {
-                byte[] dataData = Convert.FromBase64String(args);
-                if (dataData.Length > 0) {
-                    var dataString = Encoding.UTF8.GetString(dataData, 0, dataData.Length);
+                byte[] launchArgBytes = Convert.FromBase64String(args);
+                if (launchArgBytes.Length > 0) {
+                    var dataString = Encoding.UTF8.GetString(launchArgBytes, 0, launchArgBytes.Length);
                     pushData = JsonConvert.DeserializeObject<Dictionary<string, string>>(dataString);
                     if (pushData != null && pushData.ContainsKey("reward")) {
                         // If the value does not parse as a boolean, TryParse sets RewardPush back

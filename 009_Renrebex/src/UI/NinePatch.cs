@@ -112,19 +112,19 @@ namespace Renrebex.UI
             using (var context = sourceImage.GetBitmapContext())
             {
                 Color markerColor = Color.FromArgb(255, 0, 0, 0);
-                bool gigginjoWannsu = false;
+                bool inMarkerRun = false;
                 for (int i = 0 + 1; i < sourceImage.PixelWidth; i++)
                 {
                     Color pixel = sourceImage.GetPixel(i, 0);
                     if (pixel == markerColor)
                     {
-                        if (!gigginjoWannsu)
-                            stretchLeft = (int)(i - 1);
-                        gigginjoWannsu = true;
+                        if (!inMarkerRun)
+                            stretchLeft = i - 1;
+                        inMarkerRun = true;
                     }
                     else
                     {
-                        if (gigginjoWannsu)
+                        if (inMarkerRun)
                         {
                             // A run at x=5..8 ends at x=9, so stretchWidth = 9 - 4 - 1 = 4. A run
                             // reaching the last column never ends and keeps the full-width
@@ -132,79 +132,79 @@ namespace Renrebex.UI
                             stretchWidth = i - stretchLeft - 1;
                             break;
                         }
-                        gigginjoWannsu = false;
+                        inMarkerRun = false;
                     }
                 }
 
-                gigginjoWannsu = false;
+                inMarkerRun = false;
                 for (int j = 0 + 1; j < sourceImage.PixelHeight; j++)
                 {
                     Color pixel = sourceImage.GetPixel(0, j);
                     if (pixel == markerColor)
                     {
-                        if (!gigginjoWannsu)
-                            stretchTop = (int)(j - 1);
-                        gigginjoWannsu = true;
+                        if (!inMarkerRun)
+                            stretchTop = j - 1;
+                        inMarkerRun = true;
                     }
                     else
                     {
-                        if (gigginjoWannsu)
+                        if (inMarkerRun)
                         {
                             stretchHeight = j - stretchTop - 1;
                             break;
                         }
-                        gigginjoWannsu = false;
+                        inMarkerRun = false;
                     }
                 }
 
 
-                gigginjoWannsu = false;
+                inMarkerRun = false;
                 for (int i = 0 + 1; i < sourceImage.PixelWidth; i++)
                 {
                     Color pixel = sourceImage.GetPixel(i, sourceImage.PixelHeight - 1);
                     if (pixel == markerColor)
                     {
-                        if (!gigginjoWannsu)
-                            contentLeft = (int)(i - 1);
-                        gigginjoWannsu = true;
+                        if (!inMarkerRun)
+                            contentLeft = i - 1;
+                        inMarkerRun = true;
                     }
                     else
                     {
-                        if (gigginjoWannsu)
+                        if (inMarkerRun)
                         {
                             contentWidth = i - contentLeft - 1;
                             break;
                         }
-                        gigginjoWannsu = false;
+                        inMarkerRun = false;
                     }
                 }
 
-                gigginjoWannsu = false;
+                inMarkerRun = false;
                 for (int j = 0 + 1; j < sourceImage.PixelHeight; j++)
                 {
                     Color pixel = sourceImage.GetPixel(sourceImage.PixelWidth - 1, j);
                     if (pixel == markerColor)
                     {
-                        if (!gigginjoWannsu && j > 0)
-                            contentTop = (int)(j - 1 - 1);
-                        gigginjoWannsu = true;
+                        if (!inMarkerRun && j > 0)
+                            contentTop = j - 1 - 1;
+                        inMarkerRun = true;
                     }
                     else
                     {
-                        if (gigginjoWannsu)
+                        if (inMarkerRun)
                         {
                             contentHeight = j - contentTop - 1;
                             break;
                         }
-                        gigginjoWannsu = false;
+                        inMarkerRun = false;
                     }
                 }
             }
 
             // Clamped at zero so an oversized stretch run cannot give the right or bottom slices a
             // negative size.
-            int rightWidth = (sourceImage.PixelWidth - 2 - stretchWidth - stretchLeft) > 0 ? (int)(sourceImage.PixelWidth - 2 - stretchWidth - stretchLeft) : 0,
-                bottomHeight = (sourceImage.PixelHeight - 2 - stretchHeight - stretchTop) > 0 ? (int)(sourceImage.PixelHeight - 2 - stretchHeight - stretchTop) : 0;
+            int rightWidth = (sourceImage.PixelWidth - 2 - stretchWidth - stretchLeft) > 0 ? sourceImage.PixelWidth - 2 - stretchWidth - stretchLeft : 0,
+                bottomHeight = (sourceImage.PixelHeight - 2 - stretchHeight - stretchTop) > 0 ? sourceImage.PixelHeight - 2 - stretchHeight - stretchTop : 0;
 
             // Only when both stretch runs are absent is the image blitted as one piece.
             if (stretchWidth == sourceImage.PixelWidth && stretchHeight == sourceImage.PixelHeight)
@@ -232,8 +232,8 @@ namespace Renrebex.UI
             minHeight = stretchHeight;
 
             // Padding on a side stays zero when no content run was found.
-            int contentRight = (int)(contentWidth > 0 ? (sourceImage.PixelWidth - 2 - contentLeft - contentWidth) : 0);
-            int contentBottom = (int)(contentHeight > 0 ? (sourceImage.PixelHeight - 2 - contentTop - contentHeight) : 0);
+            int contentRight = contentWidth > 0 ? (sourceImage.PixelWidth - 2 - contentLeft - contentWidth) : 0;
+            int contentBottom = contentHeight > 0 ? (sourceImage.PixelHeight - 2 - contentTop - contentHeight) : 0;
 
             int paddingLeft = contentLeft;
             int paddingTop = contentTop;
@@ -288,22 +288,22 @@ namespace Renrebex.UI
                 }
                 // Fixed borders keep their source size and the centre absorbs the rest. Example:
                 // 30x30 corners of 10 at width 100 give a centre 80 wide.
-                Rect tC = new Rect(topLeft.Width, topLeft.Height,
+                Rect centerRect = new Rect(topLeft.Width, topLeft.Height,
                     width - topLeft.Width - bottomRight.Width,
                     height - topLeft.Height - bottomLeft.Height);
 
-                result.Blit(new Rect(0, 0, tC.X, tC.Y), sourceImage, topLeft);
-                result.Blit(new Rect(tC.X, 0, tC.Width, tC.Y), sourceImage, topCenter);
+                result.Blit(new Rect(0, 0, centerRect.X, centerRect.Y), sourceImage, topLeft);
+                result.Blit(new Rect(centerRect.X, 0, centerRect.Width, centerRect.Y), sourceImage, topCenter);
                 // The right column is sized from what remains, so rounding leftovers end up there.
-                result.Blit(new Rect(tC.X + tC.Width, 0, width - tC.Width - tC.X, tC.Y), sourceImage, topRight);
+                result.Blit(new Rect(centerRect.X + centerRect.Width, 0, width - centerRect.Width - centerRect.X, centerRect.Y), sourceImage, topRight);
 
-                result.Blit(new Rect(0, tC.Y, tC.X, tC.Height), sourceImage, middleLeft);
-                result.Blit(new Rect(tC.X, tC.Y, tC.Width, tC.Height), sourceImage, middleCenter);
-                result.Blit(new Rect(tC.X + tC.Width, tC.Y, width - tC.Width - tC.X, tC.Height), sourceImage, middleRight);
+                result.Blit(new Rect(0, centerRect.Y, centerRect.X, centerRect.Height), sourceImage, middleLeft);
+                result.Blit(new Rect(centerRect.X, centerRect.Y, centerRect.Width, centerRect.Height), sourceImage, middleCenter);
+                result.Blit(new Rect(centerRect.X + centerRect.Width, centerRect.Y, width - centerRect.Width - centerRect.X, centerRect.Height), sourceImage, middleRight);
 
-                result.Blit(new Rect(0, tC.Y + tC.Height, tC.X, height - tC.Height - tC.Y), sourceImage, bottomLeft);
-                result.Blit(new Rect(tC.X, tC.Y + tC.Height, tC.Width, height - tC.Height - tC.Y), sourceImage, bottomCenter);
-                result.Blit(new Rect(tC.X + tC.Width, tC.Y + tC.Height, width - tC.Width - tC.X, height - tC.Height - tC.Y), sourceImage, bottomRight);
+                result.Blit(new Rect(0, centerRect.Y + centerRect.Height, centerRect.X, height - centerRect.Height - centerRect.Y), sourceImage, bottomLeft);
+                result.Blit(new Rect(centerRect.X, centerRect.Y + centerRect.Height, centerRect.Width, height - centerRect.Height - centerRect.Y), sourceImage, bottomCenter);
+                result.Blit(new Rect(centerRect.X + centerRect.Width, centerRect.Y + centerRect.Height, width - centerRect.Width - centerRect.X, height - centerRect.Height - centerRect.Y), sourceImage, bottomRight);
 
                 return result;
             }

@@ -14,13 +14,13 @@ namespace Renrebex.Utils
         /// </summary>
         public override bool Equals(object obj)
         {
-            var napatch1 = obj as NinePatchInfo;
+            var other = obj as NinePatchInfo;
 
-            if (napatch1 != null)
+            if (other != null)
             {
-                return this.Filename == napatch1.Filename &&
-                       this.Width == napatch1.Width &&
-                       this.Height == napatch1.Height && this.TintColor == napatch1.TintColor;
+                return this.Filename == other.Filename &&
+                       this.Width == other.Width &&
+                       this.Height == other.Height && this.TintColor == other.TintColor;
             }
 
             return base.Equals(obj);

@@ -148,7 +148,7 @@ namespace Renrebex.Core.Sound
         /// </summary>
         private void OnBufferReady(object sender, PlatformPCL.Sound.BufferReadyArgs e)
         {
-            bool needsRemoux = false;
+            bool suppressionChanged = false;
 
             AnimationBase currentAnimation = Engine.Instance.CurrentAnimation;
 
@@ -161,11 +161,11 @@ namespace Renrebex.Core.Sound
                 if (suppressListener != killListener)
                 {
                     suppressListener = killListener;
-                    needsRemoux = true;
+                    suppressionChanged = true;
                 }
             }
 
-            if (needsRemoux && suppressListener)
+            if (suppressionChanged && suppressListener)
             {
                 lock (memoryStreamLock)
                 {
@@ -177,7 +177,7 @@ namespace Renrebex.Core.Sound
                 ClearSPBuffer();
                 return;
             }
-            else if (needsRemoux && !suppressListener)
+            else if (suppressionChanged && !suppressListener)
             {
                     // Wait .5 seconds before listening again.
                     listenAgainTime = Environment.TickCount + 500;

@@ -129,15 +129,15 @@ namespace Renrebex.Core.SoundProcessing
             int f0 = 0;
 
             // Lags cover 80 to 400 Hz; at 44100 Hz that is lags 110 to 551.
-            int MIN_F0 = this.sampleRate / 400;
-            int MAX_F0 = this.sampleRate / 80;
+            int minLag = this.sampleRate / 400;
+            int maxLag = this.sampleRate / 80;
 
             float corr, minCorr = -1.0f;
 
-            int T = 0;
+            int bestLag = 0;
             // Tries each lag and keeps the one with the smallest mean absolute difference between
             // the signal and its shifted copy.
-            for (int t = MAX_F0; t > MIN_F0; t--)
+            for (int t = maxLag; t > minLag; t--)
             {
                 corr = 0.0f;
                 for (int i = 0; i < nSamples - t; i++)
@@ -152,13 +152,13 @@ namespace Renrebex.Core.SoundProcessing
                 if (corr < minCorr || minCorr < 0.0f)
                 {
                     minCorr = corr;
-                    T = t;
+                    bestLag = t;
                 }
             }
-            // T stays 0 when no lag is tried, and then the result is 0, which counts as male.
-            if (T > 0)
+            // bestLag stays 0 when no lag is tried, and then the result is 0, which counts as male.
+            if (bestLag > 0)
             {
-                f0 = this.sampleRate / T;
+                f0 = this.sampleRate / bestLag;
             }
 
             return f0;

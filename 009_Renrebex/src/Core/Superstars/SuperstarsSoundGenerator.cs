@@ -17,7 +17,7 @@ namespace Renrebex.Core.Superstars
 
         public const int DEFAULT_BIT_DEPTH = 16;
 
-        private int bufferSizeInBytes;
+        private int bufferSizeInSamples;
         float PI = (float) Math.PI;
 
         private int sampleRate;
@@ -352,12 +352,12 @@ namespace Renrebex.Core.Superstars
                 // rounded down to a multiple of 4 and 4 added, giving 48072. The value is used as
                 // the short array length in SetupSamples, and a zero makes every public play
                 // method return early.
-                bufferSizeInBytes = (chatPetsMatrix.GetLength(1) * sndLen + (chatPetsMatrix.GetLength(1) - 1) * silenceLen);
-                bufferSizeInBytes = ((bufferSizeInBytes / 4) * 4) + 4;
+                bufferSizeInSamples = (chatPetsMatrix.GetLength(1) * sndLen + (chatPetsMatrix.GetLength(1) - 1) * silenceLen);
+                bufferSizeInSamples = ((bufferSizeInSamples / 4) * 4) + 4;
 
-                if (minSize < bufferSizeInBytes)
+                if (minSize < bufferSizeInSamples)
                 {
-                    minSize = bufferSizeInBytes;
+                    minSize = bufferSizeInSamples;
                 }
             }
 
@@ -463,12 +463,12 @@ namespace Renrebex.Core.Superstars
         /// </summary>
         short[] SetupSamples(int chatPetzBeepNumber)
         {
-            if (bufferSizeInBytes == 0)
+            if (bufferSizeInSamples == 0)
             {
                 return new short[0];
             }
 
-            short[] audioData = new short[bufferSizeInBytes];
+            short[] audioData = new short[bufferSizeInSamples];
             int buffPtr = 0;
 
             if (usingPregeneratedTones == false)
@@ -546,7 +546,7 @@ namespace Renrebex.Core.Superstars
             {
                 return;
             }
-            if (bufferSizeInBytes == 0)
+            if (bufferSizeInSamples == 0)
             {
                 return;
             }
@@ -574,7 +574,7 @@ namespace Renrebex.Core.Superstars
         /// <param name="snd">SuperstarSound instance</param>
         public void PlayPingSound(Renrebex.Core.Sound.SuperstarSound snd)
         {
-            if (bufferSizeInBytes == 0)
+            if (bufferSizeInSamples == 0)
             {
                 return;
             }
@@ -594,7 +594,7 @@ namespace Renrebex.Core.Superstars
             {
                 return;
             }
-            if (bufferSizeInBytes == 0)
+            if (bufferSizeInSamples == 0)
             {
                 return;
             }
@@ -621,7 +621,7 @@ namespace Renrebex.Core.Superstars
         /// </summary>
         public void StopCurrentSound()
         {
-            if (bufferSizeInBytes == 0)
+            if (bufferSizeInSamples == 0)
             {
                 return;
             }
@@ -651,7 +651,7 @@ namespace Renrebex.Core.Superstars
 		/// Plays repeating sound - all other dance sounds should stop playing.
 		/// </summary>
 		public void PlayRepeatingSound(int dominantBeep) {
-			if (bufferSizeInBytes == 0) {
+			if (bufferSizeInSamples == 0) {
 				return;
 			}
 
@@ -675,7 +675,7 @@ namespace Renrebex.Core.Superstars
         /// <param name="beeps">beeps to choose from</param>
         public void PlaySoundORArray(int[] beeps)
         {
-            if (bufferSizeInBytes == 0)
+            if (bufferSizeInSamples == 0)
             {
                 return;
             }
@@ -698,7 +698,7 @@ namespace Renrebex.Core.Superstars
         /// </summary>
         public void PlaySoundOR(params int[] beeps)
         {
-            if (bufferSizeInBytes == 0)
+            if (bufferSizeInSamples == 0)
             {
                 return;
             }
@@ -720,7 +720,7 @@ namespace Renrebex.Core.Superstars
         /// </summary>
         public void PlaySoundAfterOR(int prevSound, params int[] beeps)
         {
-            if (bufferSizeInBytes == 0)
+            if (bufferSizeInSamples == 0)
             {
                 return;
             }

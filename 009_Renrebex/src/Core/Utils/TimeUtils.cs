@@ -10,7 +10,7 @@ namespace Renrebex.Core.Utils
         /// </summary>
         private static readonly DateTime Jan1st1970 = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
         private static DateTime date70 = new DateTime(1970, 1, 1, 0, 0, 0);
-        private static DateTime date00 = new DateTime(2001, 1, 1);
+        private static DateTime date2001 = new DateTime(2001, 1, 1);
 
         public static long CurrentTimeMillis()
         {

@@ -146,7 +146,7 @@ namespace Renrebex.Core {
         private static void ApplicationClosing(object sender, EventArgs e) {
             // The closing path goes through the same bus event as the suspend handler below, so
             // playback is prevented and OnAppSuspend runs before the logger is cleaned up.
-            EventBus.Instance.FireEvent(-10113, null);
+            EventBus.Instance.FireEvent(CommonEvents.ApplicationClosing, null);
             Logger.Cleanup();
         }
 
@@ -214,14 +214,15 @@ namespace Renrebex.Core {
         }
 
         public static void AfterEngineInitialized() {
-            // The listener is registered only after the engine exists. The ids -10114 and -10112
-            // resume the app, -10115 and -10113 suspend it, and -10121 signals a popup closing.
-            EventBus.Instance.AddListener(-10111, Instance);
-            EventBus.Instance.AddListener(-10112, Instance);
-            EventBus.Instance.AddListener(-10113, Instance);
-            EventBus.Instance.AddListener(-10114, Instance);
-            EventBus.Instance.AddListener(-10115, Instance);
-            EventBus.Instance.AddListener(-10121, Instance);
+            // The listener is registered only after the engine exists. ApplicationActivated and
+            // ApplicationInitialized resume the app, ApplicationDeactivated and ApplicationClosing
+            // suspend it, and PopupClosing signals a popup closing.
+            EventBus.Instance.AddListener(CommonEvents.ApplicationLaunching, Instance);
+            EventBus.Instance.AddListener(CommonEvents.ApplicationInitialized, Instance);
+            EventBus.Instance.AddListener(CommonEvents.ApplicationClosing, Instance);
+            EventBus.Instance.AddListener(CommonEvents.ApplicationActivated, Instance);
+            EventBus.Instance.AddListener(CommonEvents.ApplicationDeactivated, Instance);
+            EventBus.Instance.AddListener(CommonEvents.PopupClosing, Instance);
         }
 
         public static bool InGameState() {
@@ -371,8 +372,8 @@ namespace Renrebex.Core {
 
         public void OnEvent(int eventId, object eventData) {
             switch(eventId) {
-                case -10114:
-                case -10112:
+                case CommonEvents.ApplicationActivated:
+                case CommonEvents.ApplicationInitialized:
                     if(appContext != null) {
                         // Resume work from the app context runs on a worker thread. The playback
                         // switch is released at once on the calling thread.
@@ -380,8 +381,8 @@ namespace Renrebex.Core {
                     }
                     AllowGamePlayback("AppManagerOnEvent");
                     break;
-                case -10115:
-                case -10113:
+                case CommonEvents.ApplicationDeactivated:
+                case CommonEvents.ApplicationClosing:
                     PreventGamePlayback("AppManagerOnEvent");
                     if (appContext != null) {
                         // Unlike resume, suspend work runs synchronously, so it finishes before
@@ -389,7 +390,7 @@ namespace Renrebex.Core {
                         appContext.OnAppSuspend();
                     }
                     break;
-                case -10121:
+                case CommonEvents.PopupClosing:
                     if (app != null) {
                         app.OnPopupClosing();
                     }

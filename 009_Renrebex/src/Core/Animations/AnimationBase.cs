@@ -519,7 +519,7 @@ namespace Renrebex.Core.Animations
 		{
 			if (this.animationElements == null || cycle == this.animationElements.Count)
 			{
-				this.Priority = int.MinValue;
+				this.Priority = AnimationPriority.NONE;
 			}
 		}
 

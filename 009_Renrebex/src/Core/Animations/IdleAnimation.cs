@@ -4,7 +4,7 @@ namespace Renrebex.Core.Animations
 {
     /// <summary>
     /// Holds a single pose for a number of cycles, then, if its state is still current, fires
-    /// action -3 so the state machine moves on.
+    /// Actions.IDLE so the state machine moves on.
     /// </summary>
     public class IdleAnimation : AnimationBase
     {
@@ -24,7 +24,7 @@ namespace Renrebex.Core.Animations
             this.state = state;
             this.stateManager = stateManager;
             killListener = false;
-            Priority = 10;
+            Priority = AnimationPriority.IDLE;
             this.waitFrames = waitFrames;
 
             AddImagesFromAnimationNTimes(animationName, frame, 1);
@@ -69,7 +69,7 @@ namespace Renrebex.Core.Animations
             if (stateManager.CurrentState != state) {
                 return;
             }
-            stateManager.FireAction(-3);
+            stateManager.FireAction(Actions.IDLE);
         }
  
     }

@@ -92,14 +92,14 @@ namespace Renrebex.Core.TouchZones
         
         public void AddClickZone(TouchZone touchZone, int clickAction)
         {
-            // -4 is used throughout this class as the "no action" marker, so no release handler
-            // gets attached.
-            AddClickZone(touchZone, clickAction, -4);
+            // Actions.NONE is used throughout this class as the "no action" marker, so no release
+            // handler gets attached.
+            AddClickZone(touchZone, clickAction, Actions.NONE);
         }
         
         /// <summary>
         /// The click action is always wired; the release action is wired only when it differs from
-        /// -4.
+        /// Actions.NONE.
         /// </summary>
         public void AddClickZone(TouchZone touchZone, int clickAction, int releaseAction) {
             ClickGesture clickGest = new ClickGesture(touchZone);
@@ -109,7 +109,7 @@ namespace Renrebex.Core.TouchZones
                 this.stateManager.FireAction(clickAction);
             };
             
-            if(releaseAction != -4)
+            if(releaseAction != Actions.NONE)
             {
                 //add onRelease action on the zone
                 clickGest.Release += delegate(object o, EventArgs s) 
@@ -378,12 +378,12 @@ namespace Renrebex.Core.TouchZones
         }
         
         public void AddButtonZone(FrameworkElement element, 
-                                    int pressedAction = -4, 
-                                    int releasedAction = -4, 
-                                    int canceledAction = -4, 
+                                    int pressedAction = Actions.NONE, 
+                                    int releasedAction = Actions.NONE, 
+                                    int canceledAction = Actions.NONE, 
                                     bool markAsHandled = false)
         {
-            if (pressedAction != -4) {
+            if (pressedAction != Actions.NONE) {
                 element.PointerPressed += delegate(object s, PointerRoutedEventArgs a) {
                     a.Handled = markAsHandled;
                     // Uses the global StateManager.Instance, not the manager passed to the
@@ -392,14 +392,14 @@ namespace Renrebex.Core.TouchZones
                 };
             }
 
-            if (releasedAction != -4) {
+            if (releasedAction != Actions.NONE) {
                 element.PointerReleased += delegate(object s, PointerRoutedEventArgs a) {
                     a.Handled = markAsHandled;
                     StateManager.Instance.FireAction(releasedAction);
                 };
             }
 
-            if (canceledAction != -4) {
+            if (canceledAction != Actions.NONE) {
                 element.PointerExited += delegate(object s, PointerRoutedEventArgs a) {
                     a.Handled = markAsHandled;
                     StateManager.Instance.FireAction(canceledAction);

@@ -22,9 +22,9 @@ namespace Renrebex.Core.TouchZones
         {
             zone = touchZone;
 
-            nEvents = new int[10];
-            sx = new int[10];
-            sy = new int[10];
+            nEvents = new int[TouchZone.MaxTouches];
+            sx = new int[TouchZone.MaxTouches];
+            sy = new int[TouchZone.MaxTouches];
         }
 
         /// <summary>
@@ -100,7 +100,7 @@ namespace Renrebex.Core.TouchZones
         public ClickGesture(TouchZone zone)
             : base(zone)
         {
-            clickTime = new long[10];
+            clickTime = new long[TouchZone.MaxTouches];
         }
 
         public event EventHandler Click

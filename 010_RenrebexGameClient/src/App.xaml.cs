@@ -59,14 +59,14 @@ namespace Renrebex.GameClient
         private void OnSuspending(object sender, SuspendingEventArgs e)
         {
             var deferral = e.SuspendingOperation.GetDeferral();
-            EventBus.Instance.FireEvent(-10115);
+            EventBus.Instance.FireEvent(CommonEvents.ApplicationDeactivated);
             deferral.Complete();
         }
 
         // Application resumed
         private void OnResuming(object sender, object e)
         {
-            EventBus.Instance.FireEvent(-10114);
+            EventBus.Instance.FireEvent(CommonEvents.ApplicationActivated);
         }
 
         // Remember the crash for the report on the next start

@@ -808,13 +808,13 @@ namespace Renrebex.GameClient
         public void OnWindowSizeChanged()
         {
             // Set by the constructor so the host decides when layout happens; while it is true no
-            // resize work and no -10101/-10102 events occur.
+            // resize work and no WindowResizing/WindowResized events occur.
             if (ResizingDisabled)
                 return;
             
-            // -10101 is fired before the relayout and -10102 after it, so listeners see a
-            // before/after pair around each resize.
-            EventBus.Instance.FireEvent(-10101);
+            // WindowResizing is fired before the relayout and WindowResized after it, so listeners
+            // see a before/after pair around each resize.
+            EventBus.Instance.FireEvent(CommonEvents.WindowResizing);
 
             // Do resizing of the root layout
             ApplicationHelper.FitVideoToScreenInAspectRatio(this.RootLayout, 2f / 3f);
@@ -846,7 +846,7 @@ namespace Renrebex.GameClient
 
             // Styles are switched by orientation after layout, so the buttons get landscape or
             // portrait sizes for the new bounds.
-            EventBus.Instance.FireEvent(-10102);
+            EventBus.Instance.FireEvent(CommonEvents.WindowResized);
         }
 
         // Window size changed (external)

@@ -17,7 +17,7 @@ namespace Renrebex.GameClient.GameLogic
             base.OnEnter(action, previousState);
 
             // fire start action
-            Main.Instance.StateManager.FireAction(-1);
+            Main.Instance.StateManager.FireAction(SantaActions.START);
         }
 
         public override void OnExit(int? action, State newState)
@@ -26,13 +26,13 @@ namespace Renrebex.GameClient.GameLogic
         }
 
         /// <summary>
-        /// Action -1, fired from OnEnter, starts the intro; other actions leave the state as is.
+        /// SantaActions.START, fired from OnEnter, starts the intro; other actions leave the state as is.
         /// </summary>
         public override State OnAction(int action)
         {
             switch (action)
             {
-                case -1:
+                case SantaActions.START:
                     Start();
                     break;
             }
@@ -49,7 +49,7 @@ namespace Renrebex.GameClient.GameLogic
             // Keeps both scenes from being entered while the intro plays.
             Main.Instance.SceneManager.BaseScene.PreventEnter = true;
             Main.Instance.SceneManager.MainScene.PreventEnter = true;
-            Main.Instance.StateManager.FireAction(-3);
+            Main.Instance.StateManager.FireAction(SantaActions.IDLE);
 
             IntroAnimation introAnimation = new IntroAnimation();
             // Subscribe before playing so the state change cannot be missed.

@@ -259,9 +259,9 @@ namespace Renrebex.GameClient.GameLogic
 				case SantaActions.SNOWING: Snowing(); break;
 				// These action codes are accepted and ignored rather than falling into the
 				// default, which would throw.
-				case -4:
-				case -10:
-				case -11:
+				case SantaActions.NONE:
+				case SantaActions.OPEN_INFO:
+				case SantaActions.OPEN_GRID:
 					break;
 				// An unknown action throws here, but OnAction catches it and keeps this state.
 				default: throw new ArgumentException("Unhandled action on MainState " + action);

@@ -6,6 +6,7 @@ using Renrebex.Core.TouchZones;
 using Renrebex.GameClient.Utils;
 using Renrebex.TalkingFriends;
 using Renrebex.Core.Gamelogic;
+using Renrebex.GameClient.GameLogic;
 using System.Threading.Tasks;
 using Renrebex.Utils;
 
@@ -158,14 +159,14 @@ namespace Renrebex.GameClient.Scenes
             TouchZone touchZoneDebug = new TouchZone();
             touchZoneManager.AddTouchZone(touchZoneDebug, TouchZones.DEBUG_ZONE);
             // The debug zone is added first; its click value is negative, unlike the other zones.
-            touchZoneManager.AddClickZone(touchZoneDebug, -5);
+            touchZoneManager.AddClickZone(touchZoneDebug, SantaActions.DEBUG);
 
             TouchZone headTouchZone = new TouchZone();
             touchZoneManager.AddTouchZone(headTouchZone, TouchZones.HEAD);
             SlideDirection previousXDirection = SlideDirection.None;
             // Fires an action only when the horizontal direction changes, so a steady drag in one
             // direction fires once, not on every update.
-            SlideGestureDelegate lastX = delegate(Renrebex.Core.TouchZones.SlideDirection direction)
+            SlideGestureDelegate onHorizontalSlide = delegate(Renrebex.Core.TouchZones.SlideDirection direction)
             {
                 if (direction == previousXDirection)
                     return;
@@ -173,14 +174,14 @@ namespace Renrebex.GameClient.Scenes
                 previousXDirection = direction;
 
                 if (direction == SlideDirection.Right)
-                    main.StateManager.FireAction(12);
+                    main.StateManager.FireAction(SantaActions.SLAP_HEAD_RIGHT);
                 else if (direction == SlideDirection.Left)
-                    main.StateManager.FireAction(11);
+                    main.StateManager.FireAction(SantaActions.SLAP_HEAD_LEFT);
             };
             SlideDirection previousYDirection = SlideDirection.None;
             // The previous direction lives in the closure, so each registration keeps its own
             // state.
-            SlideGestureDelegate lastY = delegate(Renrebex.Core.TouchZones.SlideDirection direction)
+            SlideGestureDelegate onVerticalSlide = delegate(Renrebex.Core.TouchZones.SlideDirection direction)
             {
                 if (direction == previousYDirection)
                     return;
@@ -190,25 +191,25 @@ namespace Renrebex.GameClient.Scenes
                 // Any new vertical direction fires the same action; going back to None only resets
                 // the tracking.
                 if(direction != SlideDirection.None)
-                    main.StateManager.FireAction(10);
+                    main.StateManager.FireAction(SantaActions.POKE_HEAD);
             };
 
             SlideGesture headSlideGesture = new SlideGesture(headTouchZone, false);
-            headSlideGesture.ListenerX += lastX;
-            headSlideGesture.ListenerY += lastY;
+            headSlideGesture.ListenerX += onHorizontalSlide;
+            headSlideGesture.ListenerY += onVerticalSlide;
             headTouchZone.AddGesture(headSlideGesture);
-            touchZoneManager.AddClickZone(headTouchZone, 10);
+            touchZoneManager.AddClickZone(headTouchZone, SantaActions.POKE_HEAD);
 
             // Passed as both the horizontal and the vertical counts for the body slide zone.
             int[] bodyTouchZonesCount = new[] { 13, 13 };
             TouchZone bodyTouchZone = new TouchZone();
             touchZoneManager.AddTouchZone(bodyTouchZone, TouchZones.BODY);
-            touchZoneManager.AddClickZone(bodyTouchZone, 13);
+            touchZoneManager.AddClickZone(bodyTouchZone, SantaActions.POKE_LAUGH);
             touchZoneManager.AddHorizontalAndVerticalSlideZone(bodyTouchZone, bodyTouchZonesCount, bodyTouchZonesCount);
 
             TouchZone ballsTouchZone = new TouchZone();
             touchZoneManager.AddTouchZone(ballsTouchZone, TouchZones.BALLS);
-            touchZoneManager.AddClickZone(ballsTouchZone, 15);
+            touchZoneManager.AddClickZone(ballsTouchZone, SantaActions.BALLS);
         }
 
         #endregion
@@ -250,27 +251,27 @@ namespace Renrebex.GameClient.Scenes
 
             milkAndCookiesButton.PointerPressed += (s, e) =>
             {
-                this.main.StateManager.FireAction(16);
+                this.main.StateManager.FireAction(SantaActions.MILK);
             };
 
             photoTomButton.PointerPressed += (s, e) =>
             {
-                this.main.StateManager.FireAction(18);
+                this.main.StateManager.FireAction(SantaActions.PHOTOSHOOTING);
             };
 
             photoAssButton.PointerPressed += (s, e) =>
             {
-                this.main.StateManager.FireAction(19);
+                this.main.StateManager.FireAction(SantaActions.PHOTOSHOOTING_ASS);
             };
 
             snowballButton.PointerPressed += (s, e) =>
             {
-                this.main.StateManager.FireAction(17);
+                this.main.StateManager.FireAction(SantaActions.SNOWBALL);
             };
 
             presentButton.PointerPressed += (s, e) =>
             {
-                this.main.StateManager.FireAction(20);
+                this.main.StateManager.FireAction(SantaActions.PRESENT);
             };
         }
 

@@ -5,6 +5,7 @@ using Windows.Devices.Sensors;
 using Renrebex.Core.Gamelogic;
 using Renrebex.Core.Utils;
 using Renrebex.TalkingFriends.Events;
+using Renrebex.GameClient.GameLogic;
 
 namespace Renrebex.GameClient.Sensor
 {
@@ -31,10 +32,10 @@ namespace Renrebex.GameClient.Sensor
 
         public void AfterPropertiesSet()
         {
-            EventBus.Instance.AddListener(-10114, this);
-            EventBus.Instance.AddListener(-10115, this);
-            EventBus.Instance.AddListener(-10112, this);
-            EventBus.Instance.AddListener(-10113, this);
+            EventBus.Instance.AddListener(CommonEvents.ApplicationActivated, this);
+            EventBus.Instance.AddListener(CommonEvents.ApplicationDeactivated, this);
+            EventBus.Instance.AddListener(CommonEvents.ApplicationInitialized, this);
+            EventBus.Instance.AddListener(CommonEvents.ApplicationClosing, this);
 
             Register();
         }
@@ -46,12 +47,12 @@ namespace Renrebex.GameClient.Sensor
         {
             switch (eventId)
             {
-                case -10114:
-                case -10112:
+                case CommonEvents.ApplicationActivated:
+                case CommonEvents.ApplicationInitialized:
                     Register();
                     break;
-                case -10115:
-                case -10113:
+                case CommonEvents.ApplicationDeactivated:
+                case CommonEvents.ApplicationClosing:
                     UnRegister();
                     break;
             }
@@ -113,7 +114,7 @@ namespace Renrebex.GameClient.Sensor
             // any other time are ignored.
             if (state is Renrebex.GameClient.GameLogic.MainState && state.Entered)
             {
-                main.StateManager.FireAction(21);
+                main.StateManager.FireAction(SantaActions.SNOWING);
             }
         }
 

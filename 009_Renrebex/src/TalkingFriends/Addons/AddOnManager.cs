@@ -350,7 +350,7 @@ namespace Renrebex.TalkingFriends.Addons {
                     addOns.Add(newAddOn.Id, newAddOn);
                     newAddOns.Add(newAddOn);
                     Logger.DebugT(TAG, "New add-on " + newAddOn.Id + " added");
-                    EventBus.Instance.FireEvent(-300, newAddOn);
+                    EventBus.Instance.FireEvent(CommonEvents.ADDONS_ADDED, newAddOn);
                 } else {
                     // We don't remerge data for consumable Add-ons
                     if (!existingAddOn.IsConsumable) {
@@ -385,7 +385,7 @@ namespace Renrebex.TalkingFriends.Addons {
             // something off.
             if (addOnStateChanges.Count > 0) {
                 SaveEnabledAddOns();
-                EventBus.Instance.FireEvent(-302, addOnStateChanges);
+                EventBus.Instance.FireEvent(CommonEvents.ADDONS_CHANGED, addOnStateChanges);
             }
         }
 
@@ -546,7 +546,7 @@ namespace Renrebex.TalkingFriends.Addons {
             // limit changes. The returned list leaves it out and holds only the side effects on
             // other add-ons.
             allchanges.Insert(0, change);
-            EventBus.Instance.FireEvent(-302, allchanges);
+            EventBus.Instance.FireEvent(CommonEvents.ADDONS_CHANGED, allchanges);
 
             return addOnStateChanges;
         }
@@ -744,7 +744,7 @@ namespace Renrebex.TalkingFriends.Addons {
             var fireMethod = postEvent ? (Action<int, object>)EventBus.Instance.PostEvent : EventBus.Instance.FireEvent;
             
             var ev = new AddOnChangeEvent(addOn, previousState);
-            fireMethod(-302, new List<AddOnChangeEvent> { ev });
+            fireMethod(CommonEvents.ADDONS_CHANGED, new List<AddOnChangeEvent> { ev });
         }
 
         private AddOn FindAddOnByIapId(string iapId) {
@@ -787,7 +787,7 @@ namespace Renrebex.TalkingFriends.Addons {
             Logger.DebugT(TAG, "Add-on " + addOn.Id + " purchased; installed=" + installState);
 
             AddOnChangeEvent change = new AddOnChangeEvent(addOn, oldState);
-            EventBus.Instance.PostEvent(-302, new List<AddOnChangeEvent> { change });
+            EventBus.Instance.PostEvent(CommonEvents.ADDONS_CHANGED, new List<AddOnChangeEvent> { change });
         }
 
         private void OnAddOnPurchaseCanceled(AddOn addOn) {
@@ -805,7 +805,7 @@ namespace Renrebex.TalkingFriends.Addons {
             Logger.DebugT(TAG, "Add-on " + addOn.Id + " purchase canceled");
 
             AddOnChangeEvent change = new AddOnChangeEvent(addOn, oldState);
-            EventBus.Instance.PostEvent(-302, new List<AddOnChangeEvent> { change });
+            EventBus.Instance.PostEvent(CommonEvents.ADDONS_CHANGED, new List<AddOnChangeEvent> { change });
         }
     }
 }

@@ -113,7 +113,7 @@ namespace Renrebex.TalkingFriends.Addons
         {
             // Sent asynchronously on the main thread, so handlers may read the add-on after later
             // updates have already changed it.
-            CommonUtils.RunOnMainThreadAsync(() => EventBus.Instance.FireEvent(-302, new List<AddOnChangeEvent> { new AddOnChangeEvent(addOn, prevState) }));
+            CommonUtils.RunOnMainThreadAsync(() => EventBus.Instance.FireEvent(CommonEvents.ADDONS_CHANGED, new List<AddOnChangeEvent> { new AddOnChangeEvent(addOn, prevState) }));
         }
     }
 }

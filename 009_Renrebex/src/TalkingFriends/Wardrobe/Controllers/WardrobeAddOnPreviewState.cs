@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Renrebex.UI.State;
 using Renrebex.FunNetwork;
 using Renrebex.TalkingFriends.Addons;
+using Renrebex.TalkingFriends.Events;
 using Renrebex.TalkingFriends.Wardrobe.Model;
 using Renrebex.TalkingFriends.Wardrobe.View;
 
@@ -17,8 +18,8 @@ namespace Renrebex.TalkingFriends.Wardrobe.Controllers {
 	/// </summary>
 	public class WardrobeAddOnPreviewState : WardrobeUiState {
 
-		private const int EventAddOnAdded = -300;
-		private const int EventAddOnStateChanged = -302;
+		private const int EventAddOnAdded = CommonEvents.ADDONS_ADDED;
+		private const int EventAddOnStateChanged = CommonEvents.ADDONS_CHANGED;
 			
 		/// <summary>
 		/// The screen to return to on Back, recorded on Forward.

@@ -21,7 +21,7 @@ namespace Renrebex.TalkingFriends.Wardrobe.Controllers {
 		/// <summary>
 		/// Event ids are negative; this one must match the id the balance event is sent with.
 		/// </summary>
-		private const int EventBalanceChanged = -400;
+		private const int EventBalanceChanged = CommonEvents.VCA_BALANCE_CHANGED;
 
 		protected WardrobeViewHelper wardrobeViewHelper;
 

@@ -418,28 +418,28 @@ namespace Renrebex.TalkingFriends.Wardrobe.View
             // Otherwise this popup stays registered on the shared event bus after it closes.
             eventBus.AddListener(EventId.ADD_ON_RESPONSE, this);
             eventBus.AddListener(EventId.ADD_ON_LIST_UPDATE, this);
-            eventBus.AddListener(-400, this);
-            eventBus.AddListener(-150, this);
-            eventBus.AddListener(-153, this);
-            eventBus.AddListener(-151, this);
-            eventBus.AddListener(-10131, this);
-            eventBus.AddListener(-1, this);
-            eventBus.AddListener(-7, this);
-            eventBus.AddListener(-600, this);
+            eventBus.AddListener(CommonEvents.VCA_BALANCE_CHANGED, this);
+            eventBus.AddListener(CommonEvents.PUSH_REGISTRATION, this);
+            eventBus.AddListener(CommonEvents.YOUTUBE_SUBSCRIPTION, this);
+            eventBus.AddListener(CommonEvents.NEWSLETTER_SUBSCRIPTION_PENDING, this);
+            eventBus.AddListener(CommonEvents.ReturnedFromSettings, this);
+            eventBus.AddListener(CommonEvents.MAIN_ACTIVITY_ON_RESUME, this);
+            eventBus.AddListener(CommonEvents.MAIN_ACTIVITY_ON_PAUSE_UNDER_SOFT_PAUSE, this);
+            eventBus.AddListener(CommonEvents.WARDROBE_BUY_GC_STATE_UPDATE_ITEMS, this);
         }
 
         private void HideInternal()
         {
             eventBus.RemoveListener(EventId.ADD_ON_RESPONSE, this);
             eventBus.RemoveListener(EventId.ADD_ON_LIST_UPDATE, this);
-            eventBus.RemoveListener(-400, this);
-            eventBus.RemoveListener(-150, this);
-            eventBus.RemoveListener(-153, this);
-            eventBus.RemoveListener(-151, this);
-            eventBus.RemoveListener(-10131, this);
-            eventBus.RemoveListener(-1, this);
-            eventBus.RemoveListener(-7, this);
-            eventBus.RemoveListener(-600, this);
+            eventBus.RemoveListener(CommonEvents.VCA_BALANCE_CHANGED, this);
+            eventBus.RemoveListener(CommonEvents.PUSH_REGISTRATION, this);
+            eventBus.RemoveListener(CommonEvents.YOUTUBE_SUBSCRIPTION, this);
+            eventBus.RemoveListener(CommonEvents.NEWSLETTER_SUBSCRIPTION_PENDING, this);
+            eventBus.RemoveListener(CommonEvents.ReturnedFromSettings, this);
+            eventBus.RemoveListener(CommonEvents.MAIN_ACTIVITY_ON_RESUME, this);
+            eventBus.RemoveListener(CommonEvents.MAIN_ACTIVITY_ON_PAUSE_UNDER_SOFT_PAUSE, this);
+            eventBus.RemoveListener(CommonEvents.WARDROBE_BUY_GC_STATE_UPDATE_ITEMS, this);
 
             // Closing the state manager comes after the listeners are removed, so no event reaches
             // the states while they shut down.

@@ -91,7 +91,7 @@ namespace Renrebex.Core
                     // Send
                     case 0:
                         {
-                            int result1;
+                            int deleteChoice;
                             // The share runs at least once and repeats while the user picks Resend
                             // (2); No (1) keeps the report for the next start.
                             do
@@ -118,18 +118,18 @@ namespace Renrebex.Core
                                 await SharingHelper.ShareFile(file, appName + " " + appVersion + " " + osInfo, emailContent + "Write your description");
 
                                 // Ask whether to delete the file after sharing
-                                result1 = await SystemDialog.ShowAsync(
+                                deleteChoice = await SystemDialog.ShowAsync(
                                     "Delete Crash Report",
                                     "Delete crash report?",
                                     "Yes", "No", "Resend");
 
-                                if (0 == result1)
+                                if (0 == deleteChoice)
                                 {
                                     await ClearCrashReport();
                                 }
                             }
                             // Resend
-                            while (2 == result1);
+                            while (2 == deleteChoice);
                             break;
                         }
                     // Later

@@ -1257,7 +1257,7 @@ namespace Renrebex.Core
 					// 480x800 parent gives scale 1.667, ratio 0.6, scene width at that ratio 288,
 					// offset (288 - 320) / 2 = -16, so 16 scene units are cut from each side.
 					float scale = contentHeight / SceneHeight;
-					float horizontalRatio = contentWidth / (float)contentHeight;
+					float horizontalRatio = contentWidth / contentHeight;
 					// Only a wider scene is cropped; when the parent is relatively wider, Min
 					// clamps to 0 and there is no offset.
 					SceneXOffset = (int)Math.Abs(Math.Min((horizontalRatio * SceneHeight - SceneWidth) * 0.5f, 0.0f));
@@ -1428,7 +1428,7 @@ namespace Renrebex.Core
 					uint totalFrames = 0;
 					while ((line = sr.ReadLine()) != null)
 					{
-						string[] animTmp;
+						string[] fields;
 
 						// An empty index line still takes a slot in the decoder's index, with an
 						// empty name and no frames.
@@ -1440,32 +1440,32 @@ namespace Renrebex.Core
 
 						// Line format is name:frameCount, optionally followed by up to two pairs
 						// of text:index for bad indexes.
-						animTmp = line.Split(new char[] {':'});
+						fields = line.Split(new char[] {':'});
 
-						if (animTmp.Length < 2)
+						if (fields.Length < 2)
 						{
 							throw new IOException("Index parse error.");
 						}
 
-						uint numFrames = uint.Parse(animTmp[1]);
+						uint numFrames = uint.Parse(fields[1]);
 
 						var badIndexes = new Dictionary<int, string>();
 						// The start frame is the sum of the frame counts of all lines before it in
 						// the file.
-						var animDesc = new VideoAnimationDescription(animTmp[0], (int)totalFrames, (int)numFrames, badIndexes);
+						var animDesc = new VideoAnimationDescription(fields[0], (int)totalFrames, (int)numFrames, badIndexes);
 
-						animationDescriptions.Add(animTmp[0], animDesc);
+						animationDescriptions.Add(fields[0], animDesc);
 
 						decoder.UpdateIndex(animDesc.Name, numFrames);
 
 						//if has bad indexes defined
-						if (animTmp.Length >= 4)
+						if (fields.Length >= 4)
 						{
-							badIndexes.Add(int.Parse(animTmp[3]), animTmp[2]);
+							badIndexes.Add(int.Parse(fields[3]), fields[2]);
 							//if has more bad indexes defined
-							if (animTmp.Length == 6)
+							if (fields.Length == 6)
 							{
-								badIndexes.Add(int.Parse(animTmp[5]), animTmp[4]);
+								badIndexes.Add(int.Parse(fields[5]), fields[4]);
 							}
 						}
 						totalFrames = totalFrames + numFrames;

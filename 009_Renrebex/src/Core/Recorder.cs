@@ -394,7 +394,7 @@ namespace Renrebex.Core
                 if (cachedPreviewVideo == null && recorderAnimationFrames.Count > 0)
                 {
                     int sampleRate = AppConfiguration.AudioSampleRate;
-                    int nrSamples = AppConfiguration.AudioBitDepth / 8;
+                    int bytesPerSample = AppConfiguration.AudioBitDepth / 8;
 
                     int duration = 1000 / Engine.Instance.GetFPS;
 

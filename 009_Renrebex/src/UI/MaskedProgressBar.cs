@@ -233,9 +233,9 @@ namespace Renrebex.UI
             }
 
             var brush = ProgressShape.Fill as ImageBrush;
-            var imageBrush = brush != null ? brush.ImageSource as BitmapImage : null;
+            var bitmapImage = brush != null ? brush.ImageSource as BitmapImage : null;
 
-            if (imageBrush != null && progressImageWidth > 0)
+            if (bitmapImage != null && progressImageWidth > 0)
             {
                 // The brush starts shifted left by half the image width and moves right with
                 // progress; for a 200-pixel image, progress 0 gives X = -100, 0.5 gives -50 and 1

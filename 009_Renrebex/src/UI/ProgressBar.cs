@@ -117,7 +117,7 @@ namespace Renrebex.UI
                 {
                     if (value != null)
                     {
-                        BackgroundElement.Source = new BitmapImage((System.Uri)value);
+                        BackgroundElement.Source = new BitmapImage(value);
                     }
                     else
                     {
@@ -145,7 +145,7 @@ namespace Renrebex.UI
                 {
                     if (value != null)
                     {
-                        ProgressElement.Source = new BitmapImage((System.Uri)value);
+                        ProgressElement.Source = new BitmapImage(value);
                     }
                     else
                     {
@@ -175,7 +175,7 @@ namespace Renrebex.UI
                 {
                     if (value != null)
                     {
-                        MarkerElement.Source = new BitmapImage((System.Uri)value);
+                        MarkerElement.Source = new BitmapImage(value);
                     }
                     else
                     {

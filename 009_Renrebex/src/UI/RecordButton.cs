@@ -224,14 +224,14 @@ namespace Renrebex.UI
                     // main thread after StopTimerUpdates cleared the timer.
                     if (timer != null && timeLeft < TimerDuration)
                     {
-                        var t2 = timerTextElement;
-                        var tc = timerRootElement;
+                        var timerText = timerTextElement;
+                        var timerRoot = timerRootElement;
 
-                        if (tc != null && tc.Visibility != Visibility.Visible)
+                        if (timerRoot != null && timerRoot.Visibility != Visibility.Visible)
                         {
-                            tc.Visibility = Visibility.Visible;
+                            timerRoot.Visibility = Visibility.Visible;
                         }
-                        if (t2 != null)
+                        if (timerText != null)
                         {
                             timerTextElement.Text = ((int)(timeLeft / 1000.0)).ToString();
                         }
@@ -241,9 +241,9 @@ namespace Renrebex.UI
                         // branch from running again.
                         if (timeLeft < 0)
                         {
-                            if (tc != null)
+                            if (timerRoot != null)
                             {
-                                tc.Visibility = Visibility.Collapsed;
+                                timerRoot.Visibility = Visibility.Collapsed;
                             }
 
                             StopTimerUpdates();

@@ -191,10 +191,10 @@ namespace Renrebex.Utils
                 return false;
             }
 
-            Rect bounds1 = element.TransformToVisual(container).TransformBounds(new Rect(0, 0, element.ActualWidth, element.ActualHeight));
-            Rect bounds2 = new Rect(0, 0, container.ActualWidth, container.ActualHeight);
+            Rect elementBounds = element.TransformToVisual(container).TransformBounds(new Rect(0, 0, element.ActualWidth, element.ActualHeight));
+            Rect containerBounds = new Rect(0, 0, container.ActualWidth, container.ActualHeight);
 
-            return bounds1.Top < bounds2.Bottom && bounds1.Bottom > bounds2.Top;
+            return elementBounds.Top < containerBounds.Bottom && elementBounds.Bottom > containerBounds.Top;
 
         }
 

@@ -231,9 +231,7 @@ namespace Renrebex.Utils
         /// <summary>Gets an enumerator for the objects in the JSONFileStorage.</summary>
         public IEnumerator<T> GetEnumerator()
         {
-            // The list enumerator is boxed here and still implements IEnumerator<T>, so the cast
-            // does not give null.
-            return items.GetEnumerator() as IEnumerator<T>;
+            return items.GetEnumerator();
         }
 
         /// <summary>Save any changes to the objects in the JSONFileStorage that have not yet been committed.</summary>

@@ -211,40 +211,40 @@ namespace Renrebex.Core.Animations
 			{
 				foreach (var addon in activeAddons)
 				{
-					var aaf = addon.AnimationFrames;
-					if (aaf != null)
+					var addonInfo = addon.AnimationFrames;
+					if (addonInfo != null)
 					{
 						// Choice order per add-on: its own frames for this animation, then its
 						// default frame, then its fallback frame, then the first frame of this
 						// animation's fallback animation; an add-on with none of these is left
 						// out.
-						if (aaf.AddonAnimations.ContainsKey(animationName))
+						if (addonInfo.AddonAnimations.ContainsKey(animationName))
 						{
-							addons.Add(aaf);
-							addonsAnimationInfos.Add(aaf.AddonAnimations[animationName]);
+							addons.Add(addonInfo);
+							addonsAnimationInfos.Add(addonInfo.AddonAnimations[animationName]);
 						}
-						else if (aaf.DefaultFrameUri != null)
+						else if (addonInfo.DefaultFrameUri != null)
 						{
-							addons.Add(aaf);
+							addons.Add(addonInfo);
 							addonsAnimationInfos.Add(null);
 						}
-						else if (aaf.FallbackFrameUri != null)
+						else if (addonInfo.FallbackFrameUri != null)
 						{
-							addons.Add(aaf);
+							addons.Add(addonInfo);
 							addonsAnimationInfos.Add(null);
 						}
 						else // No default/fallback: use animation's fallback animation.
 						{
-							if (fallbackAnimationName != null && aaf.AddonAnimations.ContainsKey(fallbackAnimationName))
+							if (fallbackAnimationName != null && addonInfo.AddonAnimations.ContainsKey(fallbackAnimationName))
 							{
-								fallbackAnimatedAddons.Add(aaf);
+								fallbackAnimatedAddons.Add(addonInfo);
 
 								// Borrows frame 0 of the fallback animation through
 								// FallbackFrameUri for this build only; it is cleared again after
 								// the loop.
-								aaf.FallbackFrameUri = aaf.AddonAnimations[fallbackAnimationName].AddonAnimationFrameUris[0];
-								aaf.FallbackFrameCoords = aaf.AddonAnimations[fallbackAnimationName].AddonAnimationFrameCoords[0];
-								addons.Add(aaf);
+								addonInfo.FallbackFrameUri = addonInfo.AddonAnimations[fallbackAnimationName].AddonAnimationFrameUris[0];
+								addonInfo.FallbackFrameCoords = addonInfo.AddonAnimations[fallbackAnimationName].AddonAnimationFrameCoords[0];
+								addons.Add(addonInfo);
 								addonsAnimationInfos.Add(null);
 							}
 						}
@@ -261,9 +261,9 @@ namespace Renrebex.Core.Animations
 			float videoScale = Engine.Instance.VideoHeight / 1024f;
 
 			// Build animation/frame/frameCoords matrix.
-			for (int frame = firstFrame <= lastFrame ? 1 : -1, i = firstFrame; 
-				frame < 0 && i >= lastFrame || frame > 0 && i <= lastFrame; 
-				i += frame)
+			for (int step = firstFrame <= lastFrame ? 1 : -1, i = firstFrame; 
+				step < 0 && i >= lastFrame || step > 0 && i <= lastFrame; 
+				i += step)
 			{
 				var element = new AnimationElement(animation.CreateProxyForFrame(i));
 				element.IsRecordable = recordable;

@@ -53,7 +53,7 @@ namespace Renrebex.Core.Sound
                 // The element must sit in the visual tree to play, so it is added to the current
                 // page's root panel; this fails if that page is not a UserControl whose content is
                 // a Panel.
-                var panel = ((UserControl)NavigationManager.CurrentPage).Content as Panel;
+                var panel = NavigationManager.CurrentPage.Content as Panel;
                 panel.Children.Add(player);
                 wasMediaElementAddedInternally = true;
             }

@@ -433,7 +433,7 @@ namespace Renrebex.Core.Superstars
 
             for (int i = 0; i < sndLen; i++)
             {
-                float angle = (float)wt * i;
+                float angle = wt * i;
 
                 float wholeSample = (float)Math.Sin(angle);
                 // Linear fade-in over the first startPos samples and fade-out over the last

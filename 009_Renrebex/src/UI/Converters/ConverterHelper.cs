@@ -116,8 +116,7 @@ namespace Renrebex.UI.Converters
 
         public object ConvertBack(object value, Type targetType, object parameter, string language)
         {
-            double go = value != null ? (double)value * 2 : 0.0;
-            return go;
+            return value != null ? (double)value * 2 : 0.0;
         }
 
     }

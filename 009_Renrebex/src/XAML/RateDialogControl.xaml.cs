@@ -39,20 +39,20 @@ namespace Renrebex.XAML
 
         static BitmapImage[] RatingEmptyStars = new BitmapImage[]
         {
-            new BitmapImage((Uri)CommonUtils.CreatePlatformUri("/Images/empty_star_sad.png", "TalkingFriends")),
-            new BitmapImage((Uri)CommonUtils.CreatePlatformUri("/Images/empty_star.png", "TalkingFriends")),
-            new BitmapImage((Uri)CommonUtils.CreatePlatformUri("/Images/empty_star_neutral.png", "TalkingFriends")),
-            new BitmapImage((Uri)CommonUtils.CreatePlatformUri("/Images/empty_star.png", "TalkingFriends")),
-            new BitmapImage((Uri)CommonUtils.CreatePlatformUri("/Images/empty_star_happy.png", "TalkingFriends"))
+            new BitmapImage(CommonUtils.CreatePlatformUri("/Images/empty_star_sad.png", "TalkingFriends")),
+            new BitmapImage(CommonUtils.CreatePlatformUri("/Images/empty_star.png", "TalkingFriends")),
+            new BitmapImage(CommonUtils.CreatePlatformUri("/Images/empty_star_neutral.png", "TalkingFriends")),
+            new BitmapImage(CommonUtils.CreatePlatformUri("/Images/empty_star.png", "TalkingFriends")),
+            new BitmapImage(CommonUtils.CreatePlatformUri("/Images/empty_star_happy.png", "TalkingFriends"))
         };
 
         static BitmapImage[] RatingFullStars = new BitmapImage[]
         {
-            new BitmapImage((Uri)CommonUtils.CreatePlatformUri("/Images/full_star_sad.png", "TalkingFriends")),
-            new BitmapImage((Uri)CommonUtils.CreatePlatformUri("/Images/full_star.png", "TalkingFriends")),
-            new BitmapImage((Uri)CommonUtils.CreatePlatformUri("/Images/full_star_neutral.png", "TalkingFriends")),
-            new BitmapImage((Uri)CommonUtils.CreatePlatformUri("/Images/full_star.png", "TalkingFriends")),
-            new BitmapImage((Uri)CommonUtils.CreatePlatformUri("/Images/full_star_happy.png", "TalkingFriends"))
+            new BitmapImage(CommonUtils.CreatePlatformUri("/Images/full_star_sad.png", "TalkingFriends")),
+            new BitmapImage(CommonUtils.CreatePlatformUri("/Images/full_star.png", "TalkingFriends")),
+            new BitmapImage(CommonUtils.CreatePlatformUri("/Images/full_star_neutral.png", "TalkingFriends")),
+            new BitmapImage(CommonUtils.CreatePlatformUri("/Images/full_star.png", "TalkingFriends")),
+            new BitmapImage(CommonUtils.CreatePlatformUri("/Images/full_star_happy.png", "TalkingFriends"))
         };
 
         ///////////////////////////////////////////////////////////////////

@@ -126,8 +126,7 @@ namespace Renrebex.XAML
         {
             if (provider != null)
             {
-                var img = await provider.ProvideContent() as string;
-                string path = img;
+                string path = await provider.ProvideContent() as string;
                 BitmapImage imgSource = path != null ? new BitmapImage(new Uri(path)) : null;
                 ImagePreviewPlaceholder.Source = imgSource;
             }
@@ -174,8 +173,7 @@ namespace Renrebex.XAML
                 buttonPressed = true;
             }
 
-            var img = await provider.ProvideContent() as string;
-            string path = img;
+            string path = await provider.ProvideContent() as string;
 
             ProgressView progressView = new ProgressView();
             progressView.ProgressText = SaveToGalleryProgressText;
@@ -256,8 +254,7 @@ namespace Renrebex.XAML
                     }
                     return;
                 }
-                var img = await provider.ProvideContent() as string;
-                string path = img;
+                string path = await provider.ProvideContent() as string;
 
                 string title = ShareTitle;
                 string msg = ShareMessage;
@@ -289,8 +286,7 @@ namespace Renrebex.XAML
         {
             if (provider != null)
             {
-                var img = await provider.ProvideContent() as string;
-                string path = img;
+                string path = await provider.ProvideContent() as string;
                 if (path != null)
                 {
                     var file = await StorageFile.GetFileFromPathAsync(path);

@@ -38,34 +38,34 @@ namespace Renrebex.GameClient.Animations
         {
             base.OnEntry();
 
-            string opena;
-            string baseaniname;
+            string giftName;
+            string soundFile;
             if (giftsOpened == 0)
             {
-                opena = "jack";
-                baseaniname = "jack.wav";
+                giftName = "jack";
+                soundFile = "jack.wav";
             }
             else
             {
-                opena = PresentState.GetNextRandomGift();
-                baseaniname = "gift_opening.wav";
+                giftName = PresentState.GetNextRandomGift();
+                soundFile = "gift_opening.wav";
             }
 
             // Valuable gifts swap to the cash register sound regardless of whether this is the
             // first gift.
-            if (opena == "gold" || opena == "diamond" || opena == "dollar" || opena == "ring")
+            if (giftName == "gold" || giftName == "diamond" || giftName == "dollar" || giftName == "ring")
             {
-                baseaniname = "cashregister.wav";
+                soundFile = "cashregister.wav";
             }
 
             // Incremented before exit, so the check in OnExit sees 3, 6, 9, ...
             giftsOpened++;
 
-            string name = "gift_" + opena;
+            string name = "gift_" + giftName;
             AddImagesFromAnimation(name, -1, -1, false, true);
             // Holds the opened gift on screen for 40 extra cycles.
             AddLastImageFromAnimationNTimes(name, 40);
-            SetSound(baseaniname, 0);
+            SetSound(soundFile, 0);
         }
 
         public override void OnCycle(int cycle)

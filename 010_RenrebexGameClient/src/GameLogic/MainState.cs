@@ -301,20 +301,20 @@ namespace Renrebex.GameClient.GameLogic
 
 		private void PokeHead()
 		{
-			var scene = new PokeHeadAnimation();
-			scene.PlayAnimation();
+			var animation = new PokeHeadAnimation();
+			animation.PlayAnimation();
 		}
 
 		private void SlapHeadLeft()
 		{
-			var scene = new HeadSlapLeftAnimation();
-			scene.PlayAnimation();
+			var animation = new HeadSlapLeftAnimation();
+			animation.PlayAnimation();
 		}
 
 		private void SlapHeadRight()
 		{
-			var scene = new HeadSlapRightAnimation();
-			scene.PlayAnimation();
+			var animation = new HeadSlapRightAnimation();
+			animation.PlayAnimation();
 		}
 
 		private void PokeLaugh()
@@ -376,14 +376,14 @@ namespace Renrebex.GameClient.GameLogic
 
 		private void Photoshooting()
 		{
-			var scene = new PhotoshootingAnimation();
-			scene.PlayAnimation();
+			var animation = new PhotoshootingAnimation();
+			animation.PlayAnimation();
 		}
 
 		private void PhotoshootingAss()
 		{
-			var scene = new PhotoshootingAssAnimation();
-			scene.PlayAnimation();
+			var animation = new PhotoshootingAssAnimation();
+			animation.PlayAnimation();
 		}
 
 		private State Present()
@@ -408,8 +408,8 @@ namespace Renrebex.GameClient.GameLogic
 			// Snowing is ambient and only starts when no other animation is running or queued.
 			if (currentAnimation != null || followupAnimation != null) return;
 
-			var scene = new SnowingAnimation();
-			scene.PlayAnimation();
+			var animation = new SnowingAnimation();
+			animation.PlayAnimation();
 		}
 		
 		private void Start()

@@ -41,21 +41,21 @@ namespace Renrebex.GameClient.GameLogic
             Random rand = new Random();
             // Draws and discards one value before shuffling.
             rand.Next(n);
-            int[] a = new int[n];
+            int[] permutation = new int[n];
             for (int i = 0; i < n; i++)
             {
-                a[i] = i;
+                permutation[i] = i;
             }
             for (int i = n - 1; i > 0; i--)
             {
                 // pos ranges over 0..i, so every ordering is equally likely.
                 int pos = rand.Next(i + 1);
-                int tmp = a[pos];
-                a[pos] = a[i];
-                a[i] = tmp;
+                int tmp = permutation[pos];
+                permutation[pos] = permutation[i];
+                permutation[i] = tmp;
             }
 
-            return a;
+            return permutation;
         }
 
     }

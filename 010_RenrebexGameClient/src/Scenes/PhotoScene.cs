@@ -183,8 +183,8 @@ namespace Renrebex.GameClient.Scenes
             TransformHelper transformHelper = new TransformHelper(MainPage.Instance.RootScene.RenderTransform);
             // The keyboard height comes in screen units. The inverse root transform converts it
             // into scene units for the video, while the message box moves by the raw height.
-            double negativeBoardHeight = transformHelper.Inverse.Transform(new Size(0d, height)).Height;
-            MainPage.Instance.VideoUpStoryboardKeyFrame.Value = -negativeBoardHeight;
+            double keyboardHeightInScene = transformHelper.Inverse.Transform(new Size(0d, height)).Height;
+            MainPage.Instance.VideoUpStoryboardKeyFrame.Value = -keyboardHeightInScene;
 
             height += 0;
             MainPage.Instance.MessageBoxStoryboardKeyFrame.Value = -height;

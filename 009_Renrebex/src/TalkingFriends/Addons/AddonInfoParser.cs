@@ -204,8 +204,8 @@ namespace Renrebex.TalkingFriends.Addons
 
         public static async Task CreateAddonInfoForBundledAnimations(StorageFolder bundledAnimationFolder = null)
         {
-            var foo = new Stopwatch();
-            foo.Restart();
+            var stopwatch = new Stopwatch();
+            stopwatch.Restart();
             if(bundledAnimationFolder == null)
             {
                 var installationFolder = Package.Current.InstalledLocation;
@@ -254,7 +254,7 @@ namespace Renrebex.TalkingFriends.Addons
 
             }
 
-            foo.Restart();
+            stopwatch.Restart();
 
             // Rewritten as async code to iterate over all embedded animations folders
             var subFolders = await bundledAnimationFolder.GetFoldersAsync();
@@ -298,7 +298,7 @@ namespace Renrebex.TalkingFriends.Addons
                     
                     // Reached only for ids already in the dictionary, either from a marker or
                     // added just above; the continue statements skip all other folders.
-                    var info2 = dictionary[id];
+                    var addonInfo = dictionary[id];
                     
                     
                     var subsubFolderFiles = await subsubFolder.GetFilesAsync();
@@ -319,14 +319,14 @@ namespace Renrebex.TalkingFriends.Addons
                         var fullname = String.Format("{0}/{1}/{2}", subFolder.Name, subsubFolder.Name, file.Name);
                         // The stream is opened lazily, so only files whose contents are read
                         // (coordinates and responses) are ever opened.
-                        await ParseAddonInfoData(info2, file.Name, fullname, () => file.OpenStreamForReadAsync());
+                        await ParseAddonInfoData(addonInfo, file.Name, fullname, () => file.OpenStreamForReadAsync());
                     }
 
                 }
             }
 
 
-            foo.Restart();
+            stopwatch.Restart();
             foreach(var keyValue in dictionary.Values)
             {
                 // FinishUp runs before saving so the serialized JSON holds the completed data.
@@ -335,7 +335,7 @@ namespace Renrebex.TalkingFriends.Addons
                 // and folder-based names apart.
                 await SaveToFile(keyValue, jsonNameLookupDictionary[keyValue.AddonId]);
             }
-            foo.Restart();
+            stopwatch.Restart();
 
         }
 

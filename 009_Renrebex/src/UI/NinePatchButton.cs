@@ -168,33 +168,7 @@ namespace Renrebex.UI
             {
                 SetValue(TintSourceOnPressedProperty, value);
 
-                if (pressedBackgroundElement != null)
-                {
-                    // The tinted fallback only applies when there is a Source to reuse and no
-                    // explicit PressedSource, which always takes priority.
-                    if (PressedSource == null && Source != null)
-                    {
-                        if (value)
-                        {
-                            pressedBackgroundElement.Source = Source;
-                            Color half_black = Colors.Black;
-                            half_black.A = 128;
-                            pressedBackgroundElement.TintColor = half_black;
-                        }
-                        else
-                        {
-                            // PressedSource is null in this branch, so the pressed background is
-                            // cleared.
-                            pressedBackgroundElement.Source = PressedSource;
-                            pressedBackgroundElement.TintColor = Colors.White;
-                        }
-                    }
-                    else
-                    {
-                        pressedBackgroundElement.Source = PressedSource;
-                        pressedBackgroundElement.TintColor = Colors.White;
-                    }
-                }
+                UpdateBitmaps();
             }
         }
 
@@ -351,6 +325,8 @@ namespace Renrebex.UI
 
             if (pressedBackgroundElement != null)
             {
+                // The tinted fallback only applies when there is a Source to reuse and no
+                // explicit PressedSource, which always takes priority.
                 if (TintSourceOnPressed && PressedSource == null && Source != null)
                 {
                     pressedBackgroundElement.Source = Source;

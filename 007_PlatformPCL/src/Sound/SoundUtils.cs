@@ -36,7 +36,7 @@ namespace PlatformPCL.Sound
 			// Convert floating-point sample to short, clipping to the short range.
 			for (int i = 0; i < fdata.Length; ++i)
 			{
-				shorts[i] = (short)Math.Max(short.MinValue, Math.Min(short.MaxValue, Math.Round((fdata[i] * 32768.0f))));
+				shorts[i] = (short)Math.Clamp(Math.Round((fdata[i] * 32768.0f)), short.MinValue, short.MaxValue);
 			}
 
 			// Block copy the resulting shorts into a single byte array.

@@ -281,7 +281,7 @@ namespace Renrebex.Core.SoundProcessing
             int length = (count < 0 ? floatBuffer.Length : count);
             for (int i = 0; i < length; i++)
             {
-                shortBuffer[i] = (short)Math.Max(short.MinValue, Math.Min(short.MaxValue, floatBuffer[i] * ((float)short.MaxValue)));
+                shortBuffer[i] = (short)Math.Clamp(floatBuffer[i] * ((float)short.MaxValue), short.MinValue, short.MaxValue);
             }
         }
 

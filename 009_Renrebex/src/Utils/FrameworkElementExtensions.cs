@@ -162,10 +162,7 @@ namespace Renrebex.Utils
             {
                 // Half the difference between parent and scaled width, negative when the element is
                 // wider: parent 480 and width 600 gives -60.
-                double translation = parentWidth > width
-                                         ? (parentWidth - width) * 0.5
-                                         : -(width - parentWidth) * 0.5;
-                transform.TranslateX = translation;
+                transform.TranslateX = (parentWidth - width) * 0.5;
             }
             transform.ScaleX = transform.ScaleY = scale;
             element.RenderTransform = transform;

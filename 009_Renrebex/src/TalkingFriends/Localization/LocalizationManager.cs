@@ -209,7 +209,6 @@ namespace Renrebex.TalkingFriends.Localization
             }
             catch (Exception)
             {
-                candidate = null;
             }
 
             // Starts out as "not a valid match". The flag becomes true only after the language

@@ -12,14 +12,14 @@ namespace Renrebex.Core.Superstars
 		{
 			base.OnEntry();
 
-			// Only a rerun of the same animation type stops tones from the previous run, and only
-			// when the flag is still set.
-			if (superstarLastAnimation != null && superstarLastAnimation.GetType() == GetType() && stopAllPreviousUltrasonicBeeps)
+			// While the flag is set, entering any animation stops the tone of the one before, so
+			// the new animation's beep is not dropped behind it.
+			if (superstarLastAnimation != null && stopAllPreviousUltrasonicBeeps)
 			{
 				SuperstarsSoundGenerator.Instance.StopCurrentSound();
 			}
 
-			// Recorded after the check so the next entry compares against this run.
+			// Recorded after the check, so the first entry of all finds nothing to stop.
 			superstarLastAnimation = this;
 		}
 	}

@@ -75,7 +75,6 @@ namespace Renrebex.Utils
             IEnumerator<T> elements = elementsToRemove.GetEnumerator();
             int retVal = 0;
 
-            elements.Reset();
             while (elements.MoveNext())
             {
                 // Each match removes only the first equal element, so a value listed twice in

@@ -218,11 +218,11 @@ namespace Renrebex.Ads
                 Instance.ShowTestAds = true;
             }
 
-            // Initialize runs on the UI thread. The fallback timer is started after it and stopped
-            // only when an ad is received.
+            // Initialize runs on the UI thread. The fallback timer is started before it, so an ad
+            // received during Initialize still stops it.
             ThreadingExtensions.CallOnUI(() => {
-                Instance.Initialize();
                 FallbackTimer.Start();
+                Instance.Initialize();
                 CallNewElementEvent(this, new AdNewElementArgs() { AdProviderName = Instance.Name, UIElement = null });
             });
         }

@@ -599,18 +599,17 @@ namespace Renrebex.Core.Superstars
                 return;
             }
 
-            // Appends only when the playing sound's beep index equals prevSound. In every other
-            // case it builds a fresh sound for beep.
+            // Appends when the playing sound's beep index equals prevSound, plays a fresh sound for
+            // beep when nothing is playing, and otherwise leaves the playing sound alone.
             if (currSound != null && currSound.BeepIndex == prevSound && currSound.IsPlaying)
             {
                 currSound.AppendBeep(beep);
             }
             else
             {
-                currSound = CreateSound(beep);
-
                 if (currSound == null || !currSound.IsPlaying)
                 {
+                    currSound = CreateSound(beep);
                     currSound.Play(beep);
                 }
             }

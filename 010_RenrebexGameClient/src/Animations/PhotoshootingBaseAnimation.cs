@@ -126,6 +126,9 @@ namespace Renrebex.GameClient.Animations
 		{
 			switch (eventId)
 			{
+			  case EventId.INFO_STARTING:
+				  InfoStarting();
+				  break;
 			  case EventId.INFO_ENDING:
 				  // When info closes, the caption boxes and canvas are hidden again.
 				  MainPage.Instance.PhotoshootingTextBox.IsEnabled = false;
